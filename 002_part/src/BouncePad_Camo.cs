@@ -1,0 +1,32 @@
+using System;
+using UnityEngine;
+
+[RequireComponent(typeof(BoxCollider))]
+[System.Serializable]
+public class BouncePad_Camo : MonoBehaviour {
+	public float jumpHeight = 5f;
+	public AudioClip bounce;
+	public GameObject apple;
+	private CamoController controller;
+	public virtual void Start() {
+		apple = GameObject.FindWithTag("Parent");
+		controller = (CamoController)apple.GetComponent(typeof(CamoController));
+	}
+	public virtual void OnTriggerEnter(Collider col) {
+		// Only whether the apple has a CamoController is checked; what entered the trigger is not.
+		if(controller != null) {
+			apple.GetComponent<AudioSource>().PlayOneShot(bounce);
+			controller.SuperJump(jumpHeight);
+			((Component)this).GetComponent<Animation>().Play("MushroomBounce");
+		}
+	}
+	/// <summary>
+	/// Editor Reset hook that ensures a trigger collider when the component is added.
+	/// </summary>
+	public virtual void Reset() {
+		if(((Component)this).GetComponent<Collider>() == null) ((Component)this).gameObject.AddComponent(typeof(BoxCollider));
+		((Component)this).GetComponent<Collider>().isTrigger = true;
+	}
+	public virtual void Main() {
+	}
+}

@@ -1,0 +1,57 @@
+using System;
+using UnityEngine;
+using UnityScript;
+using UnityScript.Lang;
+
+/// <summary>
+/// Stomp trigger for the flying enemy with CamoController players: bounces, plays the death, then
+/// destroys the enemy after a second.
+/// </summary>
+[Serializable]
+public class FlyingWormDeathTrigger_Camo : MonoBehaviour
+{
+    public float jumpHeight;
+    public object controller;
+    public Transform wormStarParticles;
+    public GameObject worm;
+    public GameObject wormParent;
+    public AudioClip wormHit;
+    public AudioClip enemyPop;
+
+    public FlyingWormDeathTrigger_Camo()
+    {
+        jumpHeight = 5f;
+    }
+
+    public virtual System.Collections.IEnumerator OnTriggerEnter(Collider col)
+    {
+        // Players without CamoController are not bounced, but the enemy still dies.
+        CamoController controller = (CamoController) col.GetComponent(typeof(CamoController));
+        if (col.CompareTag("Parent"))
+        {
+            if (controller != null)
+            {
+                ((AudioSource) wormParent.GetComponent(typeof(AudioSource))).enabled = false;
+                AudioSource.PlayClipAtPoint(wormHit, Camera.main.transform.position + new Vector3(0, 0, 5));
+                controller.SuperJump(jumpHeight);
+            }
+
+            // EnemyDestroyPlayer_Camo is disabled through the death so contact with the dying
+            // enemy cannot kill the player.
+            worm.GetComponent<Animation>().Play("BookDeath");
+            ((EnemyDestroyPlayer_Camo) col.GetComponent(typeof(EnemyDestroyPlayer_Camo))).enabled = false;
+            yield return new WaitForSeconds(1);
+            AudioSource.PlayClipAtPoint(enemyPop, Camera.main.transform.position + new Vector3(0, 0, 5));
+            UnityEngine.Object.Instantiate(wormStarParticles, worm.transform.position + new Vector3(0, 2, 0),
+                wormStarParticles.transform.rotation);
+            // Destroying the parent also ends this coroutine's owner, and the re-enable step after
+            // it depends on that.
+            Destroy(wormParent);
+            ((EnemyDestroyPlayer_Camo) col.GetComponent(typeof(EnemyDestroyPlayer_Camo))).enabled = true;
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,50 @@
+using UnityEngine;
+
+[System.Serializable]
+public class FlyingWormPatrol : MonoBehaviour {
+	public Transform[] pathpoint;
+	public int currentPathPoint;
+	public float speed = 5;
+	public bool loop = true;
+	public float rotateSpeed = 500;
+	
+	private Quaternion enemyRotate;
+
+	public virtual void  Awake () {
+		// Slot 0 becomes the worm's own transform, so the array must have at least one element and
+		// slot 0 follows the worm.
+		pathpoint[0] = transform;
+	}
+	
+	public virtual void  Update () {
+		Vector3 direction = Vector3.zero;
+		if (currentPathPoint < pathpoint.Length) {
+			var target = pathpoint[currentPathPoint].position;
+			var distBetTarget = target - transform.position;
+			direction = GetComponent<Rigidbody>().velocity;
+			
+			// Within 1 unit the target counts as reached and the next point is taken on the
+			// following frame.
+			if (distBetTarget.magnitude < 1.0f) {
+				currentPathPoint++;
+			}
+			
+			float angle = Vector3.Angle(distBetTarget, transform.forward);
+			
+			// The worm turns first and only moves once within 2 degrees of the target; while
+			// turning it keeps its current velocity.
+			if (angle > 2) {
+				enemyRotate = Quaternion.FromToRotation(Vector3.forward, distBetTarget);
+				transform.rotation = Quaternion.RotateTowards(transform.rotation, enemyRotate, rotateSpeed * Time.deltaTime);
+			} else {
+				direction = distBetTarget.normalized * speed;
+			}
+		} else if (loop) {
+			// Without loop the index stays past the end and velocity is set to zero every frame,
+			// so the worm stops.
+			currentPathPoint = 0;
+		}
+		
+		GetComponent<Rigidbody>().velocity = direction;
+	}
+}

@@ -1,0 +1,53 @@
+using System;
+using UnityEngine;
+using System.Collections;
+
+[Serializable]
+public class HandDeathTrigger_Pink : MonoBehaviour
+{
+	public float jumpHeight;
+
+	public object controller;
+
+	public Transform handStarParticles;
+
+	public GameObject hand;
+
+	public AudioClip enemyPop;
+
+	public AudioClip enemyHit;
+
+	public HandDeathTrigger_Pink()
+	{
+		jumpHeight = 5f;
+	}
+
+	public virtual IEnumerator OnTriggerEnter(Collider col)
+	{
+		PinkController controller = (PinkController)col.GetComponent(typeof(PinkController));
+		// Only colliders tagged "Parent" kill the hand; the bounce needs a PinkController on that
+		// same collider.
+		if (col.CompareTag("Parent"))
+		{
+			if (controller != null)
+			{
+				AudioSource.PlayClipAtPoint(enemyHit, Camera.main.transform.position + new Vector3(0, 0, 5));
+				// Bounces the player off the hand using jumpHeight, 5 by default.
+				controller.SuperJump(jumpHeight);
+			}
+			((HandPatrol)hand.GetComponent(typeof(HandPatrol))).enabled = false;
+			hand.GetComponent<Animation>().Play("HandDeath");
+			((EnemyDestroyPlayer_Pink)col.GetComponent(typeof(EnemyDestroyPlayer_Pink))).enabled = false;
+			yield return new WaitForSeconds(1);
+			AudioSource.PlayClipAtPoint(enemyPop, Camera.main.transform.position + new Vector3(0, 0, 5));
+			Instantiate(handStarParticles, hand.transform.position, handStarParticles.transform.rotation);
+			// The hand is destroyed after the death animation and particle burst.
+			Destroy(hand);
+			((EnemyDestroyPlayer_Pink)col.GetComponent(typeof(EnemyDestroyPlayer_Pink))).enabled = true;
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,57 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Kill zone on top of the worm: a "Parent"-tagged collider entering it bounces the player and
+/// removes the whole worm after a short death animation.
+/// </summary>
+public class PirateWormDeathTrigger_Camo : MonoBehaviour {
+	
+	public float jumpHeight = 5f;
+	public object controller;
+	public Transform wormStarParticles;
+	public GameObject worm;
+	public GameObject pirateParent;
+	public AudioClip wormHit;
+	public AudioClip enemyPop;
+	
+	public IEnumerator OnTriggerEnter (Collider col) {
+		
+		CamoController controller = col.GetComponent( typeof(CamoController) ) as CamoController;
+		
+		if (col.CompareTag ("Parent")){
+			
+			if (controller != null) {
+				
+				(pirateParent.GetComponent( typeof(AudioSource) ) as AudioSource).enabled = false;
+				AudioSource.PlayClipAtPoint(wormHit, Camera.main.transform.position + new Vector3(0, 0, 5));
+				controller.SuperJump(jumpHeight);
+				
+			}
+			
+			(pirateParent.GetComponent( typeof(PirateWormPatrol) ) as PirateWormPatrol).enabled = false;
+			
+			worm.GetComponent<Animation>().Play("PirateDeath");
+			
+			(col.GetComponent(typeof(EnemyDestroyPlayer_Camo)) as EnemyDestroyPlayer_Camo).enabled = false;
+			
+			// Delay lets the death animation play before the pop, sparkle and removal; the
+			// player's hit script stays off for this window.
+			yield return new WaitForSeconds (0.7f);
+			
+			// Clip plays 5 units in front of the camera, so it is heard at the same volume
+			// wherever the worm is.
+			AudioSource.PlayClipAtPoint(enemyPop, Camera.main.transform.position + new Vector3(0, 0, 5));
+			
+			Instantiate(wormStarParticles, worm.transform.position + new Vector3(0, 2, 0), wormStarParticles.transform.rotation);
+			
+			// Destroying the parent also stops this coroutine, since this script is assumed to sit
+			// under it.
+			Destroy(pirateParent);
+			
+			(col.GetComponent(typeof(EnemyDestroyPlayer_Camo)) as EnemyDestroyPlayer_Camo).enabled = true;
+			
+
+		}
+	}
+}

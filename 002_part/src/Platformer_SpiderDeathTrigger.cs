@@ -1,0 +1,72 @@
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+public class Platformer_SpiderDeathTrigger : MonoBehaviour {
+
+	public float jumpHeight = 5.0f;
+	public Transform spiderStarParticles;
+
+	private GameObject spider;
+	private GameObject spiderParent;
+	private GameObject apple;
+
+	public AudioClip wormHit;
+	public AudioClip enemyPop;
+
+	private PlatformerController controller;
+
+	private Platformer_EnemyDestroyPlayer enemyDestroyPlayer;
+
+	public void Start(){
+		//Find apple
+		apple = GameObject.FindWithTag("Parent");
+		//Find parent spider
+		spiderParent = GameObject.FindWithTag("EnemySpider");		
+		//Find spider
+		spider = GameObject.FindWithTag("spider");
+		//Find controller and enemyDestroyPlayer scripts
+		controller = (PlatformerController) apple.GetComponent(typeof(PlatformerController));
+		// Start assumes objects tagged "Parent", "EnemySpider" and "spider" exist; FindWithTag
+		// returns the first match, so several spiders sharing these tags all resolve to the same
+		// one.
+		enemyDestroyPlayer = (Platformer_EnemyDestroyPlayer) apple.GetComponent(typeof(Platformer_EnemyDestroyPlayer));
+	}
+
+	/// <summary>
+	/// Unity runs an IEnumerator OnTriggerEnter as a coroutine, so the wait below delays only this
+	/// death sequence.
+	/// </summary>
+	public IEnumerator OnTriggerEnter(Collider col) {
+		//Check that player has hit enemy hitbox
+		if(col.gameObject == apple){				
+
+			//Check the controller is active on the player
+			if (controller != null) {
+			
+				//Spring up in the air
+                apple.GetComponent<AudioSource>().PlayOneShot(wormHit);
+				controller.SuperJump(jumpHeight);
+
+			}
+
+            //disable spider movement and enemyDestroyPlayer
+            (spiderParent.GetComponent(typeof(turretIA)) as turretIA).enabled = false;
+            spider.GetComponent<Animation>().Play("spiderDeath");
+			// Kept off during the one-second death so touching the dying spider cannot also hurt
+			// the player.
+			enemyDestroyPlayer.enabled = false;
+
+			yield return new WaitForSeconds(1);
+
+            apple.GetComponent<AudioSource>().PlayOneShot(enemyPop);
+			// Particles use the prefab's own rotation at the spider parent's position.
+			Instantiate(spiderStarParticles, spiderParent.transform.position, spiderStarParticles.transform.rotation);
+
+			//enable enemyDestroyPlayer
+			enemyDestroyPlayer.enabled = true;
+			// Deactivated rather than destroyed, so the spider objects stay in the scene.
+			spiderParent.SetActive(false);
+		}
+	}
+}

@@ -1,0 +1,43 @@
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+public class RedWormDeathTrigger_Camo : MonoBehaviour
+{
+	public float jumpHeight = 5.0f;
+	public object controller;
+	public Transform wormStarParticles;
+	public GameObject worm;
+	public AudioClip wormHit;
+	public AudioClip enemyPop;
+
+    public virtual IEnumerator OnTriggerEnter(Collider col)
+    {
+		// Jump up and kill enemy when stomped below
+		CamoController controller = (CamoController)col.GetComponent(typeof(CamoController));
+		if (col.CompareTag ("Parent"))
+        {
+
+			// Apply jump impulse for new jump height
+			if (controller != null)
+            {
+				((AudioSource)worm.GetComponent(typeof(AudioSource))).enabled = false;
+
+				AudioSource.PlayClipAtPoint(wormHit, Camera.main.transform.position + new Vector3(0, 0, 5.0f));
+				controller.SuperJump(jumpHeight);
+				
+			}
+
+			// Don't move while dead
+			((RedWormPatrol)worm.GetComponent(typeof(RedWormPatrol))).enabled = false;
+			// Play death animation on the worm child
+			worm.GetComponent<Animation>().Play("wormdie");
+			((EnemyDestroyPlayer_Camo)col.GetComponent(typeof(EnemyDestroyPlayer_Camo))).enabled = false;
+			yield return new WaitForSeconds(1.0f);
+			AudioSource.PlayClipAtPoint(enemyPop, Camera.main.transform.position + new Vector3(0, 0, 5.0f));
+			Instantiate(wormStarParticles, worm.transform.position + new Vector3(0,2.0f,0), wormStarParticles.transform.rotation);
+			Destroy(worm);
+			((EnemyDestroyPlayer_Camo)col.GetComponent(typeof(EnemyDestroyPlayer_Camo))).enabled = true;
+		}
+	}
+}

@@ -1,0 +1,77 @@
+using UnityEngine;
+
+public class WormPatrol : MonoBehaviour 
+{
+	//***This is the basic script for enemy movement***//
+	
+	public Transform[] pathpoint;   //***Create an array for waypoint transforms***//
+	public int currentPathPoint;   //***Index for array***//
+	public float speed = 5;       //***Movement speed of the enemy***//
+	public bool loop = true;      //***Loops when on***//
+	public float rotateSpeed = 500; //***Rotation speed of the enemy***//
+	
+	private Quaternion enemyRotate;  //***Quaternion for enemy rotation***//
+	
+	/// <summary>
+	/// Entry 0 is overwritten with the worm's own transform, so the array needs at least one slot
+	/// and index 0 follows the worm itself.
+	/// </summary>
+	public virtual void Awake ()
+	{
+		pathpoint[0] = transform;  //***In enemy A the starting point of his patrol is assigned to waypoint array***//
+	}
+	
+	public virtual void Update ()
+	{
+		Vector3 v = Vector3.zero;
+		if(currentPathPoint < pathpoint.Length)
+		{
+			Vector3 p = pathpoint[currentPathPoint].position; //***Target's transform***//
+			Vector3 d = p - transform.position; //***Given its goal***//
+			
+			//***Zero out y to keep it level***//
+			d.y = 0;
+			
+			//***Keep a copy of its current velocity***//
+			v = GetComponent<Rigidbody>().velocity;
+			
+			//***See if we're there yet***//
+			if (d.magnitude < 1)
+			{
+				//***And increment index if so***//
+				currentPathPoint++;
+			}
+			
+            // With d flattened to y = 0, the worm only turns and moves in the horizontal plane.
+            float angle = Vector3.Angle(d, transform.forward);
+
+			// Above 2 degrees the worm only turns; v keeps the rigidbody's current velocity, so it
+			// drifts rather than stops while turning.
+			if (angle > 2)  //rotate first then move
+			{
+			//***Create a rotation facing the target***//
+			enemyRotate = Quaternion.FromToRotation(Vector3.forward, d);
+			
+			//***Rotate towards given rotation, by given degree per second***//
+			transform.rotation = Quaternion.RotateTowards(transform.rotation, enemyRotate, rotateSpeed * Time.deltaTime);
+                       
+			}
+			else //***Otherwise set its velocity to unit vector toward target times speed***//
+			{
+				// Speed is constant whatever the distance; e.g. d = (3,0,4) and speed 5 gives
+				// velocity (3,0,4).
+				v = d.normalized * speed;	
+			}
+		}
+		else if (loop)   //***Or, loop around to the first waypoint at enemy A***//
+		{
+			// When loop is off the index stays past the end, v stays zero and the worm stands
+			// still for good.
+			currentPathPoint =  0;
+		}
+			
+		//***Finally replace old velocity with new***//
+		GetComponent<Rigidbody>().velocity = v;	
+		
+	}
+}

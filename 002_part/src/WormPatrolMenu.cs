@@ -1,0 +1,81 @@
+using UnityEngine;
+
+public class WormPatrolMenu : MonoBehaviour 
+{
+	//***This is the basic script for enemy movement***//
+	
+	public Transform[] pathpoint;   //***Create an array for waypoint transforms***//
+	public int currentPathPoint;   //***Index for array***//
+	public float speed = 5;       //***Movement speed of the enemy***//
+	public bool loop = true;      //***Loops when on***//
+	public float rotateSpeed = 500; //***Rotation speed of the enemy***//
+	public GameObject apple;
+	
+	private Quaternion enemyRotate;  //***Quaternion for enemy rotation***//
+	
+	/// <summary>
+	/// Overwriting entry 0 with the worm's own transform needs a non-empty pathpoint array.
+	/// </summary>
+	public virtual void Awake ()
+	{
+		pathpoint[0] = transform;  //***In enemy A the starting point of his patrol is assigned to waypoint array***//
+	}
+	
+	public virtual void Update ()
+	{
+        // The apple is shown only while the worm heads for waypoint 1 and hidden for every other
+        // index.
+        if (currentPathPoint == 1)
+        { apple.SetActive(true); }
+        else { apple.SetActive(false); }
+		Vector3 v = Vector3.zero;
+		if(currentPathPoint < pathpoint.Length)
+		{
+			Vector3 p = pathpoint[currentPathPoint].position; //***Target's transform***//
+			Vector3 d = p - transform.position; //***Given its goal***//
+			
+			//***Zero out y to keep it level***//
+			d.y = 0;
+			
+			//***Keep a copy of its current velocity***//
+			v = GetComponent<Rigidbody>().velocity;
+			
+			//***See if we're there yet***//
+			if (d.magnitude < 1)
+			{
+				//***And increment index if so***//
+				currentPathPoint++;
+			}
+			
+            // Measured on the flattened direction, so height differences never change the turn
+            // test.
+            float angle = Vector3.Angle(d, transform.forward);
+
+			// While turning, the old rigidbody velocity is kept instead of being set to zero.
+			if (angle > 2)  //rotate first then move
+			{
+			//***Create a rotation facing the target***//
+			enemyRotate = Quaternion.FromToRotation(Vector3.forward, d);
+			
+			//***Rotate towards given rotation, by given degree per second***//
+			transform.rotation = Quaternion.RotateTowards(transform.rotation, enemyRotate, rotateSpeed * Time.deltaTime);
+                       
+			}
+			else //***Otherwise set its velocity to unit vector toward target times speed***//
+			{
+				// Constant speed toward the waypoint; a waypoint less than 1 unit away has already
+				// moved the index on.
+				v = d.normalized * speed;	
+			}
+		}
+		else if (loop)   //***Or, loop around to the first waypoint at enemy A***//
+		{
+			// With loop off, v stays zero every frame after the last waypoint.
+			currentPathPoint =  0;
+		}
+			
+		//***Finally replace old velocity with new***//
+		GetComponent<Rigidbody>().velocity = v;	
+		
+	}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+[System.Serializable]
+public class kc : MonoBehaviour
+{
+
+	public virtual void Start()
+	{
+		// The animation loops forever from the first frame.
+		GetComponent<Animation>().wrapMode = WrapMode.Loop;
+
+	}
+}

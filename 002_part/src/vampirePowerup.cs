@@ -1,0 +1,31 @@
+using UnityEngine;
+
+[System.Serializable]
+public class vampirePowerup : MonoBehaviour
+{
+	private GameObject vampireapple;
+	private GameObject redapple;
+	private GameObject powerup;
+	
+	public virtual void Awake ()
+	{
+
+		vampireapple = (GameObject)GameObject.FindWithTag("Player2");
+		redapple = (GameObject)GameObject.FindWithTag("Player");
+		powerup = (GameObject)GameObject.FindWithTag("Powerup");
+	}
+	
+	 /// <summary>
+	 /// Triggers on any collider. It activates the object tagged "Player2", so it must have been
+	 /// active when Awake ran.
+	 /// </summary>
+	 public virtual void OnTriggerEnter(Collider other)
+	{
+		
+		// Only the first object tagged "Powerup" is hidden, which may not be this pickup.
+		vampireapple.SetActive(true);
+		redapple.SetActive(false);
+		powerup.SetActive(false);
+		
+	}		
+}
