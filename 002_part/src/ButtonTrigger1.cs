@@ -32,7 +32,7 @@ public class ButtonTrigger1 : MonoBehaviour {
 		cameraTarget1.SetActive (true);
 		cameraTarget2.SetActive (false);
 		// The platform holds still until this button enables its mover.
-		target2.GetComponent<PlatformMover>().enabled = false;
+		target2.GetComponent<moving_platform_controller>().enabled = false;
 	}
 
 	IEnumerator OnTriggerEnter(Collider col)
@@ -88,7 +88,7 @@ public class ButtonTrigger1 : MonoBehaviour {
 						// target1 exactly on target2.
 						target1.transform.position = Vector3.Lerp(target1.transform.position,target2.transform.position,index2);
 						cameraTarget1.transform.position = Vector3.Lerp(cameraTarget1.transform.position,cameraTarget2.transform.position,index2);
-						target2.GetComponent<PlatformMover>().enabled = true;
+						target2.GetComponent<moving_platform_controller>().enabled = true;
 						yield return null;
 					}
 					//Destruction of 1st Camera

@@ -147,6 +147,13 @@ public class CamoController : MonoBehaviour
 		transform.position = spawnPoint.position;
 	}
 
+	// Leaving the level bounds is the fall out of the level.
+	void OnTriggerExit(Collider other)
+	{
+		if (other.gameObject == levelBounds)
+			StartCoroutine(FallToDeath());
+	}
+
 	IEnumerator FallToDeath(){
 		gameMusic.SetActive (false);
 		Destroy(levelBounds);
@@ -164,7 +171,7 @@ public class CamoController : MonoBehaviour
 		appleLife.currentLife = 0;
 	}
 
-	void OnDeath(){
+	public virtual void OnDeath(){
 		appleLife.currentLife = appleLife.currentLife - 1;
 		enemyDestroyPlayer.hitCount = enemyDestroyPlayer.hitCount + 1;
 	}

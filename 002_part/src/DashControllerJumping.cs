@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [System.Serializable]
-public class DashControllerJumping
+public class PlatformerControllerJumping
 {
     [SerializeField]
     public bool enabled = true;

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [System.Serializable]
-public class DashControllerMovement
+public class PlatformerControllerMovement
 {
     public float currentBoostSpeed;
 

@@ -76,6 +76,12 @@ public class DashController_Lightning : MonoBehaviour
         movement.speed = 0;
         transform.position = spawnPoint.position;
     }
+    // Leaving the level bounds is the fall out of the level.
+    void OnTriggerExit(Collider other)
+    {
+        if (other.gameObject == levelBounds)
+            StartCoroutine(FallToDeath());
+    }
     public virtual IEnumerator FallToDeath()
     {
         // Destroyed first so the fall trigger cannot fire FallToDeath again.

@@ -75,7 +75,7 @@ public class GooBallLeft : MonoBehaviour {
 	public virtual IEnumerator OnTriggerEnter (Collider other) {
 		if (other.gameObject == floor) {
 			checkeredPlatforms.SetActive(true);
-			((CameraScrolling)Camera.main.GetComponent(typeof(CameraScrolling))).distance = 30;
+			((YellowCameraScrolling)Camera.main.GetComponent(typeof(YellowCameraScrolling))).distance = 30;
 			
 			if (canSpawnPumpkin) {
 				// The pumpkin appears 2 units above the landing point and is never destroyed here.
@@ -110,7 +110,7 @@ public class GooBallLeft : MonoBehaviour {
 			yield return new WaitForSeconds(5.0f);
 			checkeredPlatforms.SetActive(false);
 			yield return new WaitForSeconds(1.0f);
-			((CameraScrolling)Camera.main.GetComponent(typeof(CameraScrolling))).distance = 20;
+			((YellowCameraScrolling)Camera.main.GetComponent(typeof(YellowCameraScrolling))).distance = 20;
 		}
 	}
 }

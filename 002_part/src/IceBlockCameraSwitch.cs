@@ -11,7 +11,7 @@ public class IceBlockCameraSwitch : MonoBehaviour
 	{
 		if (other.tag == "Parent")
 		{
-			((CameraScrolling)Camera.main.GetComponent(typeof(CameraScrolling))).distance = 30f;
+			((YellowCameraScrolling)Camera.main.GetComponent(typeof(YellowCameraScrolling))).distance = 30f;
 		}
 	}
 
@@ -19,7 +19,7 @@ public class IceBlockCameraSwitch : MonoBehaviour
 	{
 		if (other.tag == "Parent")
 		{
-			((CameraScrolling)Camera.main.GetComponent(typeof(CameraScrolling))).distance = 15f;
+			((YellowCameraScrolling)Camera.main.GetComponent(typeof(YellowCameraScrolling))).distance = 15f;
 		}
 	}
 

@@ -142,7 +142,7 @@ public class KingDeathTrigger : MonoBehaviour {
 				greenApple.GetComponent<Rigidbody>().useGravity = true;
 				camera1.enabled = true;
 				camera2.enabled = false;
-				((CameraScrolling)camera1.GetComponent(typeof(CameraScrolling))).distance = 15;
+				((YellowCameraScrolling)camera1.GetComponent(typeof(YellowCameraScrolling))).distance = 15;
 			// now let's play the end of stage sounds
 			apple.GetComponent<AudioSource>().clip = bossDefeated;
 			apple.GetComponent<AudioSource>().volume = .5f;

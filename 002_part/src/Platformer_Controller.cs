@@ -95,6 +95,13 @@ public class PlatformerController : MonoBehaviour
         transform.position = spawnPoint.position;
     }
 
+    // Leaving the level bounds is the fall out of the level.
+    void OnTriggerExit(Collider other)
+    {
+        if (other.gameObject == levelBounds)
+            StartCoroutine(FallToDeath());
+    }
+
     public virtual IEnumerator FallToDeath()
     {
         gameMusic.SetActive(false);

@@ -57,11 +57,11 @@ public class RedVampireAnimation : MonoBehaviour
 				vampireapple.GetComponent<Animation>().Play("BloodCollect");
 				
 				// Zoom Camera to full size
-				Camera.main.GetComponent<CameraScrolling>().distance = 10;
+				Camera.main.GetComponent<YellowCameraScrolling>().distance = 10;
 				
 				yield return new WaitForSeconds(1);
 
-				Camera.main.GetComponent<CameraScrolling>().distance = 25;
+				Camera.main.GetComponent<YellowCameraScrolling>().distance = 25;
 				bloodGulp = false;
 			}
 

@@ -101,6 +101,13 @@ public class StoneController : MonoBehaviour
 		transform.position = spawnPoint.position;
 	}
 
+	// Leaving the level bounds is the fall out of the level.
+	void OnTriggerExit(Collider other)
+	{
+		if (other.gameObject == levelBounds)
+			StartCoroutine(FallToDeath());
+	}
+
 	/// <summary>
 	/// Coroutine. canPlayDeath makes the fall sound play only once, even if this is started again.
 	/// Life drops to zero one second later.

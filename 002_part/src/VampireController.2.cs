@@ -86,6 +86,13 @@ public class VampireController : MonoBehaviour
         transform.position = spawnPoint.position;
     }
 
+    // Leaving the level bounds is the fall out of the level.
+    void OnTriggerExit(Collider other)
+    {
+        if (other.gameObject == levelBounds)
+            StartCoroutine(FallToDeath());
+    }
+
     /// <summary>
     /// Death by falling: stops the music, removes the bounds so the fall continues, and sets life
     /// to zero one second later.
@@ -583,7 +590,7 @@ public class VampireController : MonoBehaviour
             gameMusic.GetComponent<AudioSource>().Play();
             gameMusic.GetComponent<AudioSource>().volume = 0.8f;
             GetComponent<AudioSource>().volume = 0.5f;
-            CameraScrolling camera = (CameraScrolling)Camera.main.GetComponent(typeof(CameraScrolling));
+            YellowCameraScrolling camera = (YellowCameraScrolling)Camera.main.GetComponent(typeof(YellowCameraScrolling));
             camera.distance = 25;
         }
 

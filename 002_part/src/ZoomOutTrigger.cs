@@ -7,8 +7,8 @@ public class ZoomOutTrigger : MonoBehaviour
 	public Camera cam;
 	
 	public virtual void OnTriggerEnter ( Collider other  ) {
-		// Looks up CameraScrolling, not YellowCameraScrolling, on the given camera each time.
-		CameraScrolling scrolling = (CameraScrolling)cam.GetComponent(typeof(CameraScrolling));  //***Trying no player findings but only the cam***//
+		// Looks up YellowCameraScrolling on the given camera each time.
+		YellowCameraScrolling scrolling = (YellowCameraScrolling)cam.GetComponent(typeof(YellowCameraScrolling));  //***Trying no player findings but only the cam***//
 		
 			// Distance 40 inside the zone, 20 on exit.
 			if(other.tag == "Parent")
@@ -16,7 +16,7 @@ public class ZoomOutTrigger : MonoBehaviour
 	}
 	
 	public virtual void OnTriggerExit ( Collider other  ) {
-		CameraScrolling scrolling = (CameraScrolling)cam.GetComponent(typeof(CameraScrolling));
+		YellowCameraScrolling scrolling = (YellowCameraScrolling)cam.GetComponent(typeof(YellowCameraScrolling));
 			if(other.tag == "Parent")
 			scrolling.distance = 20;
 	}

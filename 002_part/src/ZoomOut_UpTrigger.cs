@@ -8,7 +8,7 @@ public class ZoomOut_UpTrigger : MonoBehaviour {
 		// ZoomOutTrigger uses.
 		if(other.tag == "Parent")
 		{
-		((CameraScrolling)Camera.main.GetComponent(typeof(CameraScrolling))).distance = 30;
+		((YellowCameraScrolling)Camera.main.GetComponent(typeof(YellowCameraScrolling))).distance = 30;
 		((CameraTargetAttributes)other.GetComponent(typeof(CameraTargetAttributes))).heightOffset = 8;
 		}
 	}
@@ -17,7 +17,7 @@ public class ZoomOut_UpTrigger : MonoBehaviour {
 	{
 		if(other.tag == "Parent")
 		{
-		((CameraScrolling)Camera.main.GetComponent(typeof(CameraScrolling))).distance = 15;	
+		((YellowCameraScrolling)Camera.main.GetComponent(typeof(YellowCameraScrolling))).distance = 15;	
 		((CameraTargetAttributes)other.GetComponent(typeof(CameraTargetAttributes))).heightOffset = 2;
 		}
 	}

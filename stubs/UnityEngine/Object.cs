@@ -74,6 +74,11 @@ namespace UnityEngine
 				go.transform.root.gameObject.keepOnLoad = true;
 		}
 
+		public static Object FindObjectOfType(Type type)
+		{
+			return Engine.World().Where(g => g.activeInHierarchy).SelectMany(g => g.components).FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
+		}
+
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
 			GameObject source = (Object)original is Component ? ((Component)(Object)original).gameObject : (GameObject)(Object)original;
@@ -383,7 +388,7 @@ namespace UnityEngine
 
 		static bool Serialized(FieldInfo f)
 		{
-			return (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsInitOnly && !f.IsNotSerialized;
+			return (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false);
 		}
 
 		internal static bool PlainSerializable(Type t)
