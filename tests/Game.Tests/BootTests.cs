@@ -1,3 +1,4 @@
+using Prime31;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -23,5 +24,37 @@ public class BootTests : StandInTest
 		Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
 		Assert.True(kept);
 		Assert.False(dropped);
+	}
+
+	[Fact]
+	public void AdsFollowTheScenesStoreButtonsOpenTheStoreOrMoreAppsAndEscapeQuits()
+	{
+		StandIn.Scene(0, "Splash", () => Make("Plugins").AddComponent<PluginsManager>());
+		StandIn.Scene(2, "MainMenu", () =>
+		{
+			Make("FullGameButton").AddComponent<StoreButton>();
+			Make("MoreGames").AddComponent<StoreButton>();
+		});
+		StandIn.Load(0);
+		StandIn.Frame();
+		Assert.Equal(new[] { "init", "cacheMoreApps Default", "cacheInterstitial default" }, ChartboostAndroid.calls.GetRange(2, 3));
+
+		AdMobAndroid.calls.Clear();
+		SceneManager.LoadScene(2);
+		StandIn.Frame();
+		Assert.Equal(new[] { "requestInterstitial", "destroyBanner", "displayInterstitial" }, AdMobAndroid.calls);
+		GameObject.Find("FullGameButton").SendMessage("OnClick");
+		Assert.Equal(new[] { "https://play.google.com/store/apps/details?id=com.peldator.AppleAvengers" }, StandIn.OpenedUrls);
+		GameObject.Find("MoreGames").SendMessage("OnClick");
+		Assert.Equal("showMoreApps Default", ChartboostAndroid.calls[ChartboostAndroid.calls.Count - 1]);
+
+		AdMobAndroid.calls.Clear();
+		SceneManager.LoadScene(13);
+		StandIn.Frame();
+		Assert.Equal(new[] { "requestInterstitial", "createBanner smartBanner BottomCenter" }, AdMobAndroid.calls);
+		Assert.False(StandIn.QuitRequested);
+		StandIn.Hold(KeyCode.Escape);
+		StandIn.Frame();
+		Assert.True(StandIn.QuitRequested);
 	}
 }
