@@ -36,6 +36,8 @@ public class ZoomOutTrigger_Yellow : MonoBehaviour
 		if(loadedLevel == 6 || loadedLevel == 64)
 		{	
 			// If neither apple is active in those levels, the distance stays at 40.
+			// The controller's Awake hid Player2 before Start, so it is found here, while active.
+			yellowapple = GameObject.FindWithTag("Player2");
 			if(redapple != null && redapple.activeSelf)
 				yellowCameraScrolling.distance = 20;
 			if(yellowapple != null && yellowapple.activeSelf)

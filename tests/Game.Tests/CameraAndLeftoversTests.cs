@@ -1,0 +1,226 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// Jobs 48-49 (follow camera, zoom and switch zones) and 53-55 (tilt prototype, iTween samples,
+// screenshot tool).
+public class CameraAndLeftoversTests : StandInTest
+{
+	Rig rig;
+
+	static void Near(Vector3 expected, Vector3 actual, float tolerance = 0.01f)
+	{
+		Assert.True((expected - actual).magnitude < tolerance, "expected " + expected + ", was " + actual);
+	}
+
+	YellowCameraScrolling Scrolling
+	{
+		get { return rig.camera.GetComponent<YellowCameraScrolling>(); }
+	}
+
+	// A trigger zone with the given script, its camera field wired to the rig's camera.
+	GameObject Zone<T>() where T : Component
+	{
+		GameObject zone = Make(typeof(T).Name);
+		zone.AddComponent<BoxCollider>().isTrigger = true;
+		Rig.Wire(zone.AddComponent<T>(), "cam", rig.camera.GetComponent<Camera>());
+		return zone;
+	}
+
+	[Fact]
+	public void FollowCameraSettlesBehindTheAppleAndKeepsTheViewInsideTheLevel()
+	{
+		StandIn.Build(() => rig = new Rig("Yellow"));
+		rig.apple.transform.position = new Vector3(30, 0, 0);
+		StandIn.Run(4);
+		Near(new Vector3(30, 0, -20), rig.camera.transform.position);
+
+		CameraTargetAttributes attributes = rig.Get<CameraTargetAttributes>();
+		attributes.heightOffset = 8;
+		attributes.distanceModifier = 1.5f;
+		StandIn.Run(4);
+		Near(new Vector3(30, 8, -30), rig.camera.transform.position);
+
+		// A level ending at x = 40: the view's right edge (20 units in front) stops there.
+		StandIn.Reset();
+		StandIn.Build(() =>
+		{
+			rig = new Rig("Yellow");
+			GameObject.Find("Level").GetComponent<LevelAttributes>().bounds = new Rect(-100, -100, 140, 200);
+		});
+		rig.apple.transform.position = new Vector3(30, 0, 0);
+		StandIn.Run(4);
+		float halfWidth = (float)Math.Tan(Math.PI / 6) * 1024 / 768 * 20;
+		Assert.Equal(40 - halfWidth, rig.camera.transform.position.x, 2);
+	}
+
+	[Fact]
+	public void SmoothFollowAndTheTwoDCameraTrailTheirTargets()
+	{
+		GameObject target = null, smooth = null, flat = null;
+		StandIn.Build(() =>
+		{
+			target = Make("Target");
+			Rigidbody body = target.AddComponent<Rigidbody>();
+			body.isKinematic = true;
+			body.velocity = new Vector3(4, 0, 0);
+			smooth = Make("SmoothCamera");
+			smooth.transform.position = new Vector3(3, 0, 3);
+			smooth.AddComponent<SmoothFollow>().target = target.transform;
+			flat = Make("FlatCamera");
+			flat.AddComponent<Camera>();
+			camera_controller follow = flat.AddComponent<camera_controller>();
+			follow.height = 3;
+			follow.lookAheadScale = 0.5f;
+			follow.SetTarget(target.transform);
+		});
+		StandIn.Run(20);
+		Near(new Vector3(0, 5, -10), smooth.transform.position);
+		Near(new Vector3(0, -5, 10).normalized, smooth.transform.forward);
+		Near(new Vector3(2, 3, -10), flat.transform.position);
+		Assert.Equal(12, flat.GetComponent<Camera>().orthographicSize);
+	}
+
+	[Theory]
+	[InlineData(64)]
+	[InlineData(10)]
+	public void ZoomOutZoneWidensTheViewWhileTheAppleIsInside(int buildIndex)
+	{
+		GameObject zoomOut = null, zoomIn = null;
+		StandIn.Scene(buildIndex, "Level", () =>
+		{
+			rig = new Rig("Yellow");
+			zoomOut = Zone<ZoomOutTrigger_Yellow>();
+			zoomIn = Zone<ZoomInTrigger_Yellow>();
+		});
+		StandIn.Load(buildIndex);
+		StandIn.Frame();
+
+		StandIn.TriggerEnter(rig.apple, zoomIn);
+		Assert.Equal(10, Scrolling.distance);
+		StandIn.TriggerExit(rig.apple, zoomIn);
+		Assert.Equal(25, Scrolling.distance);
+
+		StandIn.TriggerEnter(rig.apple, zoomOut);
+		Assert.Equal(40, Scrolling.distance);
+		StandIn.TriggerExit(rig.apple, zoomOut);
+		Assert.Equal(20, Scrolling.distance);
+
+		// The yellow form, taken inside the zone, passes a smaller zoom-in zone on its way out.
+		StandIn.TriggerEnter(rig.apple, zoomOut);
+		StandIn.ControllerHit(rig.apple, rig.powerup, Vector3.right, Vector3.left);
+		Assert.True(rig.form.activeSelf);
+		StandIn.TriggerEnter(rig.apple, zoomIn);
+		StandIn.TriggerExit(rig.apple, zoomIn);
+		StandIn.TriggerExit(rig.apple, zoomOut);
+		Assert.Equal(buildIndex == 64 ? 40 : 20, Scrolling.distance);
+	}
+
+	// distance and heightOffset after entering, then after leaving; an object that is not the
+	// apple changes nothing.
+	[Theory]
+	[InlineData(typeof(ZoomInTrigger), 20, 8, 20, 2)]
+	[InlineData(typeof(ZoomOutTrigger), 40, 0, 20, 0)]
+	[InlineData(typeof(ZoomOut_UpTrigger), 30, 8, 15, 2)]
+	[InlineData(typeof(PinkZoomOut), 20, 8, 20, 0)]
+	[InlineData(typeof(IceBlockCameraSwitch), 30, 0, 15, 0)]
+	public void ZoomZonesSetTheCameraDistanceAndHeight(Type script, float inDistance, float inHeight, float outDistance, float outHeight)
+	{
+		GameObject zone = null, stranger = null;
+		StandIn.Build(() =>
+		{
+			rig = new Rig("Yellow");
+			zone = Make("Zone");
+			zone.AddComponent<BoxCollider>().isTrigger = true;
+			Rig.Wire(zone.AddComponent(script), "cam", rig.camera.GetComponent<Camera>());
+			stranger = Make("Worm", "EnemyWorm");
+			stranger.AddComponent<BoxCollider>();
+		});
+		CameraTargetAttributes attributes = rig.Get<CameraTargetAttributes>();
+
+		StandIn.TriggerEnter(stranger, zone);
+		Assert.Equal(new[] { 20f, 0 }, new[] { Scrolling.distance, attributes.heightOffset });
+		StandIn.TriggerEnter(rig.apple, zone);
+		Assert.Equal(new[] { inDistance, inHeight }, new[] { Scrolling.distance, attributes.heightOffset });
+		StandIn.TriggerExit(rig.apple, zone);
+		Assert.Equal(new[] { outDistance, outHeight }, new[] { Scrolling.distance, attributes.heightOffset });
+	}
+
+	[Fact]
+	public void SwitchZonesHandTheViewToTheirCameras()
+	{
+		Camera side = null, cave = null, ice = null, rear = null;
+		GameObject caveZone = null, iceZone = null, rearZone = null, pillar = null, platform = null, spawner = null;
+		StandIn.Build(() =>
+		{
+			rig = new Rig("Yellow");
+			side = Make("Camera5").AddComponent<Camera>();
+			cave = Make("Camera2").AddComponent<Camera>();
+			ice = Make("Camera3").AddComponent<Camera>();
+			rear = Make("RearCamera").AddComponent<Camera>();
+			caveZone = Zone<ZoomCaveSideTrigger>();
+			caveZone.GetComponent<ZoomCaveSideTrigger>().camera5 = side;
+			caveZone.GetComponent<ZoomCaveSideTrigger>().camera2 = cave;
+			iceZone = Zone<ZoomIceTrigger2>();
+			ZoomIceTrigger2 iceSwitch = iceZone.GetComponent<ZoomIceTrigger2>();
+			iceSwitch.icePillar = pillar = Make("IcePillar");
+			iceSwitch.camera3 = ice;
+			iceSwitch.spinningIcePlatforms = new[] { platform = Make("SpinningIce") };
+			rearZone = Zone<ZoomRearLower>();
+			ZoomRearLower rearSwitch = rearZone.GetComponent<ZoomRearLower>();
+			rearSwitch.camera2 = rear;
+			rearSwitch.zoomTrigger1 = rearZone;
+			rearSwitch.snowBallSpawnPoint = spawner = Make("SnowBallSpawnPoint");
+			spawner.AddComponent<SnowBallShoot>().snowBall = StandIn.Prefab("SnowBall").transform;
+		});
+		platform.SetActive(false);
+		StandIn.Frame();
+		Assert.False(side.enabled);
+		Assert.False(rear.enabled);
+
+		StandIn.TriggerEnter(rig.apple, caveZone);
+		Assert.True(side.enabled);
+		Assert.False(cave.enabled);
+
+		StandIn.TriggerEnter(rig.apple, iceZone);
+		Assert.True(platform.activeSelf);
+		Assert.False(pillar.activeSelf);
+		Assert.False(ice.enabled);
+		Assert.Equal(30, Scrolling.distance);
+
+		StandIn.TriggerEnter(rig.apple, rearZone);
+		Assert.True(rear.enabled);
+		Assert.False(rig.camera.GetComponent<Camera>().enabled);
+		Assert.True(spawner.GetComponent<SnowBallShoot>().canShoot);
+		Assert.False(rearZone.activeSelf);
+	}
+
+	[Fact]
+	public void PointOfNoReturnHangsTheCameraBehindTheAppleAndKeepsItInView()
+	{
+		GameObject zone = null, effect = null, platform = null;
+		Transform marker = null;
+		StandIn.Build(() =>
+		{
+			rig = new Rig("Yellow");
+			zone = Zone<ZoomOutCameraChange>();
+			ZoomOutCameraChange change = zone.GetComponent<ZoomOutCameraChange>();
+			change.rearCameraPosition = marker = Make("RearCameraPosition").transform;
+			marker.position = new Vector3(-8, 6, -12);
+			change.particleFX = effect = Make("Snow");
+			change.spinningIcePlatforms = new[] { platform = Make("SpinningIce") };
+		});
+		Assert.False(effect.activeSelf);
+		StandIn.Frame();
+		Assert.False(platform.activeSelf);
+
+		StandIn.TriggerEnter(rig.apple, zone);
+		Assert.False(Scrolling.enabled);
+		Assert.False(rig.camera.GetComponent<YellowCameraFocus>().enabled);
+		Assert.Equal(rig.apple.transform, rig.camera.transform.parent);
+		StandIn.Run(4.1f);
+		Near(marker.position, rig.camera.transform.position);
+		Near((rig.apple.transform.position - marker.position).normalized, rig.camera.transform.forward);
+	}
+}
