@@ -140,7 +140,8 @@ public class Rig
 		score.finishGUI = Make("finishGUI");
 		score.completionBonusGUI = Make("completionBonusGUI");
 		score.newHighScoreGUI = Make("newHighScoreGUI");
-		score.newHighScoreGUI.AddComponent<Animation>();
+		foreach (GameObject popup in new[] { score.pow50, score.pow100, score.finishGUI, score.completionBonusGUI, score.newHighScoreGUI })
+			popup.AddComponent<Animation>();
 		score.scoreLabel = Label("scoreLabel");
 		score.scoreGUI = Label("scoreGUI");
 		score.highScoreGUI = Label("highScoreGUI");
