@@ -223,4 +223,132 @@ public class CameraAndLeftoversTests : StandInTest
 		Near(marker.position, rig.camera.transform.position);
 		Near((rig.apple.transform.position - marker.position).normalized, rig.camera.transform.forward);
 	}
+
+	[Fact]
+	public void TiltMovesThePrototypeAppleAndFire1ShootsOneFireball()
+	{
+		GameObject apple = null;
+		StandIn.Build(() =>
+		{
+			apple = Make("Apple");
+			apple.AddComponent<CharacterController>();
+			iphonemovement tilt = apple.AddComponent<iphonemovement>();
+			tilt.spawnPoint = Make("SpawnPoint").transform;
+			tilt.spawnPoint.position = new Vector3(2, 0, 0);
+			GameObject fireball = StandIn.Prefab("Fireball");
+			fireball.tag = "fireball";
+			fireball.AddComponent<Rigidbody>().useGravity = false;
+			apple.AddComponent<appleShoot>().applefireballPrefab = fireball.transform;
+			Make("applefireballspawnpoint", "Untagged", apple).transform.localPosition = new Vector3(1, 1, 0);
+		});
+		Assert.Equal(new Vector3(2, 0, 0), apple.transform.position);
+		StandIn.Tilt(new Vector3(0, -1, 0));
+		StandIn.Run(1);
+		Assert.Equal(12, apple.transform.position.x, 3);
+		apple.SendMessage("OnDeath");
+		Assert.Equal(new Vector3(2, 0, 0), apple.transform.position);
+
+		StandIn.Tilt(Vector3.zero);
+		StandIn.Hold("Fire1");
+		StandIn.Run(0.1f);
+		GameObject[] shots = GameObject.FindGameObjectsWithTag("fireball");
+		Assert.Single(shots);
+		Near(new Vector3(0, 0, 40), shots[0].GetComponent<Rigidbody>().velocity);
+		Assert.Equal(new[] { 3f, 1 }, new[] { shots[0].transform.position.x, shots[0].transform.position.y });
+	}
+
+	[Fact]
+	public void PrototypeHitsAndJumpButtonActOnlyOnTheirOwnCases()
+	{
+		GameObject apple = null, worm = null, red = null, button = null, wall = null, ball = null;
+		StandIn.Scene(1, "FirstLevel", () => { });
+		StandIn.Build(() =>
+		{
+			apple = Make("Apple");
+			apple.AddComponent<CharacterController>();
+			apple.AddComponent<bluecollision>();
+			worm = Make("Worm", "worm");
+			red = Make("RedApple", "Player");
+			wall = Make("Wall");
+			wall.AddComponent<BoxCollider>();
+			ball = Make("Ball");
+			ball.AddComponent<SphereCollider>();
+			ball.AddComponent<Rigidbody>();
+			button = Make("JumpButton");
+			button.AddComponent<GUITexture>().pixelInset = new Rect(900, 20, 100, 100);
+			button.AddComponent<iPhoneJumpButton>();
+		});
+		StandIn.ControllerHit(apple, wall, Vector3.right, Vector3.left);
+		StandIn.Frame();
+		Assert.True(worm);
+		StandIn.ControllerHit(apple, ball, Vector3.right, Vector3.left);
+		StandIn.Frame();
+		Assert.False(worm);
+		apple.AddComponent<redcollision>();
+		StandIn.ControllerHit(apple, ball, Vector3.right, Vector3.left);
+		StandIn.Frame();
+		Assert.False(red);
+
+		Touch on = new Touch { position = new Vector2(950, 50), phase = TouchPhase.Began };
+		StandIn.Touches(on, on);
+		StandIn.Frame();
+		StandIn.Touches(new Touch { position = new Vector2(500, 50), phase = TouchPhase.Began });
+		StandIn.Frame();
+		Assert.NotEqual(1, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
+		StandIn.Touches(on);
+		StandIn.Frame();
+		Assert.Equal("FirstLevel", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void ITweenSamplesMoveAndTurnOverTheirTimeAndTheLinkOpensTheSite()
+	{
+		GameObject mover = null, turner = null;
+		StandIn.Build(() =>
+		{
+			mover = Make("Mover");
+			mover.AddComponent<MoveSample>();
+			turner = Make("Turner");
+			turner.AddComponent<RotateSample>();
+			Make("Info").AddComponent<SampleInfo>();
+		});
+		StandIn.Run(0.6f);
+		Assert.Equal(1, mover.transform.position.x, 1);
+		StandIn.Run(0.5f);
+		Assert.Equal(2, mover.transform.position.x, 2);
+		StandIn.Run(0.3f);
+		Assert.InRange(Quaternion.Angle(Quaternion.Euler(90, 0, 0), turner.transform.rotation), 0, 0.1f);
+		StandIn.Run(0.7f);
+		Assert.Equal(0, mover.transform.position.x, 2);
+
+		StandIn.PressGui("http://itween.pixelplacement.com");
+		StandIn.Frame();
+		Assert.Equal(new[] { "http://itween.pixelplacement.com" }, StandIn.OpenedUrls);
+	}
+
+	[Fact]
+	public void ScreenshotToolCapturesEveryFrameIntoANewFolder()
+	{
+		string before = Environment.CurrentDirectory;
+		string temp = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+		Directory.CreateDirectory(temp);
+		try
+		{
+			Environment.CurrentDirectory = temp;
+			Directory.CreateDirectory("ScreenshotFolder");
+			StandIn.Build(() => Make("Capture").AddComponent<TakeScreenShots_iPhone5>());
+			Assert.Equal(1136, Screen.width);
+			Assert.Equal(640, Screen.height);
+			StandIn.Run(0.2f);
+			Assert.Equal(25, Time.captureFramerate);
+			Assert.Contains("ScreenshotFolder1/0007 shot.png", StandIn.Screenshots);
+			Assert.True(File.Exists(Path.Combine("ScreenshotFolder1", "0007 shot.png")));
+			Assert.Empty(Directory.GetFiles("ScreenshotFolder"));
+		}
+		finally
+		{
+			Environment.CurrentDirectory = before;
+			Directory.Delete(temp, true);
+		}
+	}
 }
