@@ -50,6 +50,30 @@ public class Rig
 		return go;
 	}
 
+	// Loads a level scene with this build index that holds the player in the given form and what
+	// `extra` adds, and runs its first frame (the Starts).
+	public static Rig Level(string formName, Action<Rig> extra = null, int index = 3)
+	{
+		Rig rig = null;
+		StandIn.Scene(index, "Level", () =>
+		{
+			rig = new Rig(formName);
+			if (extra != null)
+				extra(rig);
+		});
+		StandIn.Load(index);
+		StandIn.Frame();
+		return rig;
+	}
+
+	// An object with a trigger box collider.
+	public static GameObject Trigger(string name, string tag = "Untagged")
+	{
+		GameObject go = Make(name, tag);
+		go.AddComponent<BoxCollider>().isTrigger = true;
+		return go;
+	}
+
 	public T Get<T>()
 	{
 		return apple.GetComponent<T>();
