@@ -38,7 +38,7 @@ public class ButtonTrigger1 : MonoBehaviour {
 	IEnumerator OnTriggerEnter(Collider col)
 	{
 		// inProgress stops a second entry from starting a sequence while one is still running.
-		while (col.tag == "Parent" && !inProgress) {
+		if (col.tag == "Parent" && !inProgress) {
 			inProgress = true;
 			// Move Button Down
 			float rate = 1.0f/fadeTime;

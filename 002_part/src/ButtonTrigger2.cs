@@ -25,8 +25,8 @@ public class ButtonTrigger2 : MonoBehaviour {
 		target2 = GameObject.FindWithTag("jumpParent");
 		cameraTarget1.SetActive (true);
 		cameraTarget2.SetActive (false);
-		// FindWithTag returns only active objects. jumpParent must be active when Start runs, and
-		// active again before the player steps on this button.
+		// FindWithTag returns only active objects, so jumpParent must be active when Start runs; a
+		// press shows it again before looking it up by tag.
 		target2.SetActive (false);
 	}
 
@@ -58,6 +58,7 @@ public class ButtonTrigger2 : MonoBehaviour {
 				if (col.tag == "Parent") {
 					index1 = 0.0f;
 					//Creation of 2nd Camera
+					target2.SetActive (true);
 					float rate2 = 4.0f/2.0f;
 					float index2 = 0.0f;
 					// rate2 is 2, so index2 reaches 4 in 2 s. Lerp clamps t, so the target is
