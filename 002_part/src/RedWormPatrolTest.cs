@@ -34,8 +34,8 @@ public class RedWormPatrolTest : MonoBehaviour {
 			// Change to the next pathpoint if we are within 1 meter to target pathpoint
 			var playerDist = player.localPosition - transform.position;
 			if (dist.magnitude < 1) {  
-				// Within 1 m the index moves on, and the code below still reads
-				// pathpoint[currentPathPoint] this frame.
+				// Within 1 m the index moves on, and the code below reads the next pathpoint this
+				// frame (none past the last one).
 				currentPathPoint ++; 
 			}
 		
@@ -57,7 +57,7 @@ public class RedWormPatrolTest : MonoBehaviour {
 				}
 					// The last check wins, so a player more than maxPathDist from the pathpoint is
 					// ignored even inside viewDist.
-					if((player.localPosition - pathpoint[currentPathPoint].localPosition).magnitude > maxPathDist){
+					if(currentPathPoint < pathpoint.Length && (player.localPosition - pathpoint[currentPathPoint].localPosition).magnitude > maxPathDist){
 				    curPath = pathpoint[currentPathPoint].localPosition;
 				    newVelocity = dist.normalized * speed;
 				}
