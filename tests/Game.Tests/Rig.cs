@@ -12,6 +12,7 @@ public class Rig
 {
 	public GameObject apple, red, form, powerup, music, pauseMenu, camera, won, lost, complete, key, cage, bounds;
 	public GameObject[] hearts;
+	public Behaviour life, damage;
 
 	public static readonly string[] Forms = { "Red", "Yellow", "Camo", "Pink", "Stone", "Vampire", "Dash" };
 
@@ -35,11 +36,11 @@ public class Rig
 		return go;
 	}
 
-	// Sets the named field where the script has one.
+	// Sets the named field where the script has one of the value's type.
 	public static void Wire(object script, string field, object value)
 	{
 		FieldInfo f = script.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-		if (f != null)
+		if (f != null && f.FieldType.IsInstanceOfType(value))
 			f.SetValue(script, value);
 	}
 
@@ -130,13 +131,17 @@ public class Rig
 			Wire(script, "colors", new[] { Color.white, Color.black, Color.white, Color.black });
 			Wire(script, "collectiblesUI", Make("collectiblesUI"));
 		}
+		life = (Behaviour)apple.GetComponent(set[1]);
+		damage = (Behaviour)apple.GetComponent(set[2]);
 	}
 
 	void DashParts(DashScore score)
 	{
 		score.dashCountDown = Enumerable.Range(0, 4).Select(i => Make("CountDown" + i)).ToArray();
 		score.pow50 = Make("pow50");
+		score.pow50.AddComponent<Animation>();
 		score.pow100 = Make("pow100");
+		score.pow100.AddComponent<Animation>();
 		score.finishGUI = Make("finishGUI");
 		score.completionBonusGUI = Make("completionBonusGUI");
 		score.newHighScoreGUI = Make("newHighScoreGUI");

@@ -1,0 +1,245 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// Jobs 30-34: stomping enemies, waypoint patrols, player-seeking enemies, shooters and their
+// projectiles, snowmen.
+public class EnemyTests : StandInTest
+{
+	Rig rig;
+	readonly GameObject stars = StandIn.Prefab("Stars"), bullet = StandIn.Prefab("Bullet");
+
+	public EnemyTests()
+	{
+		bullet.AddComponent<Rigidbody>().useGravity = false;
+	}
+
+	// An enemy as the levels hold it: a body with its sound and animation, a model child, and its
+	// patrol armed with the parts the patrol reads.
+	GameObject Enemy(Type patrol, Vector3 at)
+	{
+		GameObject enemy = Make("Enemy", "EnemySpider");
+		Make("Model", "spider", enemy).AddComponent<Animation>();
+		enemy.transform.position = at;
+		enemy.AddComponent<Rigidbody>().useGravity = false;
+		enemy.AddComponent<CharacterController>();
+		enemy.AddComponent<AudioSource>();
+		enemy.AddComponent<Animation>();
+		if (patrol == null)
+			return enemy;
+		Component script = enemy.AddComponent(patrol);
+		foreach (string part in new[] { "pirateWorm", "animatedPumpkin", "elf", "firePoint", "blueMesh", "normalMesh" })
+			Rig.Wire(script, part, part.EndsWith("Mesh") ? Make(part) : enemy);
+		GameObject fire = Make("Fire");
+		fire.AddComponent<Renderer>();
+		Rig.Wire(script, "fireParticle", fire);
+		Rig.Wire(script, "pathpoint", new Transform[1]);
+		Rig.Wire(script, "explosion", stars.transform);
+		Rig.Wire(script, "acid", bullet.transform);
+		Rig.Wire(script, "bullet", bullet.transform);
+		Rig.Wire(script, "target", GameObject.FindWithTag("Parent").transform);
+		return enemy;
+	}
+
+	// The trigger zone on top of an enemy, its enemy fields on the enemy, its particles the stars.
+	GameObject Stomp(GameObject enemy, Type trigger)
+	{
+		GameObject stomp = Make("Stomp", "Untagged", enemy);
+		stomp.transform.localPosition = new Vector3(0, 2, 0);
+		stomp.AddComponent<BoxCollider>().isTrigger = true;
+		Component script = stomp.AddComponent(trigger);
+		foreach (FieldInfo f in trigger.GetFields())
+			if (f.FieldType == typeof(GameObject))
+				f.SetValue(script, enemy);
+			else if (f.FieldType == typeof(Transform))
+				f.SetValue(script, stars.transform);
+		return stomp;
+	}
+
+	static string FormOf(Type trigger)
+	{
+		string form = Rig.Forms.Skip(2).FirstOrDefault(f => trigger.Name.Contains(f));
+		return form ?? (trigger.Name.Contains("Platformer") ? "Yellow" : "Red");
+	}
+
+	// Job 30: every stomp trigger, in the form its suffix names.
+	[Theory]
+	[InlineData(typeof(WormDeathTrigger), typeof(WormPatrol), "wormdie", 1f)]
+	[InlineData(typeof(WormDeathTrigger_Camo), typeof(WormPatrol), "wormdie", 1f)]
+	[InlineData(typeof(WormDeathTrigger_Pink), typeof(WormPatrol), "wormdie", 1f)]
+	[InlineData(typeof(WormDeathTrigger_Stone), typeof(WormPatrol), "wormdie", 1f)]
+	[InlineData(typeof(WormDeathTrigger_Vampire), typeof(WormPatrol), "wormdie", 1f)]
+	[InlineData(typeof(Platformer_WormDeathTrigger), typeof(WormPatrol), "wormdie", 1f)]
+	[InlineData(typeof(Dash_WormDeathTrigger), typeof(WormPatrol), "wormdie", 1f)]
+	[InlineData(typeof(RedWormDeathTrigger), typeof(RedWormPatrol), "wormdie", 1f)]
+	[InlineData(typeof(RedWormDeathTrigger_Camo), typeof(RedWormPatrol), "wormdie", 1f)]
+	[InlineData(typeof(RedWormDeathTrigger_Platformer), typeof(RedWormPatrol), "wormdie", 1f)]
+	[InlineData(typeof(RedWormDeathTrigger_Stone), typeof(RedWormPatrol), "wormdie", 1f)]
+	[InlineData(typeof(RedWormDeathTrigger_Vampire), typeof(RedWormPatrol), "wormdie", 1f)]
+	[InlineData(typeof(FlyingWormDeathTrigger), null, "BookDeath", 1f)]
+	[InlineData(typeof(FlyingWormDeathTrigger_Camo), null, "BookDeath", 1f)]
+	[InlineData(typeof(FlyingWormDeathTrigger_Pink), null, "BookDeath", 1f)]
+	[InlineData(typeof(FlyingWormDeathTrigger_Platformer), null, "BookDeath", 1f)]
+	[InlineData(typeof(FlyingWormDeathTrigger_Stone), null, "BookDeath", 1f)]
+	[InlineData(typeof(PirateWormDeathTrigger), typeof(PirateWormPatrol), "PirateDeath", 0.7f)]
+	[InlineData(typeof(PirateWormDeathTrigger_Camo), typeof(PirateWormPatrol), "PirateDeath", 0.7f)]
+	[InlineData(typeof(PirateWormDeathTrigger_Platformer), typeof(PirateWormPatrol), "PirateDeath", 0.7f)]
+	[InlineData(typeof(PirateWormDeathTrigger_Stone), typeof(PirateWormPatrol), "PirateDeath", 1f)]
+	[InlineData(typeof(ChefWormDeathTrigger), null, "chef_die", 1f)]
+	[InlineData(typeof(ChefWormDeathTrigger_Camo), null, "chef_die", 1f)]
+	[InlineData(typeof(ChefWormDeathTrigger_Pink), null, "chef_die", 1f)]
+	[InlineData(typeof(ChefWormDeathTrigger_Vampire), null, "chef_die", 1f)]
+	[InlineData(typeof(Chef_Worm_Death_Trigger_Platformer), null, "chef_die", 1f)]
+	[InlineData(typeof(IceWormDeathTrigger), typeof(IceWormPatrol), "wormdie", 1f)]
+	[InlineData(typeof(IceWormDeathTrigger_Camo), typeof(IceWormPatrol), "wormdie", 1f)]
+	[InlineData(typeof(SnowmanDeathTrigger), null, "SnowManDie", 1f)]
+	[InlineData(typeof(SnowmanDeathTrigger_Camo), null, "SnowManDie", 1f)]
+	[InlineData(typeof(HandDeathTrigger_Camo), typeof(HandPatrol), "HandDeath", 1f)]
+	[InlineData(typeof(HandDeathTrigger_Pink), typeof(HandPatrol), "HandDeath", 1f)]
+	[InlineData(typeof(HandDeathTrigger_Vampire), typeof(HandPatrol), "HandDeath", 1f)]
+	[InlineData(typeof(PumpkinDeathTrigger), typeof(PumpkinPatrol), "PumpkinJump", 2f)]
+	[InlineData(typeof(PumpkinDeathTrigger_Vampire), typeof(PumpkinPatrol), "PumpkinJump", 2f)]
+	[InlineData(typeof(SpiderDeathTrigger), typeof(turretIA), "spiderDeath", 1f)]
+	[InlineData(typeof(Platformer_SpiderDeathTrigger), typeof(turretIA), "spiderDeath", 1f)]
+	public void StompingAnEnemyBouncesThePlayerAndPopsTheEnemy(Type trigger, Type patrol, string clip, float wait)
+	{
+		GameObject enemy = null, stomp = null;
+		StandIn.Build(() =>
+		{
+			rig = new Rig(FormOf(trigger));
+			enemy = Enemy(patrol, new Vector3(10, 0, 0));
+			stomp = Stomp(enemy, trigger);
+		});
+		do
+			StandIn.Frame();
+		while (Time.timeScale < 1);
+		rig.apple.transform.position = new Vector3(0, 3, 0);
+		StandIn.Frame();
+		float falling = rig.apple.transform.position.y;
+		StandIn.TriggerEnter(stomp, rig.apple);
+
+		Behaviour moving = patrol == null ? null : (Behaviour)enemy.GetComponent(patrol);
+		GameObject animated = trigger.Name.Contains("Spider") ? GameObject.FindWithTag("spider") : enemy;
+		Assert.True(animated.GetComponent<Animation>().IsPlaying(clip));
+		Assert.False(rig.damage.enabled);
+		if (moving is PumpkinPatrol)
+			Assert.Equal(0.01f, ((PumpkinPatrol)moving).attackDistance);
+		else if (moving)
+			Assert.False(moving.enabled);
+		StandIn.Run(0.1f);
+		Assert.True(rig.apple.transform.position.y > falling);
+		StandIn.Run(wait - 0.14f);
+		Assert.Null(GameObject.Find("Stars(Clone)"));
+		StandIn.Run(0.06f);
+		Assert.NotNull(GameObject.Find("Stars(Clone)"));
+		Assert.False(enemy && enemy.activeSelf);
+		Assert.True(rig.damage.enabled);
+		if (trigger == typeof(Dash_WormDeathTrigger))
+			Assert.Equal("100", rig.Get<DashScore>().scoreLabel.GetComponent<UILabel>().text);
+	}
+
+	[Fact]
+	public void StompingTheElfPopsItAtOnceAndTheReindeerIsSolidOnlyNearThePlayer()
+	{
+		GameObject elf = null, stomp = null, reindeer = null;
+		StandIn.Build(() =>
+		{
+			rig = new Rig("Red");
+			elf = Enemy(typeof(ElfPatrol), new Vector3(10, 0, 0));
+			stomp = Stomp(elf, typeof(ElfWormDeathTrigger));
+			reindeer = Stomp(Enemy(null, new Vector3(-5, 0, 0)), typeof(ReindeerDeathTrigger));
+		});
+		StandIn.Frame();
+		StandIn.TriggerEnter(stomp, rig.apple);
+		Assert.False(elf.GetComponent<ElfPatrol>().enabled);
+		Assert.NotNull(GameObject.Find("Stars(Clone)"));
+		Assert.True(reindeer.GetComponent<Collider>().isTrigger);
+		rig.apple.transform.position = new Vector3(-4, 0, 0);
+		StandIn.Frame();
+		Assert.True(elf == null);
+		Assert.False(reindeer.GetComponent<Collider>().isTrigger);
+	}
+
+	// Job 31: the patrols turn to the next waypoint, walk to it at their speed, then loop.
+	[Theory]
+	[InlineData(typeof(WormPatrol), 5f)]
+	[InlineData(typeof(FlyingWormPatrol), 5f)]
+	[InlineData(typeof(IceWormPatrol), 5f)]
+	[InlineData(typeof(HandPatrol), 25f)]
+	[InlineData(typeof(RedWormPatrolTest), 5f)]
+	[InlineData(typeof(FlamingMustacheWander), 5f)]
+	[InlineData(typeof(FlamingMustacheWanderFlat), 5f)]
+	public void PatrolsWalkToEachWaypointAndLoop(Type type, float speed)
+	{
+		dynamic patrol = null;
+		StandIn.Build(() =>
+		{
+			rig = new Rig("Red");
+			patrol = Enemy(type, Vector3.zero).GetComponent(type);
+			patrol.pathpoint = new[] { null, Make("Waypoint").transform };
+			patrol.pathpoint[1].position = new Vector3(10, 0, 0);
+			Rig.Wire(patrol, "player", rig.apple.transform);
+		});
+		StandIn.Run(0.1f);
+		Rigidbody body = patrol.GetComponent<Rigidbody>();
+		Assert.Equal(0, ((Vector3)body.velocity).magnitude, 3);
+		StandIn.Run(1.1f);
+		Assert.Equal(speed, body.velocity.x, 3);
+		while (patrol.currentPathPoint == 1)
+			StandIn.Frame();
+		Assert.True(body.position.x >= 9);
+		StandIn.Frame();
+		Assert.Equal(0, patrol.currentPathPoint);
+	}
+
+	// RedWormPatrolTest with searchPlayer: chases a player in view, and walks on past its last
+	// waypoint when the player is out of view.
+	[Fact]
+	public void SearchingRedWormChasesThePlayerInViewAndLoopsItsPath()
+	{
+		RedWormPatrolTest worm = null;
+		StandIn.Build(() =>
+		{
+			rig = new Rig("Red");
+			worm = (RedWormPatrolTest)Enemy(typeof(RedWormPatrolTest), new Vector3(0, 0, 0)).GetComponent(typeof(RedWormPatrolTest));
+			worm.pathpoint = new[] { null, Make("Waypoint").transform };
+			worm.pathpoint[1].position = new Vector3(0, 0, 4);
+			worm.player = Make("Player").transform;
+			worm.player.position = new Vector3(3, 0, 3);
+			worm.searchPlayer = true;
+		});
+		StandIn.Run(0.1f);
+		Assert.Equal(0, (worm.GetComponent<Rigidbody>().velocity - new Vector3(3, 0, 3).normalized * 5).magnitude, 3);
+		worm.player.position = new Vector3(100, 0, 0);
+		StandIn.Run(1.5f);
+		Assert.True(worm.transform.position.z > 3);
+	}
+
+	[Fact]
+	public void MustachePassingAWaypointJumpsAndTheIntroWormPatrolsForTenSeconds()
+	{
+		GameObject mustache = null, point = null, king = null;
+		StandIn.Build(() =>
+		{
+			rig = new Rig("Red");
+			mustache = Enemy(typeof(FlamingMustacheWander), Vector3.zero);
+			point = Make("Waypoint");
+			point.AddComponent<AudioSource>();
+			point.AddComponent<FlamingMustachePathpoint>().mustache = mustache;
+			king = Enemy(typeof(WormPatrol), new Vector3(50, 0, 0));
+			king.AddComponent<WormIntro>();
+		});
+		StandIn.TriggerEnter(point, mustache);
+		Assert.True(mustache.GetComponent<Animation>().IsPlaying("MustacheJump"));
+		Assert.Single(StandIn.OneShots(point.GetComponent<AudioSource>()));
+		StandIn.Frame();
+		Assert.False(king.GetComponent<WormPatrol>().enabled);
+		StandIn.Run(13);
+		Assert.True(king.GetComponent<WormPatrol>().enabled);
+		Assert.True(king.GetComponent<AudioSource>().isPlaying);
+		StandIn.Run(10);
+		Assert.False(king.activeSelf);
+	}
+}
