@@ -242,4 +242,80 @@ public class EnemyTests : StandInTest
 		StandIn.Run(10);
 		Assert.False(king.activeSelf);
 	}
+
+	// Job 32: a ghost wakes once the player comes within 40, dives at a player below it, and
+	// turns solid within 10.
+	[Theory]
+	[InlineData(typeof(GhostPatrolActive), typeof(GhostWormPatrol))]
+	[InlineData(typeof(GhostPatrolActive_Blue), typeof(GhostWormPatrol_Blue))]
+	[InlineData(typeof(GhostPatrolActive_Camo), typeof(GhostWormPatrol_Camo))]
+	public void GhostsWakeNearThePlayerAndDiveAtIt(Type waker, Type chase)
+	{
+		GameObject ghost = null;
+		StandIn.Build(() =>
+		{
+			rig = new Rig("Red");
+			ghost = Enemy(waker, new Vector3(50, 10, 0));
+			Rig.Wire(ghost.GetComponent(waker), "player", rig.apple.transform);
+			Rig.Wire(ghost.AddComponent(chase), "player", rig.apple.transform);
+		});
+		Behaviour patrol = (Behaviour)ghost.GetComponent(chase);
+		StandIn.Frame();
+		Assert.False(patrol.enabled);
+		rig.apple.transform.position = new Vector3(20, 0, 0);
+		StandIn.Run(0.04f);
+		Assert.True(patrol.enabled);
+		Assert.Equal(10, ghost.GetComponent<Rigidbody>().velocity.magnitude, 3);
+		Assert.True(ghost.GetComponent<Collider>().isTrigger);
+		rig.apple.transform.position = ghost.transform.position + new Vector3(3, -3, 0);
+		StandIn.Frame();
+		Assert.False(ghost.GetComponent<Collider>().isTrigger);
+		rig.apple.transform.position = new Vector3(500, 0, 0);
+		StandIn.Frame();
+		Assert.True(patrol.enabled);
+	}
+
+	[Fact]
+	public void PumpkinChargesThePlayerThenExplodes()
+	{
+		PumpkinPatrol pumpkin = null;
+		StandIn.Build(() =>
+		{
+			rig = new Rig("Red");
+			pumpkin = (PumpkinPatrol)Enemy(typeof(PumpkinPatrol), new Vector3(3, 0, 0)).GetComponent(typeof(PumpkinPatrol));
+		});
+		StandIn.Run(0.04f);
+		Assert.Equal(100, pumpkin.attackDistance);
+		Assert.True(pumpkin.fireParticle.GetComponent<Renderer>().enabled);
+		Assert.True(pumpkin.animatedPumpkin.GetComponent<Animation>().IsPlaying("PumpkinAttack"));
+		StandIn.Run(1);
+		Assert.Equal(new Vector3(-10, 0, 0), pumpkin.GetComponent<Rigidbody>().velocity);
+		StandIn.Run(4);
+		Assert.False(pumpkin.gameObject.activeSelf);
+		Assert.NotNull(GameObject.Find("Stars(Clone)"));
+	}
+
+	// The worm walks at the player within 30 units, the skeleton runs at it from anywhere, and the
+	// pirate strikes within 30 and idles farther away.
+	[Fact]
+	public void ChasersHeadForThePlayerInRange()
+	{
+		GameObject worm = null, skeleton = null, pirate = null, farWorm = null, farPirate = null;
+		StandIn.Build(() =>
+		{
+			rig = new Rig("Red");
+			worm = Enemy(typeof(RedWormPatrol), new Vector3(20, 0, 0));
+			farWorm = Enemy(typeof(RedWormPatrol), new Vector3(-40, 0, 0));
+			skeleton = Enemy(typeof(SkeletonPatrol), new Vector3(0, 5, -100));
+			pirate = Enemy(typeof(PirateWormPatrol), new Vector3(-20, 0, 0));
+			farPirate = Enemy(typeof(PirateWormPatrol), new Vector3(0, 0, -40));
+		});
+		StandIn.Run(1.1f);
+		Assert.InRange(worm.transform.position.x, 13, 14);
+		Assert.Equal(-40, farWorm.transform.position.x, 3);
+		Assert.Equal(new Vector3(0, 0, 6), skeleton.GetComponent<Rigidbody>().velocity);
+		Assert.True(pirate.GetComponent<Animation>().IsPlaying("PirateStrike"));
+		Assert.True(Vector3.Angle(pirate.transform.forward, Vector3.right) < 90);
+		Assert.True(farPirate.GetComponent<Animation>().IsPlaying("PirateIdle"));
+	}
 }
