@@ -122,6 +122,8 @@ namespace UnityEngine
 			invokes = new List<Invocation>();
 		}
 
+		// A one-parameter method takes a value of its type, or a number for a number parameter (Unity
+		// matches by name and count; the number is widened as reflection does).
 		static MethodInfo FindMethod(Type type, string name, object value)
 		{
 			MethodInfo zero = null;
@@ -131,7 +133,7 @@ namespace UnityEngine
 					if (m.Name != name)
 						continue;
 					ParameterInfo[] p = m.GetParameters();
-					if (p.Length == 1 && value != null && p[0].ParameterType.IsInstanceOfType(value))
+					if (p.Length == 1 && value != null && (p[0].ParameterType.IsInstanceOfType(value) || p[0].ParameterType.IsPrimitive && value.GetType().IsPrimitive))
 						return m;
 					if (p.Length == 0 && zero == null)
 						zero = m;
