@@ -13,7 +13,13 @@ public class EnemyTests : StandInTest
 
 	public EnemyTests()
 	{
+		bullet.tag = "Bullet";
 		bullet.AddComponent<Rigidbody>().useGravity = false;
+	}
+
+	static GameObject[] Bullets
+	{
+		get { return GameObject.FindGameObjectsWithTag("Bullet"); }
 	}
 
 	// An enemy as the levels hold it: a body with its sound and animation, a model child, and its
@@ -30,7 +36,7 @@ public class EnemyTests : StandInTest
 		if (patrol == null)
 			return enemy;
 		Component script = enemy.AddComponent(patrol);
-		foreach (string part in new[] { "pirateWorm", "animatedPumpkin", "elf", "firePoint", "blueMesh", "normalMesh" })
+		foreach (string part in new[] { "pirateWorm", "animatedPumpkin", "elf", "cactus", "firePoint", "blueMesh", "normalMesh" })
 			Rig.Wire(script, part, part.EndsWith("Mesh") ? Make(part) : enemy);
 		GameObject fire = Make("Fire");
 		fire.AddComponent<Renderer>();
@@ -317,5 +323,251 @@ public class EnemyTests : StandInTest
 		Assert.True(pirate.GetComponent<Animation>().IsPlaying("PirateStrike"));
 		Assert.True(Vector3.Angle(pirate.transform.forward, Vector3.right) < 90);
 		Assert.True(farPirate.GetComponent<Animation>().IsPlaying("PirateIdle"));
+	}
+
+	// Job 33: the cannon fires in odd whole seconds, once a second; its ball kills the player.
+	[Fact]
+	public void CannonFiresInOddSecondsAndItsBallCostsALife()
+	{
+		CannonShoot cannon = null;
+		StandIn.Build(() =>
+		{
+			rig = new Rig("Red");
+			cannon = Enemy(typeof(CannonShoot), new Vector3(0, 0, -30)).GetComponent<CannonShoot>();
+			cannon.firePoint = cannon.transform;
+			cannon.cannonBall = bullet.transform;
+			bullet.AddComponent<SphereCollider>().isTrigger = true;
+			bullet.AddComponent<Canonball>();
+		});
+		StandIn.Run(1.22f);
+		Assert.Single(Bullets);
+		Assert.Equal(new Vector3(0, 0, 20), Bullets[0].GetComponent<Rigidbody>().velocity);
+		StandIn.Run(0.5f);
+		Assert.Single(Bullets);
+		StandIn.Run(0.8f);
+		Assert.Single(Bullets);
+		StandIn.Run(0.6f);
+		Assert.Equal(2, Bullets.Length);
+		StandIn.TriggerEnter(Bullets[0], rig.apple);
+		StandIn.Frame();
+		Assert.Single(Bullets);
+		Assert.Equal(2, ((dynamic)rig.life).currentLife);
+	}
+
+	// The fixed, tracking and spinning turrets fire one bullet from each muzzle, one volley a
+	// second, while the target is within 15 units.
+	[Theory]
+	[InlineData(typeof(fixTurretIA), 9)]
+	[InlineData(typeof(turretIA2), 2)]
+	[InlineData(typeof(rotativeTurret), 4)]
+	public void TurretsFireAVolleyFromEachMuzzleOnceASecond(Type type, int muzzles)
+	{
+		GameObject turret = null;
+		StandIn.Build(() =>
+		{
+			rig = new Rig("Red");
+			turret = Enemy(type, new Vector3(10, 0, 0));
+			Rig.Wire(turret.GetComponent(type), "cible", rig.apple.transform);
+			Rig.Wire(turret.GetComponent(type), "balle", bullet.transform);
+			for (int i = 1; i <= muzzles; i++)
+				Make(i == 1 ? "depart" : "depart" + i, "Untagged", turret).transform.localPosition = new Vector3(0, i, 0);
+		});
+		StandIn.Run(1.02f);
+		Assert.Equal(Enumerable.Range(1, muzzles).Select(i => (float)i), Bullets.Select(b => b.transform.position.y).OrderBy(y => y));
+		StandIn.Run(0.9f);
+		Assert.Equal(muzzles, Bullets.Length);
+		StandIn.Run(0.1f);
+		Assert.Equal(2 * muzzles, Bullets.Length);
+		rig.apple.transform.position = new Vector3(-10, 0, 0);
+		StandIn.Run(1);
+		Assert.Equal(2 * muzzles, Bullets.Length);
+	}
+
+	// The turret, the cactus and the elf turn to a target in range and fire after their delay.
+	[Theory]
+	[InlineData(typeof(turretIA), 0.5f, 36f)]
+	[InlineData(typeof(CactusShoot), 0.2f, 36f)]
+	[InlineData(typeof(ElfPatrol), 2f, 60f)]
+	public void AimingShootersFireAtTheTargetAfterTheirDelay(Type type, float delay, float speed)
+	{
+		GameObject shooter = null;
+		StandIn.Build(() =>
+		{
+			rig = new Rig("Red");
+			shooter = Enemy(type, new Vector3(8, 0, 0));
+			shooter.transform.rotation = Quaternion.LookRotation(Vector3.left);
+		});
+		StandIn.Run(delay - 0.02f);
+		Assert.Empty(Bullets);
+		StandIn.Run(0.04f);
+		Assert.Single(Bullets);
+		Assert.Equal(-speed, Bullets[0].GetComponent<Rigidbody>().velocity.x, 1);
+	}
+
+	// A projectile entering the player costs a life: the ball and the acid are used up, the knife
+	// turns solid for 2 s, the thorn hides and ignores the enemy layer for 2 s.
+	[Theory]
+	[InlineData(typeof(Canonball), "Red")]
+	[InlineData(typeof(ElfAcidHit), "Red")]
+	[InlineData(typeof(ChefKnife), "Red")]
+	[InlineData(typeof(CactusThornHit), "Camo")]
+	[InlineData(typeof(AutoDestruct_Camo), "Camo")]
+	[InlineData(typeof(AutoDestruct_Pink), "Pink")]
+	[InlineData(typeof(AutoDestruct_Platformer), "Yellow")]
+	public void ProjectilesHittingThePlayerCostALife(Type type, string form)
+	{
+		GameObject shot = null;
+		StandIn.Build(() =>
+		{
+			rig = new Rig(form);
+			rig.apple.AddComponent<AppleProjectile>();
+			shot = Make("Shot");
+			shot.AddComponent<SphereCollider>().isTrigger = true;
+			Make("Model", "Untagged", shot).AddComponent<Renderer>();
+			shot.AddComponent(type);
+		});
+		StandIn.Frame();
+		StandIn.TriggerEnter(shot, rig.apple);
+		StandIn.Frame();
+		Assert.Equal(2, ((dynamic)rig.life).currentLife);
+		Assert.Equal(type == typeof(Canonball) || type == typeof(ElfAcidHit), shot == null);
+		if (type == typeof(ChefKnife))
+			Assert.False(shot.GetComponent<Collider>().isTrigger);
+		if (type == typeof(CactusThornHit))
+			Assert.False(shot.GetComponentInChildren(typeof(Renderer)).GetComponent<Renderer>().enabled);
+		Assert.Equal(type == typeof(CactusThornHit), StandIn.LayersIgnored(9, 10));
+		StandIn.Run(2);
+		Assert.False(StandIn.LayersIgnored(9, 10));
+		if (type == typeof(ChefKnife))
+			Assert.True(shot.GetComponent<Collider>().isTrigger);
+	}
+
+	// Projectiles remove themselves after their lifetime.
+	[Theory]
+	[InlineData(typeof(CactusThornHit), 4f)]
+	[InlineData(typeof(Canonball), 3f)]
+	[InlineData(typeof(DestroyCannonball), 10f)]
+	[InlineData(typeof(projectile), 4f)]
+	[InlineData(typeof(autodestruct1), 2f)]
+	[InlineData(typeof(ElfAcidHit), 2f)]
+	[InlineData(typeof(AutoDestruct_Camo), 5f)]
+	public void ProjectilesExpire(Type type, float seconds)
+	{
+		GameObject shot = null;
+		StandIn.Build(() =>
+		{
+			rig = new Rig("Camo");
+			shot = Make("Shot");
+			shot.AddComponent<SphereCollider>();
+			shot.AddComponent(type);
+		});
+		StandIn.Run(seconds - 0.04f);
+		Assert.True(shot != null);
+		StandIn.Run(0.06f);
+		Assert.True(shot == null);
+	}
+
+	// In the tall world-2 levels the cactus ignores a target 10 or more units above it.
+	[Theory]
+	[InlineData("Level2.7", 0)]
+	[InlineData("Level2.2", 1)]
+	public void CactusIgnoresATargetHighAboveItInTheTallLevels(string level, int shots)
+	{
+		StandIn.Scene(5, level, () =>
+		{
+			rig = new Rig("Red");
+			Enemy(typeof(CactusShoot), new Vector3(5, -12, 0));
+		});
+		StandIn.Load(5);
+		StandIn.Run(0.24f);
+		Assert.Equal(shots, Bullets.Length);
+	}
+
+	// Job 34: once the rear camera zone allows it, the snowman throws a snowball every 3 s (each
+	// throw stops the shots queued behind it).
+	[Fact]
+	public void SnowmanThrowsSnowballsOnceAllowed()
+	{
+		SnowBallShoot thrower = null;
+		StandIn.Build(() =>
+		{
+			thrower = Make("Snowman").AddComponent<SnowBallShoot>();
+			thrower.snowBall = bullet.transform;
+		});
+		StandIn.Run(1);
+		thrower.canShoot = true;
+		StandIn.Run(3);
+		Assert.Empty(Bullets);
+		StandIn.Frame();
+		Assert.Single(Bullets);
+		StandIn.Run(3);
+		Assert.Single(Bullets);
+		StandIn.Frame();
+		Assert.Equal(2, Bullets.Length);
+	}
+
+	// The snowman's balls wobble, the middle one is pushed up and the top one down, then the
+	// bottom one is put back at the spawn point and held there for 1.8 s.
+	[Fact]
+	public void SnowmanBallsWobbleAndTheBottomOneRespawns()
+	{
+		SnowPatrol snowman = null;
+		StandIn.Build(() =>
+		{
+			snowman = Make("Snowman").AddComponent<SnowPatrol>();
+			snowman.snowSpawn = Make("SnowSpawn");
+			snowman.snowSpawn.transform.position = new Vector3(0, 5, 0);
+			snowman.bottomSnowball = Make("Bottom");
+			snowman.middleSnowball = Make("Middle");
+			snowman.topSnowball = Make("Top");
+			foreach (GameObject ball in new[] { snowman.bottomSnowball, snowman.middleSnowball, snowman.topSnowball })
+				ball.AddComponent<Rigidbody>().useGravity = false;
+		});
+		Rigidbody bottom = snowman.bottomSnowball.GetComponent<Rigidbody>();
+		StandIn.Frame();
+		Assert.Equal(-0.3f, bottom.position.x, 3);
+		StandIn.Run(2.48f);
+		Assert.Equal(0, snowman.middleSnowball.GetComponent<Rigidbody>().velocity.y);
+		StandIn.Frame();
+		Assert.Equal(1.5f, snowman.middleSnowball.GetComponent<Rigidbody>().velocity.y, 3);
+		StandIn.Run(0.3f);
+		Assert.Equal(-2, snowman.topSnowball.GetComponent<Rigidbody>().velocity.y, 3);
+		StandIn.Run(0.4f);
+		Assert.Equal(5, bottom.position.y);
+		Assert.True(bottom.isKinematic);
+		StandIn.Run(1.8f);
+		Assert.False(bottom.isKinematic);
+	}
+
+	// The snowball rolls loud until the player is 50 units past it; the snowman sings within 30
+	// units, at most every 5 s.
+	[Fact]
+	public void SnowSoundsPlayNearThePlayer()
+	{
+		AudioSource ball = null, snowman = null;
+		StandIn.Build(() =>
+		{
+			rig = new Rig("Red");
+			ball = Make("Snowball").AddComponent<AudioSource>();
+			ball.gameObject.AddComponent<SnowBallSound>();
+			snowman = Make("Snowman").AddComponent<AudioSource>();
+			snowman.gameObject.AddComponent<SnowmanBehavior>();
+			ball.transform.position = snowman.transform.position = new Vector3(40, 0, 0);
+		});
+		StandIn.Frame();
+		Assert.True(ball.isPlaying);
+		Assert.False(snowman.isPlaying);
+		rig.apple.transform.position = new Vector3(95, 0, 0);
+		StandIn.Frame();
+		Assert.False(ball.isPlaying);
+		rig.apple.transform.position = new Vector3(15, 0, 0);
+		StandIn.Frame();
+		Assert.True(ball.isPlaying);
+		Assert.True(snowman.isPlaying);
+		snowman.Stop();
+		StandIn.Run(4.9f);
+		Assert.False(snowman.isPlaying);
+		StandIn.Run(0.2f);
+		Assert.True(snowman.isPlaying);
 	}
 }
