@@ -26,9 +26,9 @@ public class Explosion_Stone : MonoBehaviour
         {
             // An active Player2 object shields the player: the blast is consumed without calling
             // OnDeath.
-            if (stoneapple.activeSelf)
+            if (stoneapple != null && stoneapple.activeSelf)
                 Destroy(gameObject);
-            if (!stoneapple.activeSelf)
+            if (stoneapple == null || !stoneapple.activeSelf)
             {
                 ((StoneController) apple.GetComponent(typeof(StoneController))).OnDeath();
                 Destroy(gameObject);
