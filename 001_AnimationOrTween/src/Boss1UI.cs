@@ -41,21 +41,24 @@ public class Boss1UI : MonoBehaviour
         // Update is called once per frame
         void Update()
         {
-            // The flags are set from outside and never cleared here, so each handler reruns every
-            // frame while its flag is true.
+            // The flags are set from outside and cleared here, so each handler runs once per
+            // request and later pauses keep their time scale.
             if (canFight)
             {
                 FightKing();
+                canFight = false;
             }
 
             if (pauseEnd)
             {
                 PauseEnd();
+                pauseEnd = false;
             }
 
             if (unPause)
             {
                 UnPause();
+                unPause = false;
             }
         }
 
