@@ -136,4 +136,53 @@ public class BossTests : StandInTest
 		Assert.False(king.activeSelf);
 		Assert.False(rig.music.GetComponent<AudioSource>().isPlaying);
 	}
+
+	// King Worm: after three laps of his path the king dives and laughs, and 2 s later flies on.
+	[Fact]
+	public void KingAttacksEveryThirdLap()
+	{
+		KingFlightPath king = null;
+		StandIn.Build(() =>
+		{
+			king = Spawn(Prefab("King", typeof(AudioSource), typeof(KingFlightPath)), Vector3.zero).GetComponent<KingFlightPath>();
+			king.pathpoint = new[] { null, Rig.Make("P1").transform, Rig.Make("P2").transform };
+			king.pathpoint[1].position = new Vector3(4, 0, 0);
+			king.pathpoint[2].position = new Vector3(4, 4, 0);
+		});
+		king.SendMessage("CanMove");
+		Until(() => king.attacking);
+		Assert.True(king.GetComponent<AudioSource>().isPlaying);
+		StandIn.Run(2.02f);
+		Assert.False(king.attacking);
+		Assert.Equal(0, king.pathCount);
+	}
+
+	// Job 37 (and the presents and the witch's force ball): what hits them sets them off.
+	[Theory]
+	[InlineData(typeof(PresentBomb), "Untagged", 1f)]
+	[InlineData(typeof(PresentExplode), "Untagged", 1f)]
+	[InlineData(typeof(ForceBall), "Untagged", 1f)]
+	[InlineData(typeof(TNTKingCactusDestroy), "Danger", 4f)]
+	[InlineData(typeof(TNTKingCactusDestroy), "Untagged", -1f)]
+	public void ExplosivesBlowUpOnImpact(Type type, string tag, float height)
+	{
+		GameObject bomb = null, hit = null, boom = StandIn.Prefab("Boom");
+		StandIn.Build(() =>
+		{
+			rig = new Rig("Red");
+			Rig.Make("KingWorm", "kingWorm");
+			hit = Rig.Make("Cactus", tag);
+			hit.AddComponent<BoxCollider>();
+			bomb = Spawn(Prefab("Bomb"), new Vector3(0, 1, 0));
+			Component script = bomb.AddComponent(type);
+			Rig.Wire(script, "explosion", boom.transform);
+			Rig.Wire(script, "forceBlast", boom);
+		});
+		StandIn.Frame();
+		StandIn.CollisionEnter(bomb, hit);
+		StandIn.Frame();
+		Assert.Equal(height < 0, bomb != null);
+		GameObject blast = GameObject.Find("Boom(Clone)");
+		Assert.Equal(height, blast ? blast.transform.position.y : -1);
+	}
 }

@@ -118,9 +118,7 @@ public class EnemyTests : StandInTest
 			enemy = Enemy(patrol, new Vector3(10, 0, 0));
 			stomp = Stomp(enemy, trigger);
 		});
-		do
-			StandIn.Frame();
-		while (Time.timeScale < 1);
+		Until(() => Time.timeScale == 1 && Time.frameCount > 0);
 		rig.apple.transform.position = new Vector3(0, 3, 0);
 		StandIn.Frame();
 		float falling = rig.apple.transform.position.y;
@@ -193,8 +191,7 @@ public class EnemyTests : StandInTest
 		Assert.Equal(0, ((Vector3)body.velocity).magnitude, 3);
 		StandIn.Run(1.1f);
 		Assert.Equal(speed, body.velocity.x, 3);
-		while (patrol.currentPathPoint == 1)
-			StandIn.Frame();
+		Until(() => patrol.currentPathPoint != 1);
 		Assert.True(body.position.x >= 9);
 		StandIn.Frame();
 		Assert.Equal(0, patrol.currentPathPoint);
@@ -442,7 +439,7 @@ public class EnemyTests : StandInTest
 			Assert.True(shot.GetComponent<Collider>().isTrigger);
 	}
 
-	// Projectiles remove themselves after their lifetime.
+	// Projectiles (and the world-2 boss's TNT and jump pads) remove themselves after their lifetime.
 	[Theory]
 	[InlineData(typeof(CactusThornHit), 4f)]
 	[InlineData(typeof(Canonball), 3f)]
@@ -451,6 +448,9 @@ public class EnemyTests : StandInTest
 	[InlineData(typeof(autodestruct1), 2f)]
 	[InlineData(typeof(ElfAcidHit), 2f)]
 	[InlineData(typeof(AutoDestruct_Camo), 5f)]
+	[InlineData(typeof(TNTKingCactusDestroy), 10f)]
+	[InlineData(typeof(W2BossJumpPadDestroy), 5f)]
+	[InlineData(typeof(ForceBall), 10f)]
 	public void ProjectilesExpire(Type type, float seconds)
 	{
 		GameObject shot = null;

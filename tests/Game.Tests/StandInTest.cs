@@ -11,6 +11,14 @@ public abstract class StandInTest
 		StandIn.Reset();
 	}
 
+	// Frames until the condition holds, for at most the given seconds.
+	protected static void Until(System.Func<bool> done, float seconds = 20)
+	{
+		for (int i = 0; i < seconds / 0.02f && !done(); i++)
+			StandIn.Frame();
+		Assert.True(done());
+	}
+
 	protected static GameObject Make(string name, string tag = "Untagged", GameObject parent = null)
 	{
 		GameObject go = new GameObject(name);
