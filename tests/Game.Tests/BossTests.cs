@@ -185,4 +185,111 @@ public class BossTests : StandInTest
 		GameObject blast = GameObject.Find("Boom(Clone)");
 		Assert.Equal(height, blast ? blast.transform.position.y : -1);
 	}
+
+	// A witch flying a loop of points from where she stands, with her animated model and worm.
+	static T Witch<T>(params Vector3[] points) where T : Component
+	{
+		GameObject witch = Rig.Make("Witch");
+		witch.AddComponent<Rigidbody>().useGravity = false;
+		witch.AddComponent<AudioSource>();
+		T script = witch.AddComponent<T>();
+		Rig.Wire(script, "pathpoint", new Transform[points.Length + 1]);
+		for (int i = 0; i < points.Length; i++)
+			(((dynamic)script).pathpoint[i + 1] = Rig.Make("Point" + i).transform).position = points[i];
+		Rig.Wire(script, "animatedWitch", Rig.Make("WitchModel", "Untagged", witch));
+		((dynamic)script).animatedWitch.AddComponent<Animation>();
+		Rig.Wire(script, "lumbricus", Rig.Make("Lumbricus"));
+		((dynamic)script).lumbricus.AddComponent<AudioSource>();
+		return script;
+	}
+
+	// Job 38: after two laps the first witch throws a spinning ring, then a tornado that circles
+	// its two points, hurts the player at most every 2 s and bursts after three laps.
+	[Fact]
+	public void FirstWitchThrowsARingThenATornado()
+	{
+		Witch1_Movement witch = null;
+		StandIn.Build(() =>
+		{
+			rig = new Rig("Camo");
+			Rig.Make("SnowBall", "snowBall").transform.position = new Vector3(30, 0, 0);
+			Rig.Make("SnowMan", "snowMan").transform.position = new Vector3(30, 0, 30);
+			witch = Witch<Witch1_Movement>(new Vector3(3, 0, 0), new Vector3(3, 3, 0));
+			witch.tornadoSpawnPoint = witch.transform;
+			witch.tornadoRing = StandIn.Prefab("Ring");
+			witch.tornadoRing.AddComponent<TornadoRingRotate>();
+			witch.tornado = Prefab("Tornado", typeof(iz));
+			witch.tornado.GetComponent<iz>().pathpoint = new Transform[3];
+			witch.tornado.GetComponent<iz>().forceExplosion = StandIn.Prefab("Burst");
+		});
+		Until(() => witch.attacking);
+		GameObject ring = GameObject.Find("Ring(Clone)");
+		Assert.Equal(Vector3.zero, witch.GetComponent<Rigidbody>().velocity);
+		StandIn.Run(0.5f);
+		Assert.Equal(100, ring.transform.eulerAngles.y, 0);
+		Assert.Null(GameObject.Find("Tornado(Clone)"));
+		StandIn.Run(1.52f);
+		GameObject tornado = GameObject.Find("Tornado(Clone)");
+		StandIn.TriggerEnter(tornado, rig.apple);
+		StandIn.TriggerEnter(tornado, rig.apple);
+		Assert.Equal(2, ((dynamic)rig.life).currentLife);
+		StandIn.Run(2.02f);
+		StandIn.TriggerEnter(tornado, rig.apple);
+		Assert.Equal(1, ((dynamic)rig.life).currentLife);
+		Until(() => tornado == null);
+		Assert.NotNull(GameObject.Find("Burst(Clone)"));
+	}
+
+	// After three laps the second witch fires a force ball, then 3 s later launches the goo balls;
+	// the left one landing shows the checkered platforms for 5 s.
+	[Fact]
+	public void SecondWitchFiresAForceBallThenTheGooBalls()
+	{
+		Witch2_Movement witch = null;
+		GameObject floor = null;
+		StandIn.Build(() =>
+		{
+			rig = new Rig("Red");
+			floor = Rig.Make("Floor");
+			floor.AddComponent<BoxCollider>();
+			witch = Witch<Witch2_Movement>(new Vector3(3, 0, 0), new Vector3(3, 3, 0), new Vector3(0, 3, 0));
+			witch.forceBallSpawnPoint = witch.transform;
+			witch.forceBall = Prefab("Force");
+			witch.gooBallMiddle = Goo(typeof(GreenGooBallMiddle), floor);
+			witch.gooBallRight = Goo(typeof(GooBallRight), floor);
+			witch.gooBallLeft = Goo(typeof(GooBallLeft), floor);
+		});
+		Until(() => witch.attacking);
+		Assert.True(witch.animatedWitch.GetComponent<Animation>().IsPlaying("forceBallShoot"));
+		StandIn.Run(1.02f);
+		Assert.Equal(10, GameObject.Find("Force(Clone)").GetComponent<Rigidbody>().velocity.magnitude, 3);
+		GooBallLeft left = witch.gooBallLeft.GetComponent<GooBallLeft>();
+		Until(() => left.canGoo);
+		Assert.True(witch.gooBallMiddle.GetComponent<GreenGooBallMiddle>().canGoo2);
+		Assert.True(witch.gooBallRight.GetComponent<GooBallRight>().canGoo);
+		StandIn.Frame();
+		Assert.False(left.canGoo);
+		foreach (GameObject ball in new[] { witch.gooBallMiddle, witch.gooBallRight, witch.gooBallLeft })
+			Assert.True(ball.GetComponent<Rigidbody>().velocity.y > 0);
+		StandIn.TriggerEnter(witch.gooBallLeft, floor);
+		Assert.True(left.checkeredPlatforms.activeSelf);
+		Assert.NotNull(GameObject.Find("Pumpkin(Clone)"));
+		StandIn.Run(5.1f);
+		Assert.False(left.checkeredPlatforms.activeSelf);
+	}
+
+	static GameObject Goo(Type type, GameObject floor)
+	{
+		GameObject ball = Rig.Make(type.Name);
+		ball.AddComponent<SphereCollider>().isTrigger = true;
+		ball.AddComponent<Rigidbody>().isKinematic = true;
+		ball.AddComponent<Renderer>();
+		Rig.Make("Drip", "Untagged", ball).AddComponent<ParticleEmitter>();
+		Component script = ball.AddComponent(type);
+		Rig.Wire(script, "floor", floor);
+		Rig.Wire(script, "greenPumpkin", StandIn.Prefab("Pumpkin"));
+		Rig.Wire(script, "greenMushroom", StandIn.Prefab("Mushroom"));
+		Rig.Wire(script, "checkeredPlatforms", Rig.Make("Checkered"));
+		return ball;
+	}
 }
