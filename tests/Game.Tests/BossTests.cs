@@ -58,43 +58,43 @@ public class BossTests : StandInTest
 		StandIn.Build(() =>
 		{
 			rig = new Rig("Red");
-			green = Rig.Make("GreenApple", "Finish");
+			green = Make("GreenApple", "Finish");
 			green.AddComponent<Rigidbody>().useGravity = false;
-			king = Rig.Make("KingParent");
+			king = Make("KingParent");
 			king.AddComponent<BoxCollider>();
 			king.AddComponent<Rigidbody>().useGravity = false;
 			king.AddComponent<AudioSource>();
 			KingFlightPath path = king.AddComponent<KingFlightPath>();
-			path.pathpoint = new[] { null, Rig.Make("KingPoint1").transform, Rig.Make("KingPoint2").transform };
+			path.pathpoint = new[] { null, Make("KingPoint1").transform, Make("KingPoint2").transform };
 			path.pathpoint[1].position = new Vector3(0, 10, 0);
 			path.pathpoint[2].position = new Vector3(20, 10, 0);
-			GameObject worm = Rig.Make("KingWorm", "kingWorm", king);
+			GameObject worm = Make("KingWorm", "kingWorm", king);
 			worm.AddComponent<BoxCollider>();
 			worm.AddComponent<Animation>();
-			trigger = Rig.Make("KingTrigger", "Untagged", king);
+			trigger = Make("KingTrigger", "Untagged", king);
 			trigger.AddComponent<BoxCollider>().isTrigger = true;
 			trigger.AddComponent<AudioSource>();
 			death = trigger.AddComponent<KingDeathTrigger>();
 			death.kingWorm = worm;
 			death.kingParent = king;
 			death.camera1 = rig.camera.GetComponent<Camera>();
-			death.camera2 = Rig.Make("Camera2").AddComponent<Camera>();
+			death.camera2 = Make("Camera2").AddComponent<Camera>();
 			death.wormStarParticles = StandIn.Prefab("Stars").transform;
 			death.bomb = Prefab("Bomb", typeof(BombKill)).transform;
 			death.bomb.GetComponent<BombKill>().explosion = Prefab("Blast", typeof(BombHit)).transform;
-			death.bombDropPoint = Rig.Make("DropPoint").transform;
+			death.bombDropPoint = Make("DropPoint").transform;
 			death.bombDropPoint.position = new Vector3(50, 20, 0);
 			death.gameMusic = rig.music;
 			Boss1UI ui = rig.apple.AddComponent<Boss1UI>();
-			ui.beginUI = begin = Rig.Make("beginUI");
-			ui.endUI = end = Rig.Make("endUI");
+			ui.beginUI = begin = Make("beginUI");
+			ui.endUI = end = Make("endUI");
 			ui.kingWormParent = king;
 			ui.kingWorm = worm;
-			go = Rig.Make("Continue", "Untagged", begin);
+			go = Make("Continue", "Untagged", begin);
 			go.AddComponent<ContinueButton>();
-			done = Rig.Make("ContinueEnd", "Untagged", end);
+			done = Make("ContinueEnd", "Untagged", end);
 			done.AddComponent<ContinueEndButton>();
-			resume = Rig.Make("Resume");
+			resume = Make("Resume");
 			resume.AddComponent<ResumeGameButton>().pauseMenu = rig.pauseMenu;
 		});
 		StandIn.Run(2.1f);
@@ -145,7 +145,7 @@ public class BossTests : StandInTest
 		StandIn.Build(() =>
 		{
 			king = Spawn(Prefab("King", typeof(AudioSource), typeof(KingFlightPath)), Vector3.zero).GetComponent<KingFlightPath>();
-			king.pathpoint = new[] { null, Rig.Make("P1").transform, Rig.Make("P2").transform };
+			king.pathpoint = new[] { null, Make("P1").transform, Make("P2").transform };
 			king.pathpoint[1].position = new Vector3(4, 0, 0);
 			king.pathpoint[2].position = new Vector3(4, 4, 0);
 		});
@@ -170,8 +170,8 @@ public class BossTests : StandInTest
 		StandIn.Build(() =>
 		{
 			rig = new Rig("Red");
-			Rig.Make("KingWorm", "kingWorm");
-			hit = Rig.Make("Cactus", tag);
+			Make("KingWorm", "kingWorm");
+			hit = Make("Cactus", tag);
 			hit.AddComponent<BoxCollider>();
 			bomb = Spawn(Prefab("Bomb"), new Vector3(0, 1, 0));
 			Component script = bomb.AddComponent(type);
@@ -189,16 +189,16 @@ public class BossTests : StandInTest
 	// A witch flying a loop of points from where she stands, with her animated model and worm.
 	static T Witch<T>(params Vector3[] points) where T : Component
 	{
-		GameObject witch = Rig.Make("Witch");
+		GameObject witch = Make("Witch");
 		witch.AddComponent<Rigidbody>().useGravity = false;
 		witch.AddComponent<AudioSource>();
 		T script = witch.AddComponent<T>();
 		Rig.Wire(script, "pathpoint", new Transform[points.Length + 1]);
 		for (int i = 0; i < points.Length; i++)
-			(((dynamic)script).pathpoint[i + 1] = Rig.Make("Point" + i).transform).position = points[i];
-		Rig.Wire(script, "animatedWitch", Rig.Make("WitchModel", "Untagged", witch));
+			(((dynamic)script).pathpoint[i + 1] = Make("Point" + i).transform).position = points[i];
+		Rig.Wire(script, "animatedWitch", Make("WitchModel", "Untagged", witch));
 		((dynamic)script).animatedWitch.AddComponent<Animation>();
-		Rig.Wire(script, "lumbricus", Rig.Make("Lumbricus"));
+		Rig.Wire(script, "lumbricus", Make("Lumbricus"));
 		((dynamic)script).lumbricus.AddComponent<AudioSource>();
 		return script;
 	}
@@ -212,8 +212,8 @@ public class BossTests : StandInTest
 		StandIn.Build(() =>
 		{
 			rig = new Rig("Camo");
-			Rig.Make("SnowBall", "snowBall").transform.position = new Vector3(30, 0, 0);
-			Rig.Make("SnowMan", "snowMan").transform.position = new Vector3(30, 0, 30);
+			Make("SnowBall", "snowBall").transform.position = new Vector3(30, 0, 0);
+			Make("SnowMan", "snowMan").transform.position = new Vector3(30, 0, 30);
 			witch = Witch<Witch1_Movement>(new Vector3(3, 0, 0), new Vector3(3, 3, 0));
 			witch.tornadoSpawnPoint = witch.transform;
 			witch.tornadoRing = StandIn.Prefab("Ring");
@@ -250,7 +250,7 @@ public class BossTests : StandInTest
 		StandIn.Build(() =>
 		{
 			rig = new Rig("Red");
-			floor = Rig.Make("Floor");
+			floor = Make("Floor");
 			floor.AddComponent<BoxCollider>();
 			witch = Witch<Witch2_Movement>(new Vector3(3, 0, 0), new Vector3(3, 3, 0), new Vector3(0, 3, 0));
 			witch.forceBallSpawnPoint = witch.transform;
@@ -280,16 +280,16 @@ public class BossTests : StandInTest
 
 	static GameObject Goo(Type type, GameObject floor)
 	{
-		GameObject ball = Rig.Make(type.Name);
+		GameObject ball = Make(type.Name);
 		ball.AddComponent<SphereCollider>().isTrigger = true;
 		ball.AddComponent<Rigidbody>().isKinematic = true;
 		ball.AddComponent<Renderer>();
-		Rig.Make("Drip", "Untagged", ball).AddComponent<ParticleEmitter>();
+		Make("Drip", "Untagged", ball).AddComponent<ParticleEmitter>();
 		Component script = ball.AddComponent(type);
 		Rig.Wire(script, "floor", floor);
 		Rig.Wire(script, "greenPumpkin", StandIn.Prefab("Pumpkin"));
 		Rig.Wire(script, "greenMushroom", StandIn.Prefab("Mushroom"));
-		Rig.Wire(script, "checkeredPlatforms", Rig.Make("Checkered"));
+		Rig.Wire(script, "checkeredPlatforms", Make("Checkered"));
 		return ball;
 	}
 }

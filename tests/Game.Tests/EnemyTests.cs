@@ -64,6 +64,7 @@ public class EnemyTests : StandInTest
 		return stomp;
 	}
 
+	// The form a trigger's name picks ("RedWorm" names the enemy, not the red form).
 	static string FormOf(Type trigger)
 	{
 		string form = Rig.Forms.Skip(2).FirstOrDefault(f => trigger.Name.Contains(f));
