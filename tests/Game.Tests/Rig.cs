@@ -163,9 +163,7 @@ public class Rig
 	{
 		score.dashCountDown = Enumerable.Range(0, 4).Select(i => Make("CountDown" + i)).ToArray();
 		score.pow50 = Make("pow50");
-		score.pow50.AddComponent<Animation>();
 		score.pow100 = Make("pow100");
-		score.pow100.AddComponent<Animation>();
 		score.finishGUI = Make("finishGUI");
 		score.completionBonusGUI = Make("completionBonusGUI");
 		score.newHighScoreGUI = Make("newHighScoreGUI");
