@@ -111,6 +111,8 @@ public class Rig
 			shoot.missilePrefab = StandIn.Prefab("Missile").transform;
 			shoot.missilePrefab.gameObject.AddComponent<Rigidbody>().useGravity = false;
 		}
+		GameObject propeller = Make("Propeller");
+		propeller.AddComponent<AudioSource>();
 		if (formName == "Dash")
 			DashParts(apple.AddComponent<DashScore>());
 		foreach (Type t in set)
@@ -125,7 +127,8 @@ public class Rig
 			Wire(script, "cam", camera.transform);
 			Wire(script, "camoUI", Make("camoUI"));
 			Wire(script, "camoLabel", Make("camoLabel"));
-			Wire(script, "propeller", Make("Propeller"));
+			Wire(script, "propeller", propeller);
+			Wire(script, "propellerMusic", propeller);
 			Wire(script, "woodParticle", StandIn.Prefab("WoodParticle"));
 			Wire(script, "colors", new[] { Color.white, Color.black, Color.white, Color.black });
 			Wire(script, "collectiblesUI", Make("collectiblesUI"));
