@@ -149,4 +149,199 @@ public class PlayerTests : StandInTest
 		StandIn.Run(5.1f);
 		Assert.True(rig.lost.activeSelf);
 	}
+
+	[Fact]
+	public void YellowPowerupSwapsTheFormJumpsAndRunsFaster()
+	{
+		PlatformerController ctl = Level("Yellow").Get<PlatformerController>();
+		ctl.jumpSound = StandIn.Asset<AudioClip>("jump");
+		Assert.False(rig.form.activeSelf);
+		Tap("A");
+		Assert.True(ctl.jump.jumping);
+		Assert.Equal(24.49f, ctl.movement.verticalSpeed, 2);
+		Assert.Contains(ctl.jumpSound, StandIn.OneShots(rig.apple.GetComponent<AudioSource>()));
+		StandIn.Run(2f);
+
+		TakePowerup();
+		Assert.False(rig.red.activeSelf);
+		Assert.True(rig.form.activeSelf);
+		Assert.False(rig.powerup.activeSelf);
+		Assert.Equal(40, rig.camera.GetComponent<YellowCameraScrolling>().distance);
+		Assert.True(rig.Get<AppleLife_Yellow>().yellow);
+		Assert.False(rig.Get<AppleLife_Yellow>().red);
+		Assert.True(rig.Get<Platformer_EnemyDestroyPlayer>().yellow);
+		Assert.True(rig.Get<KeyCage_Yellow>().yellow);
+
+		StandIn.Axis("Horizontal", 1);
+		StandIn.Run(2f);
+		Assert.Equal(30, ctl.movement.speed, 0);
+		Assert.True(Playing(rig.form, "YellowMoving"));
+		Assert.Equal(5, rig.form.GetComponent<Animation>()["YellowMoving"].speed);
+		StandIn.Axis("Horizontal", 0);
+		StandIn.Run(0.1f);
+		Assert.True(Playing(rig.form, "YellowIdle"));
+
+		rig.apple.SendMessage("OnDeath");
+		Assert.Equal(2, rig.Get<AppleLife_Yellow>().currentLife);
+	}
+
+	[Fact]
+	public void YellowBoostPadsAndIceBlocks()
+	{
+		PlatformerController ctl = Level("Yellow").Get<PlatformerController>();
+		ctl.movement.maxBoostSpeed = 0.05f;
+		GameObject boost = Thing("Boost", "boost");
+		StandIn.ControllerHit(rig.apple, boost, Vector3.down, Vector3.up);
+		Assert.Equal(120, ctl.movement.speed);
+		StandIn.Frame();
+		StandIn.ControllerHit(rig.apple, boost, Vector3.down, Vector3.up);
+		StandIn.ControllerHit(rig.apple, boost, Vector3.down, Vector3.up);
+		Assert.Equal(40, ctl.movement.speed);
+
+		GameObject ice = Thing("Ice", "iceblock");
+		ice.AddComponent<Rigidbody>();
+		StandIn.ControllerHit(rig.apple, ice, Vector3.right, Vector3.left);
+		Assert.Equal(new Vector3(5, 0, 0), ice.GetComponent<Rigidbody>().velocity);
+	}
+
+	[Fact]
+	public void CamoPowerupShowsTheMissileUiAndOnlyTheLowerRightQuarterJumps()
+	{
+		CamoController ctl = Level("Camo").Get<CamoController>();
+		Assert.False(ctl.camoUI.activeSelf);
+		TakePowerup();
+		Assert.True(rig.form.activeSelf);
+		Assert.True(ctl.camoUI.activeSelf);
+		Assert.True(rig.Get<CamoShoot>().canCount);
+		Assert.True(rig.Get<EnemyDestroyPlayer_Camo>().camo);
+		Assert.True(rig.Get<CamoShoot>().camo);
+
+		Touch(900, 600);
+		Assert.False(ctl.jump.jumping);
+		Touch(900, 200);
+		Assert.True(ctl.jump.jumping);
+		StandIn.Axis("Horizontal", -1);
+		StandIn.Run(0.1f);
+		Assert.True(Playing(rig.form, "CamoMoving"));
+
+		rig.apple.SendMessage("OnDeath");
+		Assert.Equal(2, rig.Get<AppleLife_Camo>().currentLife);
+		Assert.Equal(1, rig.Get<EnemyDestroyPlayer_Camo>().hitCount);
+	}
+
+	[Theory]
+	[InlineData(false, -20)]
+	[InlineData(true, -5)]
+	public void PinkGlidesDownSlowly(bool pink, float fall)
+	{
+		PinkController ctl = Level("Pink").Get<PinkController>();
+		if (pink)
+			TakePowerup();
+		Assert.Equal(pink, rig.Get<RedPinkAnimation>().pink);
+		ctl.spawnPoint.position = new Vector3(0, 30, 0);
+		ctl.SpawnPoint();
+		StandIn.Run(1.5f);
+		Assert.Equal(fall, ctl.movement.verticalSpeed, 3);
+		Assert.True(Playing(pink ? rig.form : rig.red, pink ? "PinkIdle" : "RedIdle"));
+	}
+
+	[Fact]
+	public void PinkFinishStopsThePropellerAndTwoSecondsLaterTheControl()
+	{
+		PinkController ctl = Level("Pink").Get<PinkController>();
+		TakePowerup();
+		StandIn.Frame();
+		AudioSource propeller = GameObject.Find("Propeller").GetComponent<AudioSource>();
+		Assert.True(propeller.isPlaying);
+		StandIn.ControllerHit(rig.apple, Thing("Finish", "Finish"), Vector3.right, Vector3.left);
+		Assert.False(propeller.isPlaying);
+		Assert.False(propeller.gameObject.activeSelf);
+		StandIn.Run(2.1f);
+		Assert.False(ctl.enabled);
+		Assert.False(rig.Get<RedPinkAnimation>().enabled);
+	}
+
+	[Fact]
+	public void StoneAirSmashDropsAtOnceAndBreaksCratesForTheBonus()
+	{
+		StoneController ctl = Level("Stone").Get<StoneController>();
+		TakePowerup();
+		Assert.True(rig.Get<RedStoneAnimation>().stone);
+		Touch(900, 300);
+		StandIn.Run(0.2f);
+		Touch(900, 300);
+		Assert.True(ctl.jump.doubleJumping);
+		Touch(900, 300, TouchPhase.Stationary);
+		Assert.True(ctl.jump.canAirSmash);
+		Assert.True(rig.apple.transform.position.y > 3);
+		Touch(900, 300);
+		Assert.True(rig.apple.transform.position.y < 0.5f);
+
+		BonusCrateSmash bonus = null;
+		StandIn.Build(() =>
+		{
+			bonus = rig.apple.AddComponent<BonusCrateSmash>();
+			bonus.jumpPad = Rig.Make("JumpPad");
+			bonus.counterText = Rig.Label("counterText");
+		});
+		StandIn.Frame();
+		GameObject crate = Thing("Crate", "shake");
+		ctl.jump.airSmashing = true;
+		StandIn.ControllerHit(rig.apple, crate, Vector3.down, Vector3.up);
+		StandIn.Frame();
+		Assert.False(crate);
+		Assert.Equal(1, bonus.counter);
+		Assert.Equal("1/25", bonus.counterTextVar.text);
+		Assert.NotNull(GameObject.Find("WoodParticle(Clone)"));
+	}
+
+	[Theory]
+	[InlineData(false, "iceblock", 5)]
+	[InlineData(true, "iceblock", 30)]
+	[InlineData(true, "tntcrate", 30)]
+	public void StonePushesHarderThanRed(bool stone, string tag, float push)
+	{
+		StoneController ctl = Level("Stone").Get<StoneController>();
+		if (stone)
+			TakePowerup();
+		GameObject block = Thing("Block", tag);
+		block.AddComponent<Rigidbody>();
+		StandIn.ControllerHit(rig.apple, block, Vector3.left, Vector3.right);
+		Assert.Equal(new Vector3(-push, 0, 0), block.GetComponent<Rigidbody>().velocity);
+		StandIn.Axis("Horizontal", 1);
+		StandIn.Run(2f);
+		Assert.Equal(stone ? 10 : 15, ctl.movement.speed, 0);
+	}
+
+	[Fact]
+	public void VampireFliesFiveSecondsAndBloodRefills()
+	{
+		VampireController ctl = Level("Vampire").Get<VampireController>();
+		ctl.mustHaveBlood = StandIn.Asset<AudioClip>("mustHaveBlood");
+		TakePowerup();
+		Assert.Equal(25, rig.camera.GetComponent<YellowCameraScrolling>().distance);
+		StandIn.Hold("A");
+		StandIn.Run(2f);
+		Assert.True(ctl.jump.flying);
+		Assert.Equal(Mathf.Sqrt(2 * 60) - 60 * 0.02f, ctl.movement.verticalSpeed, 3);
+		Assert.True(Playing(rig.form, "VampireFlight"));
+		StandIn.Run(3.4f);
+		Assert.False(ctl.jump.canFly);
+		Assert.Equal(ctl.mustHaveBlood, rig.apple.GetComponent<AudioSource>().clip);
+		Assert.True(ctl.movement.verticalSpeed < 0);
+
+		GameObject blood = Thing("Blood", "blood");
+		StandIn.ControllerHit(rig.apple, blood, Vector3.right, Vector3.left);
+		StandIn.Run(0.04f);
+		Assert.False(blood);
+		Assert.Equal(Mathf.Sqrt(2 * 60) - 60 * 0.02f, ctl.movement.verticalSpeed, 3);
+		Assert.True(Playing(rig.form, "BloodCollect"));
+		Assert.Equal(10, rig.camera.GetComponent<YellowCameraScrolling>().distance);
+		StandIn.Run(1.1f);
+		Assert.Equal(25, rig.camera.GetComponent<YellowCameraScrolling>().distance);
+		Assert.False(rig.Get<RedVampireAnimation>().bloodGulp);
+		StandIn.Release("A");
+		rig.apple.SendMessage("OnDeath");
+		Assert.Equal(2, rig.Get<AppleLife_Vampire>().currentLife);
+	}
 }

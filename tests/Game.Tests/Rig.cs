@@ -115,23 +115,28 @@ public class Rig
 		propeller.AddComponent<AudioSource>();
 		if (formName == "Dash")
 			DashParts(apple.AddComponent<DashScore>());
+		// One of each part, shared by the scripts that name it.
+		Transform spawn = Make("SpawnPoint").transform;
+		GameObject[] parents = hearts.Select(h => Make(h.name + "Parent")).ToArray();
+		GameObject camoUI = Make("camoUI"), camoLabel = Make("camoLabel"), collectiblesUI = Make("collectiblesUI");
+		GameObject woodParticle = StandIn.Prefab("WoodParticle");
 		foreach (Type t in set)
 		{
 			Component script = apple.GetComponent(t) ?? apple.AddComponent(t);
-			Wire(script, "spawnPoint", Make("SpawnPoint").transform);
+			Wire(script, "spawnPoint", spawn);
 			Wire(script, "gameMusic", music);
 			Wire(script, "levelBounds", bounds);
 			Wire(script, "healthHeart", hearts);
-			Wire(script, "healthParent", hearts.Select(h => Make(h.name + "Parent")).ToArray());
+			Wire(script, "healthParent", parents);
 			Wire(script, "animatedKey", animatedKey);
 			Wire(script, "cam", camera.transform);
-			Wire(script, "camoUI", Make("camoUI"));
-			Wire(script, "camoLabel", Make("camoLabel"));
+			Wire(script, "camoUI", camoUI);
+			Wire(script, "camoLabel", camoLabel);
 			Wire(script, "propeller", propeller);
 			Wire(script, "propellerMusic", propeller);
-			Wire(script, "woodParticle", StandIn.Prefab("WoodParticle"));
+			Wire(script, "woodParticle", woodParticle);
 			Wire(script, "colors", new[] { Color.white, Color.black, Color.white, Color.black });
-			Wire(script, "collectiblesUI", Make("collectiblesUI"));
+			Wire(script, "collectiblesUI", collectiblesUI);
 		}
 	}
 
