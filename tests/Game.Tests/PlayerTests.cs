@@ -15,7 +15,7 @@ public class PlayerTests : StandInTest
 		return rig;
 	}
 
-	static void Tap(string button)
+	static void Tap(object button)
 	{
 		StandIn.Hold(button);
 		StandIn.Frame();
@@ -343,5 +343,156 @@ public class PlayerTests : StandInTest
 		StandIn.Release("A");
 		rig.apple.SendMessage("OnDeath");
 		Assert.Equal(2, rig.Get<AppleLife_Vampire>().currentLife);
+	}
+
+	[Theory]
+	[InlineData(typeof(yellowpowerup), "Untagged", true)]
+	[InlineData(typeof(camopower), "Untagged", true)]
+	[InlineData(typeof(vampirePowerup), "Untagged", true)]
+	[InlineData(typeof(BluePowerup), "Untagged", false)]
+	[InlineData(typeof(BluePowerup), "Parent", true)]
+	public void StandAlonePowerupSwapsTheModelsWhenEntered(System.Type script, string tag, bool swaps)
+	{
+		GameObject red = null, form = null, powerup = null, body = null;
+		StandIn.Build(() =>
+		{
+			red = Rig.Make("Player", "Player");
+			form = Rig.Make("Player2", "Player2");
+			powerup = Rig.Make("Powerup", "Powerup");
+			powerup.AddComponent<SphereCollider>().isTrigger = true;
+			powerup.AddComponent(script);
+			body = Rig.Make("Body", tag);
+			body.AddComponent<SphereCollider>();
+			body.AddComponent<Rigidbody>();
+		});
+		StandIn.Frame();
+		form.SetActive(false);
+		StandIn.TriggerEnter(body, powerup);
+		Assert.Equal(swaps, form.activeSelf);
+		Assert.Equal(!swaps, red.activeSelf);
+		Assert.Equal(!swaps, powerup.activeSelf);
+	}
+
+	[Fact]
+	public void CamoShootsFiveMissilesAfterTheCountdownOneEveryThreeSeconds()
+	{
+		Level("Camo");
+		CamoShoot shoot = rig.Get<CamoShoot>();
+		GameObject wall = Thing("Wall", "Untagged");
+		wall.transform.position = new Vector3(0, 0, 10);
+		wall.GetComponent<BoxCollider>().size = new Vector3(1000, 1000, 1);
+		StandIn.Run(1f);
+		Assert.False(shoot.canShoot);
+		TakePowerup();
+		StandIn.Run(1f);
+		Assert.True(shoot.canShoot);
+		for (int shot = 1; shot <= 6; shot++)
+		{
+			Touch(300, 600);
+			GameObject missile = GameObject.Find("Missile(Clone)");
+			Assert.Equal(shot <= 5, missile != null);
+			if (missile == null)
+				break;
+			Assert.Equal(20, missile.GetComponent<Rigidbody>().velocity.magnitude, 3);
+			Object.Destroy(missile);
+			Touch(300, 600);
+			Assert.Null(GameObject.Find("Missile(Clone)"));
+			Assert.Equal((5 - shot) + " / 5", shoot.missileLabelVar.text);
+			StandIn.Run(3f);
+		}
+		Assert.False(shoot.canShoot);
+	}
+
+	[Theory]
+	[InlineData("EnemyWorm")]
+	[InlineData("bullet1")]
+	[InlineData("ChefKnife")]
+	[InlineData("iceblock")]
+	[InlineData("Untagged")]
+	public void CamoMissileDestroysEnemiesAndPassesThroughTheRest(string tag)
+	{
+		GameObject missile = null, target = null;
+		StandIn.Build(() =>
+		{
+			GameObject apple = Rig.Make("Apple", "Parent");
+			apple.AddComponent<AudioSource>();
+			apple.AddComponent<AppleProjectile>();
+			missile = Rig.Make("Missile");
+			missile.AddComponent<Rigidbody>().useGravity = false;
+			missile.AddComponent<SphereCollider>();
+			Rig.Make("Body", "Untagged", missile).AddComponent<Renderer>();
+			missile.AddComponent<killMeOverTime>().explosion = StandIn.Prefab("Explosion").transform;
+			target = Rig.Make("Target", tag);
+			target.AddComponent<BoxCollider>();
+		});
+		StandIn.Frame();
+		StandIn.CollisionEnter(missile, target);
+		StandIn.Frame();
+		bool enemy = tag != "Untagged";
+		Assert.NotNull(GameObject.Find("Explosion(Clone)"));
+		Assert.Equal(!enemy, (bool)target);
+		Assert.Equal(!enemy, (bool)missile);
+		if (enemy)
+			return;
+		Assert.False(((Renderer)missile.GetComponentInChildren(typeof(Renderer))).enabled);
+		Assert.True(StandIn.LayersIgnored(0, 11) && StandIn.LayersIgnored(9, 11));
+		StandIn.Run(2.1f);
+		Assert.False(StandIn.LayersIgnored(0, 11) || StandIn.LayersIgnored(9, 11));
+		StandIn.Run(8f);
+		Assert.False(missile);
+	}
+
+	[Fact]
+	public void CamoShootUiFiresOnClicksOneEveryThreeSeconds()
+	{
+		CamoShoot_UI shoot = null;
+		StandIn.Build(() =>
+		{
+			Rig.Make("Camera", "MainCamera").AddComponent<Camera>().transform.position = new Vector3(0, 0, -20);
+			Rig.Make("Wall").AddComponent<BoxCollider>().size = new Vector3(1000, 1000, 1);
+			GameObject apple = Rig.Make("Apple", "Parent");
+			apple.AddComponent<AudioSource>();
+			shoot = apple.AddComponent<CamoShoot_UI>();
+			shoot.character = apple.transform;
+			shoot.firePoint = apple;
+			shoot.camera1 = Camera.main;
+			shoot.camera2 = Rig.Make("Camera2").AddComponent<Camera>();
+			shoot.missilePrefab = StandIn.Prefab("Missile").transform;
+			shoot.missilePrefab.gameObject.AddComponent<Rigidbody>();
+		});
+		StandIn.Mouse(new Vector3(600, 500, 0));
+		Tap(0);
+		Assert.Equal(1, shoot.missilesLeft);
+		Tap(0);
+		Assert.Equal(1, shoot.missilesLeft);
+		StandIn.Run(3f);
+		Tap(0);
+		Assert.Equal(2, shoot.missilesLeft);
+	}
+
+	[Fact]
+	public void FootPlaysTheSurfaceSoundAndSpawnsItsEffect()
+	{
+		Foot foot = null;
+		GameObject surface = null;
+		AudioClip step = StandIn.Asset<AudioClip>("step");
+		StandIn.Build(() =>
+		{
+			foot = Rig.Make("Foot").AddComponent<Foot>();
+			surface = Rig.Make("Grass");
+			surface.AddComponent<BoxCollider>();
+			CollisionSoundEffect sound = surface.AddComponent<CollisionSoundEffect>();
+			sound.audioClip = step;
+			sound.volumeModifier = 0.5f;
+			surface.AddComponent<CollisionParticleEffect>().effect = StandIn.Prefab("Dust");
+		});
+		foot.transform.position = new Vector3(3, 1, 0);
+		StandIn.TriggerEnter(foot.gameObject, surface);
+		AudioSource source = foot.GetComponent<AudioSource>();
+		Assert.Equal(step, source.clip);
+		Assert.Equal(0.5f, source.volume);
+		Assert.InRange(source.pitch, 0.95f, 1.05f);
+		Assert.True(source.isPlaying);
+		Assert.Equal(new Vector3(3, 1, 0), GameObject.Find("Dust(Clone)").transform.position);
 	}
 }
