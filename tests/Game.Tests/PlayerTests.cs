@@ -277,6 +277,13 @@ public class PlayerTests : StandInTest
 		Touch(900, 300);
 		Assert.True(rig.apple.transform.position.y < 0.5f);
 
+		ctl.jump.airSmashing = true;
+		StandIn.ControllerHit(rig.apple, Thing("Worm", "EnemyWorm"), Vector3.down, Vector3.up);
+		Assert.False(rig.Get<EnemyDestroyPlayer_Stone>().enabled);
+		Assert.Equal(3, rig.Get<AppleLife_Stone>().currentLife);
+		StandIn.Run(1.1f);
+		Assert.True(rig.Get<EnemyDestroyPlayer_Stone>().enabled);
+
 		BonusCrateSmash bonus = null;
 		StandIn.Build(() =>
 		{

@@ -11,7 +11,8 @@ using UnityEngine;
 public class Rig
 {
 	public GameObject apple, red, form, powerup, music, pauseMenu, camera, won, lost, complete, key, cage, bounds;
-	public GameObject[] hearts;
+	public GameObject[] hearts, heartParents;
+	readonly Type[] set;
 
 	public static readonly string[] Forms = { "Red", "Yellow", "Camo", "Pink", "Stone", "Vampire", "Dash" };
 
@@ -55,9 +56,15 @@ public class Rig
 		return apple.GetComponent<T>();
 	}
 
+	// The form's script in a slot: 0 controller, 1 life, 2 enemy damage, 3 animation, 4 key cage.
+	public Component Script(int slot)
+	{
+		return apple.GetComponent(set[slot]);
+	}
+
 	public Rig(string formName)
 	{
-		Type[] set = scripts[Array.IndexOf(Forms, formName)];
+		set = scripts[Array.IndexOf(Forms, formName)];
 		camera = Make("Main Camera", "MainCamera");
 		camera.AddComponent<Camera>().transform.position = new Vector3(0, 0, -20);
 		camera.AddComponent<YellowCameraScrolling>();
@@ -117,7 +124,7 @@ public class Rig
 			DashParts(apple.AddComponent<DashScore>());
 		// One of each part, shared by the scripts that name it.
 		Transform spawn = Make("SpawnPoint").transform;
-		GameObject[] parents = hearts.Select(h => Make(h.name + "Parent")).ToArray();
+		heartParents = hearts.Select(h => Make(h.name + "Parent")).ToArray();
 		GameObject camoUI = Make("camoUI"), camoLabel = Make("camoLabel"), collectiblesUI = Make("collectiblesUI");
 		GameObject woodParticle = StandIn.Prefab("WoodParticle");
 		foreach (Type t in set)
@@ -127,7 +134,7 @@ public class Rig
 			Wire(script, "gameMusic", music);
 			Wire(script, "levelBounds", bounds);
 			Wire(script, "healthHeart", hearts);
-			Wire(script, "healthParent", parents);
+			Wire(script, "healthParent", heartParents);
 			Wire(script, "animatedKey", animatedKey);
 			Wire(script, "cam", camera.transform);
 			Wire(script, "camoUI", camoUI);
