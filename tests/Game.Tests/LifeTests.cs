@@ -248,7 +248,7 @@ public class LifeTests : StandInTest
 	[InlineData("Stone", true, "KeyCollect")]
 	[InlineData("Vampire", false, "KeyCollect")]
 	[InlineData("Vampire", true, "BloodCollect")]
-	public void KeyStopsTheAppleTwoSecondsThenOpensTheCage(string form, bool powered, string collect)
+	public void KeyStopsTheAppleTwoSecondsThenOpensTheCageAndTheFinishEndsControl(string form, bool powered, string collect)
 	{
 		Level(form, powered);
 		Behaviour controller = (Behaviour)rig.Script(0), animation = (Behaviour)rig.Script(3);
@@ -268,5 +268,7 @@ public class LifeTests : StandInTest
 		Assert.False(rig.cage.activeSelf);
 		Hit("Finish");
 		Assert.False(((Behaviour)rig.Script(2)).enabled);
+		StandIn.Run(2.1f);
+		Assert.False(controller.enabled || animation.enabled);
 	}
 }

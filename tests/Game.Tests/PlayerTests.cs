@@ -103,10 +103,16 @@ public class PlayerTests : StandInTest
 	}
 
 	[Fact]
-	public void RedSuperJumpLaunchesAndSpawnPointTeleports()
+	public void RedSuperJumpsJumpPadsAndRespawns()
 	{
 		RedController red = Level("Red").Get<RedController>();
+		StandIn.ControllerHit(rig.apple, Thing("Pad", "jumpPad"), Vector3.down, Vector3.up);
 		Tap("A");
+		Assert.Equal(Mathf.Sqrt(2 * 40 * 60), red.movement.verticalSpeed, 3);
+		StandIn.Run(4f);
+		StandIn.ControllerHit(rig.apple, Thing("Ground", "Untagged"), Vector3.down, Vector3.up);
+		Tap("A");
+		Assert.Equal(Mathf.Sqrt(2 * 5 * 60), red.movement.verticalSpeed, 3);
 		red.SuperJump(40);
 		Assert.Equal(Mathf.Sqrt(2 * 40 * 60), red.movement.verticalSpeed, 3);
 		StandIn.Run(0.5f);
