@@ -11,8 +11,9 @@ using UnityEngine;
 public class Rig
 {
 	public GameObject apple, red, form, powerup, music, pauseMenu, camera, won, lost, complete, key, cage, bounds;
-	public GameObject[] hearts;
+	public GameObject[] hearts, heartParents;
 	public Behaviour life, damage;
+	readonly Type[] set;
 
 	public static readonly string[] Forms = { "Red", "Yellow", "Camo", "Pink", "Stone", "Vampire", "Dash" };
 
@@ -80,9 +81,15 @@ public class Rig
 		return apple.GetComponent<T>();
 	}
 
+	// The form's script in a slot: 0 controller, 1 life, 2 enemy damage, 3 animation, 4 key cage.
+	public Component Script(int slot)
+	{
+		return apple.GetComponent(set[slot]);
+	}
+
 	public Rig(string formName)
 	{
-		Type[] set = scripts[Array.IndexOf(Forms, formName)];
+		set = scripts[Array.IndexOf(Forms, formName)];
 		camera = Make("Main Camera", "MainCamera");
 		camera.AddComponent<Camera>().transform.position = new Vector3(0, 0, -20);
 		camera.AddComponent<YellowCameraScrolling>();
@@ -136,24 +143,32 @@ public class Rig
 			shoot.missilePrefab = StandIn.Prefab("Missile").transform;
 			shoot.missilePrefab.gameObject.AddComponent<Rigidbody>().useGravity = false;
 		}
+		GameObject propeller = Make("Propeller");
+		propeller.AddComponent<AudioSource>();
 		if (formName == "Dash")
 			DashParts(apple.AddComponent<DashScore>());
+		// One of each part, shared by the scripts that name it.
+		Transform spawn = Make("SpawnPoint").transform;
+		heartParents = hearts.Select(h => Make(h.name + "Parent")).ToArray();
+		GameObject camoUI = Make("camoUI"), camoLabel = Make("camoLabel"), collectiblesUI = Make("collectiblesUI");
+		GameObject woodParticle = StandIn.Prefab("WoodParticle");
 		foreach (Type t in set)
 		{
 			Component script = apple.GetComponent(t) ?? apple.AddComponent(t);
-			Wire(script, "spawnPoint", Make("SpawnPoint").transform);
+			Wire(script, "spawnPoint", spawn);
 			Wire(script, "gameMusic", music);
 			Wire(script, "levelBounds", bounds);
 			Wire(script, "healthHeart", hearts);
-			Wire(script, "healthParent", hearts.Select(h => Make(h.name + "Parent")).ToArray());
+			Wire(script, "healthParent", heartParents);
 			Wire(script, "animatedKey", animatedKey);
 			Wire(script, "cam", camera.transform);
-			Wire(script, "camoUI", Make("camoUI"));
-			Wire(script, "camoLabel", Make("camoLabel"));
-			Wire(script, "propeller", Make("Propeller"));
-			Wire(script, "woodParticle", StandIn.Prefab("WoodParticle"));
+			Wire(script, "camoUI", camoUI);
+			Wire(script, "camoLabel", camoLabel);
+			Wire(script, "propeller", propeller);
+			Wire(script, "propellerMusic", propeller);
+			Wire(script, "woodParticle", woodParticle);
 			Wire(script, "colors", new[] { Color.white, Color.black, Color.white, Color.black });
-			Wire(script, "collectiblesUI", Make("collectiblesUI"));
+			Wire(script, "collectiblesUI", collectiblesUI);
 		}
 		life = (Behaviour)apple.GetComponent(set[1]);
 		damage = (Behaviour)apple.GetComponent(set[2]);
