@@ -2,6 +2,7 @@ using Prime31;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static Rig;
 
 public class BootTests : StandInTest
 {

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static Rig;
 
 // Jobs 35-38: explosion blasts, the King Worm, world-2 TNT, the witches.
 public class BossTests : StandInTest

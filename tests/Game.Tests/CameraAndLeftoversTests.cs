@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static Rig;
 
 // Jobs 48-49 (follow camera, zoom and switch zones) and 53-55 (tilt prototype, iTween samples,
 // screenshot tool).

@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Rig;
 
 public class DashTests : StandInTest
 {

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static Rig;
 
 // Jobs 30-34: stomping enemies, waypoint patrols, player-seeking enemies, shooters and their
 // projectiles, snowmen.

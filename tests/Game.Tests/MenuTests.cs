@@ -4,6 +4,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static Rig;
 
 // Jobs 3-10: cutscenes, main menu, world select, level icons, dash entry and the UI layout.
 public class MenuTests : StandInTest

@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Rig;
 
 // Jobs 15 and 17: the hint pop-ups that freeze the level until their button is clicked, and the
 // wizard of level 4 with the acorn quest.

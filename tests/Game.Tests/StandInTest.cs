@@ -18,13 +18,4 @@ public abstract class StandInTest
 			StandIn.Frame();
 		Assert.True(done());
 	}
-
-	protected static GameObject Make(string name, string tag = "Untagged", GameObject parent = null)
-	{
-		GameObject go = new GameObject(name);
-		go.tag = tag;
-		if (parent != null)
-			go.transform.parent = parent.transform;
-		return go;
-	}
 }

@@ -2,6 +2,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static Rig;
 
 // Jobs 11-14 and 16: the win and lose menus, the pause menu, the level goal with its save, the
 // golden seeds and the level-1 flyover, each played in a story level built around the player.
