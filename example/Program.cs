@@ -160,7 +160,7 @@ static class Program
 
 	static void Play(float seconds)
 	{
-		for (int i = 0; i < Mathf.Max(1, (int)Math.Round(seconds / 0.02f)); i++)
+		for (int i = 0; i < Math.Max(1, (int)Math.Round(seconds / 0.02f)); i++)
 		{
 			StandIn.Frame();
 			if (SceneManager.GetActiveScene().buildIndex == 3)

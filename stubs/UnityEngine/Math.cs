@@ -16,11 +16,6 @@ namespace UnityEngine
 			this.y = y;
 		}
 
-		public float magnitude
-		{
-			get { return (float)Math.Sqrt(x * x + y * y); }
-		}
-
 		public static implicit operator Vector3(Vector2 v)
 		{
 			return new Vector3(v.x, v.y, 0f);
@@ -29,26 +24,6 @@ namespace UnityEngine
 		public static implicit operator Vector2(Vector3 v)
 		{
 			return new Vector2(v.x, v.y);
-		}
-
-		public static Vector2 operator +(Vector2 a, Vector2 b)
-		{
-			return new Vector2(a.x + b.x, a.y + b.y);
-		}
-
-		public static Vector2 operator -(Vector2 a, Vector2 b)
-		{
-			return new Vector2(a.x - b.x, a.y - b.y);
-		}
-
-		public static Vector2 operator *(Vector2 a, float d)
-		{
-			return new Vector2(a.x * d, a.y * d);
-		}
-
-		public override string ToString()
-		{
-			return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y);
 		}
 	}
 
@@ -523,8 +498,6 @@ namespace UnityEngine
 	{
 		public const float PI = (float)Math.PI;
 		public const float Deg2Rad = PI / 180f;
-		public const float Rad2Deg = 180f / PI;
-		public const float Epsilon = float.Epsilon;
 
 		public static float Abs(float f)
 		{
@@ -532,11 +505,6 @@ namespace UnityEngine
 		}
 
 		public static float Clamp(float value, float min, float max)
-		{
-			return value < min ? min : (value > max ? max : value);
-		}
-
-		public static int Clamp(int value, int min, int max)
 		{
 			return value < min ? min : (value > max ? max : value);
 		}
@@ -554,11 +522,6 @@ namespace UnityEngine
 		public static float Sin(float f)
 		{
 			return (float)Math.Sin(f);
-		}
-
-		public static float Atan2(float y, float x)
-		{
-			return (float)Math.Atan2(y, x);
 		}
 
 		public static float Lerp(float a, float b, float t)
@@ -581,16 +544,6 @@ namespace UnityEngine
 			return a < b ? a : b;
 		}
 
-		public static int Max(int a, int b)
-		{
-			return a > b ? a : b;
-		}
-
-		public static int Min(int a, int b)
-		{
-			return a < b ? a : b;
-		}
-
 		public static float Sign(float f)
 		{
 			return f >= 0f ? 1f : -1f;
@@ -599,11 +552,6 @@ namespace UnityEngine
 		public static float Sqrt(float f)
 		{
 			return (float)Math.Sqrt(f);
-		}
-
-		public static bool Approximately(float a, float b)
-		{
-			return Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), Epsilon * 8f);
 		}
 
 		public static float Repeat(float t, float length)
@@ -615,15 +563,6 @@ namespace UnityEngine
 		{
 			float d = Repeat(target - current, 360f);
 			return d > 180f ? d - 360f : d;
-		}
-
-		public static float MoveTowards(float current, float target, float maxDelta)
-		{
-			if (Math.Abs(target - current) <= maxDelta)
-			{
-				return target;
-			}
-			return current + Sign(target - current) * maxDelta;
 		}
 	}
 
@@ -652,7 +591,6 @@ namespace UnityEngine
 
 		public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
 		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
-		public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
 
 		public override string ToString()
 		{
@@ -684,11 +622,6 @@ namespace UnityEngine
 		public float yMin { get { return m_y; } }
 		public float yMax { get { return m_y + m_height; } }
 
-		public bool Contains(Vector2 point)
-		{
-			return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-		}
-
 		public bool Contains(Vector3 point)
 		{
 			return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
@@ -700,11 +633,6 @@ namespace UnityEngine
 		private int m_Mask;
 
 		public int value { get { return m_Mask; } set { m_Mask = value; } }
-
-		public static implicit operator int(LayerMask mask)
-		{
-			return mask.m_Mask;
-		}
 
 		public static implicit operator LayerMask(int intVal)
 		{
@@ -752,20 +680,6 @@ namespace UnityEngine
 		public static float Range(float min, float max)
 		{
 			return min + (max - min) * value;
-		}
-
-		public static int Range(int min, int max)
-		{
-			if (min == max)
-			{
-				return min;
-			}
-			if (min < max)
-			{
-				return s_Rng.Next(min, max);
-			}
-			// Swapped bounds: result lies in (max, min].
-			return s_Rng.Next(max, min) + 1;
 		}
 	}
 }

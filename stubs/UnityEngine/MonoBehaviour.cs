@@ -171,11 +171,6 @@ namespace UnityEngine
 			return Call(m, m.GetParameters().Length == 1 ? new[] { value } : null, this);
 		}
 
-		internal bool HasMethod(string methodName)
-		{
-			return FindMethod(GetType(), methodName, null) != null;
-		}
-
 		Coroutine Begin(IEnumerator routine, string methodName)
 		{
 			if (!gameObject.activeInHierarchy)

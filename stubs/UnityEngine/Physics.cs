@@ -232,15 +232,9 @@ namespace UnityEngine
 
 	public class ControllerColliderHit
 	{
-		internal CharacterController self;
 		internal Collider other;
 		internal Vector3 direction;
 		internal Vector3 surfaceNormal;
-
-		public CharacterController controller
-		{
-			get { return self; }
-		}
 
 		public Collider collider
 		{
@@ -272,11 +266,6 @@ namespace UnityEngine
 	{
 		internal Collider other;
 
-		public Collider collider
-		{
-			get { return other; }
-		}
-
 		public GameObject gameObject
 		{
 			get { return other.gameObject; }
@@ -303,11 +292,6 @@ namespace UnityEngine
 		public Vector3 normal
 		{
 			get { return hitNormal; }
-		}
-
-		public float distance
-		{
-			get { return hitDistance; }
 		}
 	}
 

@@ -77,7 +77,7 @@ namespace UnityEngine
 		// Frames of the given length until that much real time has passed.
 		public static void Run(float seconds, float step = 0.02f)
 		{
-			for (int i = 0; i < Mathf.Max(1, (int)Math.Round(seconds / step)); i++)
+			for (int i = 0; i < Math.Max(1, (int)Math.Round(seconds / step)); i++)
 				Engine.Frame(step);
 		}
 
@@ -157,7 +157,6 @@ namespace UnityEngine
 		{
 			ControllerColliderHit hit = new ControllerColliderHit
 			{
-				self = mover.GetComponent<CharacterController>(),
 				other = other.GetComponent<Collider>(),
 				direction = moveDirection,
 				surfaceNormal = normal
