@@ -457,10 +457,8 @@ namespace UnityEngine
 
 		static void RemapFields(object target, Dictionary<Object, Object> map)
 		{
-			Type stop = target is Component ? typeof(Component) : null;
-			for (Type t = target.GetType(); t != null && t != stop && t != typeof(object); t = t.BaseType)
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					f.SetValue(target, Copy(f.GetValue(target), map));
+			foreach (FieldInfo f in Serialization.Fields(target.GetType()))
+				f.SetValue(target, Copy(f.GetValue(target), map));
 		}
 
 		static object Copy(object value, Dictionary<Object, Object> map)
