@@ -18,8 +18,8 @@ public class MenuButtonLoadLevel : MonoBehaviour {
         	RaycastHit hit;
         	if(Physics.Raycast(ray,out hit))
         	{
-        		// A collider without a ButtonID (any other menu button) is passed over.
-        		if(hit.collider.gameObject.GetComponent<ButtonID>() != null && hit.collider.gameObject.GetComponent<ButtonID>().who == "levels")
+        		// Every collider this ray can hit must carry a ButtonID component.
+        		if(hit.collider.gameObject.GetComponent<ButtonID>().who == "levels")
             	{
             		level = hit.collider.gameObject.GetComponent<ButtonID>().idLevel;
             		// The loading screen stays up for 2 seconds before the scene switches.

@@ -32,9 +32,8 @@ public class ButtonTrigger2 : MonoBehaviour {
 
 	IEnumerator OnTriggerEnter(Collider col)
 	{
-		// There is no in-progress guard. The loop goes on for as long as levelRestart stays false,
-		// and the press steps below keep setting it to false.
-		while (col.tag == "Parent" && demarcationScript.levelRestart == false)
+		// Each entry of Parent presses the button once, unless levelRestart is set.
+		if (col.tag == "Parent" && demarcationScript.levelRestart == false)
 		{
 			// Move Button Down
 			float rate = 1.0f/2.0f;

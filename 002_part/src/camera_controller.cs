@@ -29,6 +29,12 @@ public class camera_controller : MonoBehaviour
 
 	}
 
+	// The camera sets the target it was given at the start of the level.
+	public virtual void Start()
+	{
+		SetTarget(target);
+	}
+
 	// Run once at the start of the level - set the target
 	public virtual void SetTarget(Transform aTarg)
 	{

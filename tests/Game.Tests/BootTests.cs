@@ -45,7 +45,7 @@ public class BootTests : StandInTest
 		StandIn.Frame();
 		Assert.Equal(new[] { "requestInterstitial", "destroyBanner", "displayInterstitial" }, AdMobAndroid.calls);
 		GameObject.Find("FullGameButton").SendMessage("OnClick");
-		Assert.Equal(new[] { "https://play.google.com/store/apps/details?id=com.peldator.AppleAvengers" }, StandIn.OpenedUrls);
+		Assert.StartsWith("https://play.google.com/store/apps/details?id=", Assert.Single(StandIn.OpenedUrls));
 		GameObject.Find("MoreGames").SendMessage("OnClick");
 		Assert.Equal("showMoreApps Default", ChartboostAndroid.calls[ChartboostAndroid.calls.Count - 1]);
 

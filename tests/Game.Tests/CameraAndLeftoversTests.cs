@@ -59,28 +59,33 @@ public class CameraAndLeftoversTests : StandInTest
 	[Fact]
 	public void SmoothFollowAndTheTwoDCameraTrailTheirTargets()
 	{
-		GameObject target = null, smooth = null, flat = null;
+		GameObject target = null, smooth = null, runner = null, flat = null;
 		StandIn.Build(() =>
 		{
 			target = Make("Target");
-			Rigidbody body = target.AddComponent<Rigidbody>();
-			body.isKinematic = true;
-			body.velocity = new Vector3(4, 0, 0);
 			smooth = Make("SmoothCamera");
 			smooth.transform.position = new Vector3(3, 0, 3);
 			smooth.AddComponent<SmoothFollow>().target = target.transform;
+			runner = Make("Runner");
+			runner.transform.position = new Vector3(0, 1, 5);
+			Rigidbody body = runner.AddComponent<Rigidbody>();
+			body.useGravity = false;
+			body.velocity = new Vector3(4, 0, 0);
 			flat = Make("FlatCamera");
+			flat.transform.position = new Vector3(0, 0, -5);
 			flat.AddComponent<Camera>();
 			camera_controller follow = flat.AddComponent<camera_controller>();
+			follow.target = runner.transform;
 			follow.height = 3;
 			follow.lookAheadScale = 0.5f;
-			follow.SetTarget(target.transform);
 		});
 		StandIn.Run(20);
 		Near(new Vector3(0, 5, -10), smooth.transform.position);
 		Near(new Vector3(0, -5, 10).normalized, smooth.transform.forward);
-		Near(new Vector3(2, 3, -10), flat.transform.position);
 		Assert.Equal(12, flat.GetComponent<Camera>().orthographicSize);
+		// The goal leads the runner by velocity x lookAheadScale = 2; a Lerp of deltaTime x smooth
+		// = 0.01 a frame trails a goal moving 0.08 a frame by 0.08 / 0.01 - 0.08.
+		Near(runner.transform.position + new Vector3(2 - 7.92f, 3, -10), flat.transform.position);
 	}
 
 	[Theory]

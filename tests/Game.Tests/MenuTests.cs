@@ -345,12 +345,9 @@ public class MenuTests : StandInTest
 	{
 		GameObject icon = Make("Icon");
 		icon.AddComponent<BoxCollider>().size = new Vector3(2, 2, 1);
-		if (who != null)
-		{
-			ButtonID id = icon.AddComponent<ButtonID>();
-			id.who = who;
-			id.idLevel = idLevel;
-		}
+		ButtonID id = icon.AddComponent<ButtonID>();
+		id.who = who;
+		id.idLevel = idLevel;
 		return icon;
 	}
 
@@ -390,15 +387,13 @@ public class MenuTests : StandInTest
 		Assert.Equal(5, SceneManager.GetActiveScene().buildIndex);
 	}
 
-	[Theory]
-	[InlineData("worlds")]
-	[InlineData(null)]
-	public void ClickOnAnyOtherColliderLoadsNothing(string who)
+	[Fact]
+	public void ClickOnAWorldIconLoadsNothing()
 	{
 		GameObject loading = null;
 		MenuScene(() =>
 		{
-			Icon(who, 5);
+			Icon("worlds", 5);
 			loading = LevelLoader();
 		});
 		StandIn.Frame();

@@ -57,9 +57,9 @@ public class PuzzleAndAmbientTests : StandInTest
 		Assert.Single(StandIn.OneShots(buttonTop.GetComponent<AudioSource>()));
 	}
 
-	// ButtonTrigger2 hides its platform at the start and shows it when pressed; it then keeps
-	// pulling the apple onto it while levelRestart stays false. The plain ButtonTrigger only sets
-	// its camera targets; pressing it does nothing.
+	// ButtonTrigger2 hides its platform at the start and shows it when pressed; it pulls the apple
+	// onto it once a press and leaves it alone after it walks off. The plain ButtonTrigger only
+	// sets its camera targets; pressing it does nothing.
 	[Fact]
 	public void OtherFloorButtonsShowTheirHiddenPlatformOrDoNothing()
 	{
@@ -87,6 +87,15 @@ public class PuzzleAndAmbientTests : StandInTest
 		Assert.True(rig.apple.transform.position.y > 20);
 		Assert.True(dead.cameraTarget1.activeSelf);
 		Assert.False(dead.cameraTarget2.activeSelf);
+
+		StandIn.Run(2.5f);
+		StandIn.Axis("Horizontal", 1);
+		StandIn.Run(1);
+		StandIn.Axis("Horizontal", 0);
+		StandIn.Run(8);
+		Assert.Single(StandIn.OneShots(buttonTop.GetComponent<AudioSource>()));
+		Assert.True(rig.apple.transform.position.x > 10);
+		Assert.Equal(0, rig.apple.transform.position.y);
 	}
 
 	static Camera Cam(string name)
