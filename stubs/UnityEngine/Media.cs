@@ -8,15 +8,22 @@ namespace UnityEngine
 {
 	public class AudioClip : Object
 	{
+		// Seconds, as the imported sound has them: the host gives them (StandIn.Clip), else 1.
+		internal float seconds = 1;
+
 		internal AudioClip()
 		{
 		}
 	}
 
+	// A source playing a clip that does not loop stops once the clip's length has passed in real
+	// time (sound is not slowed by timeScale).
 	public class AudioSource : Behaviour
 	{
+		internal static readonly List<KeyValuePair<AudioClip, Vector3>> atPoint = new List<KeyValuePair<AudioClip, Vector3>>();
 		internal List<AudioClip> oneShots = new List<AudioClip>();
 		bool playing;
+		long playedAt;
 
 		public AudioClip clip { get; set; }
 		public float volume { get; set; } = 1;
@@ -26,12 +33,13 @@ namespace UnityEngine
 
 		public bool isPlaying
 		{
-			get { return playing; }
+			get { return playing && (loop || clip == null || Time.realTicks - playedAt < Time.Ticks(clip.seconds)); }
 		}
 
 		public void Play()
 		{
 			playing = true;
+			playedAt = Time.realTicks;
 		}
 
 		public void Stop()
@@ -46,6 +54,7 @@ namespace UnityEngine
 
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
 		{
+			atPoint.Add(new KeyValuePair<AudioClip, Vector3>(clip, position));
 		}
 	}
 
@@ -67,11 +76,13 @@ namespace UnityEngine
 	}
 
 	// Legacy animation: states are made on first use by name; a clip that plays once ends after
-	// its length (1 s) at its speed, in scaled time.
+	// its length (1 s unless the host gives one) at its speed, in scaled time. A clip that
+	// CrossFade fades out plays on until the fade's length has passed.
 	public class Animation : Behaviour
 	{
 		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-		string current;
+		string current, fading;
+		long fadeEnd;
 
 		public WrapMode wrapMode { get; set; }
 
@@ -92,7 +103,7 @@ namespace UnityEngine
 
 		public bool IsPlaying(string name)
 		{
-			if (current != name)
+			if (name == null || current != name && (fading != name || Time.ticks >= fadeEnd))
 				return false;
 			AnimationState s = this[name];
 			WrapMode mode = s.wrapMode == WrapMode.Default ? wrapMode : s.wrapMode;
@@ -106,9 +117,15 @@ namespace UnityEngine
 
 		public bool Play(string animation)
 		{
+			fading = null;
+			Begin(animation);
+			return true;
+		}
+
+		void Begin(string animation)
+		{
 			this[animation].startedAt = Time.ticks;
 			current = animation;
-			return true;
 		}
 
 		public void CrossFade(string animation)
@@ -119,18 +136,26 @@ namespace UnityEngine
 
 		public void CrossFade(string animation, float fadeLength)
 		{
-			CrossFade(animation);
+			if (current != animation && IsPlaying(current))
+			{
+				fading = current;
+				fadeEnd = Time.After(fadeLength);
+			}
+			if (current != animation || !IsPlaying(animation))
+				Begin(animation);
 		}
 
 		public void Stop()
 		{
-			current = null;
+			current = fading = null;
 		}
 
 		public void Stop(string name)
 		{
 			if (current == name)
 				current = null;
+			if (fading == name)
+				fading = null;
 		}
 
 		public void Rewind()
@@ -154,7 +179,7 @@ namespace UnityEngine
 
 	public class Texture2D : Texture
 	{
-		public Texture2D(int width, int height)
+		internal Texture2D()
 		{
 		}
 	}

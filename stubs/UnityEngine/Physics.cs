@@ -147,6 +147,7 @@ namespace UnityEngine
 		public float height = 2;
 		CollisionFlags flags;
 		Vector3 lastVelocity;
+		internal List<KeyValuePair<Collider, Vector3>> ahead = new List<KeyValuePair<Collider, Vector3>>();
 
 		public bool isGrounded
 		{
@@ -170,6 +171,10 @@ namespace UnityEngine
 			}
 			transform.position = end;
 			lastVelocity = Time.deltaTime > 0 ? (end - start) / Time.deltaTime : Vector3.zero;
+			List<KeyValuePair<Collider, Vector3>> hits = ahead;
+			ahead = new List<KeyValuePair<Collider, Vector3>>();
+			foreach (KeyValuePair<Collider, Vector3> hit in hits)
+				SendMessage("OnControllerColliderHit", new ControllerColliderHit { other = hit.Key, direction = motion.normalized, surfaceNormal = hit.Value }, SendMessageOptions.DontRequireReceiver);
 			return flags;
 		}
 

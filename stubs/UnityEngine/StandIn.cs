@@ -14,6 +14,7 @@ namespace UnityEngine
 		{
 			Engine.Clear();
 			Time.ticks = 0;
+			Time.realTicks = 0;
 			Time.deltaTime = 0;
 			Time.timeScale = 1;
 			Time.frameCount = 0;
@@ -27,6 +28,7 @@ namespace UnityEngine
 			Debug.errors.Clear();
 			Physics.ignoredLayers.Clear();
 			Physics.ignoredPairs.Clear();
+			AudioSource.atPoint.Clear();
 			SceneManager.ClearLoaded();
 			SceneManager.active = new Scene(-1, "");
 			GUILayout.pressed = null;
@@ -67,6 +69,20 @@ namespace UnityEngine
 			T asset = (T)Activator.CreateInstance(typeof(T), true);
 			asset.name = name;
 			return asset;
+		}
+
+		// A sound with the length of its imported clip.
+		public static AudioClip Clip(string name, float seconds)
+		{
+			AudioClip clip = Asset<AudioClip>(name);
+			clip.seconds = seconds;
+			return clip;
+		}
+
+		// An animation clip's length, as its imported clip has it.
+		public static void Clip(Animation animation, string name, float seconds)
+		{
+			animation[name].length = seconds;
 		}
 
 		public static void Frame(float seconds = 0.02f)
@@ -164,6 +180,13 @@ namespace UnityEngine
 			mover.SendMessage("OnControllerColliderHit", hit, SendMessageOptions.DontRequireReceiver);
 		}
 
+		// The contact that the controller's next Move runs into: that Move reports it as
+		// OnControllerColliderHit, with the move's direction, as Unity's does.
+		public static void HitOnNextMove(GameObject mover, GameObject other, Vector3 normal)
+		{
+			mover.GetComponent<CharacterController>().ahead.Add(new KeyValuePair<Collider, Vector3>(other.GetComponent<Collider>(), normal));
+		}
+
 		public static bool QuitRequested
 		{
 			get { return Application.quitRequested; }
@@ -187,6 +210,12 @@ namespace UnityEngine
 		public static IList<AudioClip> OneShots(AudioSource source)
 		{
 			return source.oneShots;
+		}
+
+		// The clips played with AudioSource.PlayClipAtPoint, and where.
+		public static IList<KeyValuePair<AudioClip, Vector3>> ClipsAtPoint
+		{
+			get { return AudioSource.atPoint; }
 		}
 
 		public static bool LayersIgnored(int layer1, int layer2)

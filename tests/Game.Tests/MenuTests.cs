@@ -475,7 +475,7 @@ public class MenuTests : StandInTest
 			ui = new[] { "popUp", "res", "Background_Main", "BackgroundVultaire", "Logo", "text", "collectibles" }.Select(n => Make(n)).ToArray();
 			ui[0].AddComponent<ChangePopUpTextSize>();
 			ui[1].AddComponent<Renderer>();
-			ui[1].AddComponent<ChangeRes>().Gui_Change = new Texture2D(1, 1) { name = "Gui_Change" };
+			ui[1].AddComponent<ChangeRes>().Gui_Change = StandIn.Asset<Texture2D>("Gui_Change");
 			for (int i = 2; i <= 4; i++)
 				ui[i].AddComponent<ChangeScale>();
 			ui[5].AddComponent<ChangeTextSize>();
