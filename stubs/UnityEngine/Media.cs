@@ -33,7 +33,7 @@ namespace UnityEngine
 
 		public bool isPlaying
 		{
-			get { return playing && (loop || clip == null || Time.realTicks - playedAt < Time.Ticks(clip.seconds)); }
+			get { return playing && clip != null && (loop || Time.realTicks - playedAt < Time.Ticks(clip.seconds)); }
 		}
 
 		public void Play()
@@ -81,14 +81,15 @@ namespace UnityEngine
 	public class Animation : Behaviour
 	{
 		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-		string current, fading;
-		long fadeEnd;
+		Dictionary<string, long> fadingUntil = new Dictionary<string, long>();
+		string current;
 
 		public WrapMode wrapMode { get; set; }
 
 		internal override void AfterClone()
 		{
 			states = states.ToDictionary(s => s.Key, s => new AnimationState { speed = s.Value.speed, wrapMode = s.Value.wrapMode, length = s.Value.length });
+			fadingUntil = new Dictionary<string, long>(fadingUntil);
 		}
 
 		public AnimationState this[string name]
@@ -103,7 +104,7 @@ namespace UnityEngine
 
 		public bool IsPlaying(string name)
 		{
-			if (name == null || current != name && (fading != name || Time.ticks >= fadeEnd))
+			if (name == null || current != name && (!fadingUntil.ContainsKey(name) || Time.ticks >= fadingUntil[name]))
 				return false;
 			AnimationState s = this[name];
 			WrapMode mode = s.wrapMode == WrapMode.Default ? wrapMode : s.wrapMode;
@@ -117,7 +118,7 @@ namespace UnityEngine
 
 		public bool Play(string animation)
 		{
-			fading = null;
+			fadingUntil.Clear();
 			Begin(animation);
 			return true;
 		}
@@ -128,34 +129,32 @@ namespace UnityEngine
 			current = animation;
 		}
 
+		// Unity's default fade is 0.3 s.
 		public void CrossFade(string animation)
 		{
-			if (current != animation || !IsPlaying(animation))
-				Play(animation);
+			CrossFade(animation, 0.3f);
 		}
 
 		public void CrossFade(string animation, float fadeLength)
 		{
 			if (current != animation && IsPlaying(current))
-			{
-				fading = current;
-				fadeEnd = Time.After(fadeLength);
-			}
+				fadingUntil[current] = Time.After(fadeLength);
+			fadingUntil.Remove(animation);
 			if (current != animation || !IsPlaying(animation))
 				Begin(animation);
 		}
 
 		public void Stop()
 		{
-			current = fading = null;
+			current = null;
+			fadingUntil.Clear();
 		}
 
 		public void Stop(string name)
 		{
 			if (current == name)
 				current = null;
-			if (fading == name)
-				fading = null;
+			fadingUntil.Remove(name);
 		}
 
 		public void Rewind()

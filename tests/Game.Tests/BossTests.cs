@@ -146,6 +146,7 @@ public class BossTests : StandInTest
 		StandIn.Build(() =>
 		{
 			king = Spawn(Prefab("King", typeof(AudioSource), typeof(KingFlightPath)), Vector3.zero).GetComponent<KingFlightPath>();
+			king.kingLaugh = StandIn.Clip("kingLaugh", 1.5f);
 			king.pathpoint = new[] { null, Make("P1").transform, Make("P2").transform };
 			king.pathpoint[1].position = new Vector3(4, 0, 0);
 			king.pathpoint[2].position = new Vector3(4, 4, 0);

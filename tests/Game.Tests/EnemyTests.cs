@@ -199,6 +199,27 @@ public class EnemyTests : StandInTest
 		Assert.Equal(0, patrol.currentPathPoint);
 	}
 
+	// The hand laughs again once its laugh has ended and 3 s have passed.
+	[Fact]
+	public void HandLaughsAgainOnceItsLaughHasEnded()
+	{
+		HandPatrol hand = null;
+		StandIn.Build(() =>
+		{
+			rig = new Rig("Red");
+			hand = Enemy(typeof(HandPatrol), Vector3.zero).GetComponent<HandPatrol>();
+			hand.pathpoint = new[] { null, Make("Waypoint").transform };
+			hand.handLaugh = StandIn.Clip("handLaugh", 1);
+		});
+		StandIn.Frame();
+		AudioSource laugh = hand.GetComponent<AudioSource>();
+		Assert.True(laugh.isPlaying);
+		StandIn.Run(1.1f);
+		Assert.False(laugh.isPlaying);
+		StandIn.Run(2);
+		Assert.True(laugh.isPlaying);
+	}
+
 	// RedWormPatrolTest with searchPlayer: chases a player in view, and walks on past its last
 	// waypoint when the player is out of view.
 	[Fact]
@@ -235,6 +256,7 @@ public class EnemyTests : StandInTest
 			point.AddComponent<FlamingMustachePathpoint>().mustache = mustache;
 			king = Enemy(typeof(WormPatrol), new Vector3(50, 0, 0));
 			king.AddComponent<WormIntro>();
+			king.GetComponent<AudioSource>().clip = StandIn.Clip("kingAwake", 2);
 		});
 		StandIn.TriggerEnter(point, mustache);
 		Assert.True(mustache.GetComponent<Animation>().IsPlaying("MustacheJump"));
@@ -541,8 +563,8 @@ public class EnemyTests : StandInTest
 		Assert.False(bottom.isKinematic);
 	}
 
-	// The snowball rolls loud until the player is 50 units past it; the snowman sings within 30
-	// units, at most every 5 s.
+	// The snowball rolls loud until the player is 50 units past it; the snowman sings its 3 s song
+	// within 30 units, at most every 5 s.
 	[Fact]
 	public void SnowSoundsPlayNearThePlayer()
 	{
@@ -551,8 +573,10 @@ public class EnemyTests : StandInTest
 		{
 			rig = new Rig("Red");
 			ball = Make("Snowball").AddComponent<AudioSource>();
+			ball.clip = StandIn.Clip("roll", 2);
 			ball.gameObject.AddComponent<SnowBallSound>();
 			snowman = Make("Snowman").AddComponent<AudioSource>();
+			snowman.clip = StandIn.Clip("snowmanSong", 3);
 			snowman.gameObject.AddComponent<SnowmanBehavior>();
 			ball.transform.position = snowman.transform.position = new Vector3(40, 0, 0);
 		});
@@ -566,8 +590,9 @@ public class EnemyTests : StandInTest
 		StandIn.Frame();
 		Assert.True(ball.isPlaying);
 		Assert.True(snowman.isPlaying);
-		snowman.Stop();
-		StandIn.Run(4.9f);
+		StandIn.Run(2.9f);
+		Assert.True(ball.isPlaying && snowman.isPlaying);
+		StandIn.Run(2);
 		Assert.False(snowman.isPlaying);
 		StandIn.Run(0.2f);
 		Assert.True(snowman.isPlaying);

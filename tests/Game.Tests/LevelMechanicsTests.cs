@@ -12,6 +12,21 @@ public class LevelMechanicsTests : StandInTest
 		return Mathf.Sqrt(2 * height * 60);
 	}
 
+	static void Tap(object button)
+	{
+		StandIn.Hold(button);
+		StandIn.Frame();
+		StandIn.Release(button);
+	}
+
+	// Jump, then double jump 0.2 s later.
+	static void DoubleJump()
+	{
+		Tap("A");
+		StandIn.Run(0.2f);
+		Tap("A");
+	}
+
 	[Fact]
 	public void PlatformerBouncePadLaunchesTheYellowAppleFiveUnits()
 	{
@@ -19,11 +34,12 @@ public class LevelMechanicsTests : StandInTest
 		Rig rig = Rig.Level("Yellow", r =>
 		{
 			pad = Rig.Trigger("BouncePad");
-			pad.AddComponent<AudioSource>();
+			pad.AddComponent<AudioSource>().clip = StandIn.Clip("boing", 0.5f);
 			pad.AddComponent<BouncePad_Platformer>();
 		});
 		PlatformerController controller = rig.Get<PlatformerController>();
-		controller.jump.doubleJumping = true;
+		DoubleJump();
+		Assert.True(controller.jump.doubleJumping);
 
 		StandIn.TriggerEnter(pad, rig.apple);
 
@@ -60,7 +76,8 @@ public class LevelMechanicsTests : StandInTest
 		Assert.Contains(boing, StandIn.OneShots(rig.apple.GetComponent<AudioSource>()));
 	}
 
-	// Lava launches the apple 20 units through its form's controller and costs it one life.
+	// Lava launches the apple 20 units through its form's controller, screams in front of the
+	// camera and costs it one life.
 	[Theory]
 	[InlineData(typeof(LavaBounceYellow), "Yellow", typeof(PlatformerController), typeof(Platformer_EnemyDestroyPlayer), typeof(AppleLife_Yellow))]
 	[InlineData(typeof(LavaBounce), "Red", typeof(RedController), typeof(EnemyDestroyPlayer), typeof(AppleLife))]
@@ -68,9 +85,12 @@ public class LevelMechanicsTests : StandInTest
 	public void LavaLaunchesTheAppleAndCostsALife(Type lavaType, string form, Type controllerType, Type hitsType, Type lifeType)
 	{
 		GameObject lava = null;
-		Rig rig = Rig.Level(form, r => (lava = Rig.Trigger("Lava")).AddComponent(lavaType));
+		AudioClip scream = StandIn.Clip("scream", 1);
+		Rig rig = Rig.Level(form, r => Rig.Wire((lava = Rig.Trigger("Lava")).AddComponent(lavaType), "appleScream", scream));
 
 		StandIn.TriggerEnter(lava, rig.apple);
+		Assert.Equal(scream, StandIn.ClipsAtPoint.Single().Key);
+		Assert.Equal(new Vector3(0, 0, -15), StandIn.ClipsAtPoint.Single().Value);
 
 		Assert.Equal(Launch(20), (float)((dynamic)rig.apple.GetComponent(controllerType)).movement.verticalSpeed, 3);
 		Assert.Equal(1, (int)((dynamic)rig.apple.GetComponent(hitsType)).hitCount);
@@ -174,6 +194,17 @@ public class LevelMechanicsTests : StandInTest
 		return crate;
 	}
 
+	// The stone apple smashes from a double jump when A is released and pressed again; that
+	// Move runs into the crates below.
+	static void Smash(Rig rig, params GameObject[] crates)
+	{
+		DoubleJump();
+		StandIn.Frame();
+		foreach (GameObject crate in crates)
+			StandIn.HitOnNextMove(rig.apple, crate, Vector3.up);
+		Tap("A");
+	}
+
 	// The stone apple's air smashes count the crates toward the bonus pad (job 22's counter).
 	[Fact]
 	public void SmashedCratesShowTheirCountAndTheTwentyFifthBringsTheJumpPad()
@@ -185,11 +216,11 @@ public class LevelMechanicsTests : StandInTest
 			bonus.jumpPad = Rig.Make("BonusJumpPad");
 			bonus.counterText = Rig.Label("counterText");
 		});
-		StoneController stone = rig.Get<StoneController>();
 		Assert.False(bonus.jumpPad.activeSelf);
+		StandIn.HitOnNextMove(rig.apple, rig.powerup, Vector3.left);
+		StandIn.Run(0.1f);
 
-		stone.jump.airSmashing = true;
-		StandIn.ControllerHit(rig.apple, Crate("shake"), Vector3.down, Vector3.up);
+		Smash(rig, Crate("shake"));
 		StandIn.Frame();
 		Assert.Equal("1/25", bonus.counterTextVar.text);
 		StandIn.Run(1.02f);
@@ -197,9 +228,7 @@ public class LevelMechanicsTests : StandInTest
 		Assert.False(bonus.canDisplay);
 		StandIn.Run(1.02f);
 
-		stone.jump.airSmashing = true;
-		for (int i = 0; i < 24; i++)
-			StandIn.ControllerHit(rig.apple, Crate("shake"), Vector3.down, Vector3.up);
+		Smash(rig, Enumerable.Range(0, 24).Select(i => Crate("shake")).ToArray());
 		StandIn.Frame();
 		Assert.Equal("25/25", bonus.counterTextVar.text);
 		StandIn.Run(0.9f);
@@ -215,7 +244,7 @@ public class LevelMechanicsTests : StandInTest
 		Rig rig = Rig.Level("Red", r =>
 		{
 			crate = Rig.Trigger("PushCrate");
-			crate.AddComponent<AudioSource>();
+			crate.AddComponent<AudioSource>().clip = StandIn.Clip("push", 1);
 			crate.AddComponent<CratePushSound>();
 		});
 		AudioSource sound = crate.GetComponent<AudioSource>();
@@ -224,6 +253,10 @@ public class LevelMechanicsTests : StandInTest
 		Assert.False(sound.isPlaying);
 		StandIn.Axis("Horizontal", 1);
 		StandIn.Frame();
+		StandIn.TriggerStay(crate, rig.apple);
+		Assert.True(sound.isPlaying);
+		StandIn.Run(1.1f);
+		Assert.False(sound.isPlaying);
 		StandIn.TriggerStay(crate, rig.apple);
 		Assert.True(sound.isPlaying);
 		StandIn.TriggerExit(crate, rig.apple);
@@ -237,11 +270,14 @@ public class LevelMechanicsTests : StandInTest
 	{
 		GameObject crate = null, barrier = null, tnt = null, master = null;
 		GameObject[] planks = null;
+		AudioClip blast = StandIn.Clip("blast", 2);
 		Rig rig = Rig.Level("Yellow", r =>
 		{
 			(crate = Rig.Trigger("Crate")).AddComponent<cratedestroy>();
 			r.form.AddComponent<BoxCollider>();
-			(barrier = Rig.Trigger("Barrier")).AddComponent<TNTDestroy>().explosion = StandIn.Prefab("Explosion").transform;
+			TNTDestroy tntDestroy = (barrier = Rig.Trigger("Barrier")).AddComponent<TNTDestroy>();
+			tntDestroy.explosion = StandIn.Prefab("Explosion").transform;
+			tntDestroy.explodeSound = blast;
 			barrier.transform.position = new Vector3(7, 1, 0);
 			tnt = Crate("tntcrate");
 			master = Rig.Make("MasterPlank");
@@ -262,6 +298,7 @@ public class LevelMechanicsTests : StandInTest
 		Assert.False(barrier);
 		Assert.False(tnt);
 		Assert.Equal(new Vector3(7, 1, 0), GameObject.Find("Explosion(Clone)").transform.position);
+		Assert.Equal(blast, StandIn.ClipsAtPoint.Single().Key);
 
 		StandIn.Run(0.1f);
 		Vector3[] v = planks.Select(p => p.GetComponent<Rigidbody>().velocity).ToArray();

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -48,12 +49,10 @@ public class LifeTests : StandInTest
 	}
 
 	// A hit or death clip is played at 1 / timeScale so that it runs in real time through the
-	// freeze. (The stand-in's CrossFade is instant, so the idle cross-fades of the animation
-	// scripts take over the playing clip at once; in Unity their 0.5 s fade barely starts in
-	// frozen time.)
+	// freeze, while the animation scripts' 0.5 s cross-fade to idle barely starts.
 	static bool PlayedThroughTheFreeze(GameObject model, string clip)
 	{
-		return Mathf.Abs(model.GetComponent<Animation>()[clip].speed - 10000) < 1;
+		return Playing(model, clip) && Mathf.Abs(model.GetComponent<Animation>()[clip].speed - 10000) < 1;
 	}
 
 	[Fact]
@@ -252,7 +251,11 @@ public class LifeTests : StandInTest
 	{
 		Level(form, powered);
 		Behaviour controller = (Behaviour)rig.Script(0), animation = (Behaviour)rig.Script(3);
+		AudioClip keySound = StandIn.Clip("keySound", 1);
+		Rig.Wire(rig.Script(4), "keySound", keySound);
 		StandIn.ControllerHit(rig.apple, rig.key, Vector3.right, Vector3.left);
+		// The key's sound plays in front of the camera, or from the apple in some forms.
+		Assert.True(StandIn.ClipsAtPoint.Any(c => c.Key == keySound) || StandIn.OneShots(rig.apple.GetComponent<AudioSource>()).Contains(keySound));
 		Assert.False(keyRing.activeSelf);
 		Assert.False(controller.enabled || animation.enabled);
 		Assert.True(Playing(powered ? rig.form : rig.red, collect));

@@ -58,7 +58,7 @@ public class MenuTests : StandInTest
 			intro.slides = Many("slide", 5, null);
 			intro.label = Many("label", 8, null);
 			intro.audioController = Make("Music");
-			intro.audioController.AddComponent<AudioSource>();
+			intro.audioController.AddComponent<AudioSource>().clip = StandIn.Clip("introMusic", 80);
 		});
 		StandIn.Load(1);
 		return intro;
@@ -381,6 +381,7 @@ public class MenuTests : StandInTest
 		StandIn.Frame();
 		ClickScreenCentre();
 		Active(true, loading);
+		Assert.Equal("woohoo", StandIn.ClipsAtPoint.Single().Key.name);
 		StandIn.Run(1.9f);
 		Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
 		StandIn.Run(0.1f);
@@ -400,6 +401,7 @@ public class MenuTests : StandInTest
 		ClickScreenCentre();
 		StandIn.Run(2.1f);
 		Active(false, loading);
+		Assert.Empty(StandIn.ClipsAtPoint);
 		Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
 	}
 
@@ -420,6 +422,7 @@ public class MenuTests : StandInTest
 		StandIn.Frame();
 		Click(GameObject.Find(name));
 		Active(false, howTo);
+		Assert.Equal("woohoo", StandIn.ClipsAtPoint.Single().Key.name);
 		StandIn.Run(1.9f);
 		Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
 		Assert.InRange(Camera.main.GetComponent<CameraFade>().currentScreenOverlayColor.a, 0.9f, 1);

@@ -140,6 +140,9 @@ public class PlayerTests : StandInTest
 	public void RedLeavingTheLevelBoundsFallsToDeathAndTheLostMenu()
 	{
 		Level("Red");
+		AudioClip death = StandIn.Clip("appleDeath", 3);
+		rig.Get<RedController>().appleFalling = StandIn.Clip("appleFalling", 0.8f);
+		rig.Get<AppleLife>().appleDeath = death;
 		StandIn.TriggerExit(rig.apple, rig.bounds);
 		StandIn.Frame();
 		Assert.False(rig.music.activeSelf);
@@ -149,6 +152,9 @@ public class PlayerTests : StandInTest
 		Assert.Equal(0, rig.Get<AppleLife>().currentLife);
 		Assert.Equal(0.0001f, Time.timeScale);
 		Assert.True(Playing(rig.red, "AppleDie"));
+		// The falling scream has ended, so the death sound plays.
+		Assert.Equal(death, rig.apple.GetComponent<AudioSource>().clip);
+		Assert.True(rig.apple.GetComponent<AudioSource>().isPlaying);
 		Assert.False(rig.Get<RedController>().enabled);
 		Assert.False(rig.lost.activeSelf);
 		StandIn.Run(5.1f);
@@ -254,6 +260,7 @@ public class PlayerTests : StandInTest
 	public void PinkFinishStopsThePropellerAndTwoSecondsLaterTheControl()
 	{
 		PinkController ctl = Level("Pink").Get<PinkController>();
+		ctl.propellerSound = StandIn.Clip("propeller", 1);
 		TakePowerup();
 		StandIn.Frame();
 		AudioSource propeller = GameObject.Find("Propeller").GetComponent<AudioSource>();
@@ -270,25 +277,6 @@ public class PlayerTests : StandInTest
 	public void StoneAirSmashDropsAtOnceAndBreaksCratesForTheBonus()
 	{
 		StoneController ctl = Level("Stone").Get<StoneController>();
-		TakePowerup();
-		Assert.True(rig.Get<RedStoneAnimation>().stone);
-		Touch(900, 300);
-		StandIn.Run(0.2f);
-		Touch(900, 300);
-		Assert.True(ctl.jump.doubleJumping);
-		Touch(900, 300, TouchPhase.Stationary);
-		Assert.True(ctl.jump.canAirSmash);
-		Assert.True(rig.apple.transform.position.y > 3);
-		Touch(900, 300);
-		Assert.True(rig.apple.transform.position.y < 0.5f);
-
-		ctl.jump.airSmashing = true;
-		StandIn.ControllerHit(rig.apple, Thing("Worm", "EnemyWorm"), Vector3.down, Vector3.up);
-		Assert.False(rig.Get<EnemyDestroyPlayer_Stone>().enabled);
-		Assert.Equal(3, rig.Get<AppleLife_Stone>().currentLife);
-		StandIn.Run(1.1f);
-		Assert.True(rig.Get<EnemyDestroyPlayer_Stone>().enabled);
-
 		BonusCrateSmash bonus = null;
 		StandIn.Build(() =>
 		{
@@ -296,15 +284,33 @@ public class PlayerTests : StandInTest
 			bonus.jumpPad = Rig.Make("JumpPad");
 			bonus.counterText = Rig.Label("counterText");
 		});
+		TakePowerup();
+		Assert.True(rig.Get<RedStoneAnimation>().stone);
+		GameObject crate = Thing("Crate", "shake"), worm = Thing("Worm", "EnemyWorm");
+		// A plain move into a crate leaves it standing.
+		StandIn.HitOnNextMove(rig.apple, crate, Vector3.up);
 		StandIn.Frame();
-		GameObject crate = Thing("Crate", "shake");
-		ctl.jump.airSmashing = true;
-		StandIn.ControllerHit(rig.apple, crate, Vector3.down, Vector3.up);
+		Assert.True(crate);
+		Touch(900, 300);
+		StandIn.Run(0.2f);
+		Touch(900, 300);
+		Assert.True(ctl.jump.doubleJumping);
+		Touch(900, 300, TouchPhase.Stationary);
+		Assert.True(rig.apple.transform.position.y > 3);
+		// The smash's Move runs into the worm and the crate below.
+		StandIn.HitOnNextMove(rig.apple, worm, Vector3.up);
+		StandIn.HitOnNextMove(rig.apple, crate, Vector3.up);
+		Touch(900, 300);
+		Assert.True(rig.apple.transform.position.y < 0.5f);
+		Assert.False(rig.Get<EnemyDestroyPlayer_Stone>().enabled);
+		Assert.Equal(3, rig.Get<AppleLife_Stone>().currentLife);
 		StandIn.Frame();
 		Assert.False(crate);
 		Assert.Equal(1, bonus.counter);
 		Assert.Equal("1/25", bonus.counterTextVar.text);
 		Assert.NotNull(GameObject.Find("WoodParticle(Clone)"));
+		StandIn.Run(1.1f);
+		Assert.True(rig.Get<EnemyDestroyPlayer_Stone>().enabled);
 	}
 
 	[Theory]
@@ -487,7 +493,7 @@ public class PlayerTests : StandInTest
 	{
 		Foot foot = null;
 		GameObject surface = null;
-		AudioClip step = StandIn.Asset<AudioClip>("step");
+		AudioClip step = StandIn.Clip("step", 0.3f);
 		StandIn.Build(() =>
 		{
 			foot = Rig.Make("Foot").AddComponent<Foot>();
@@ -506,5 +512,7 @@ public class PlayerTests : StandInTest
 		Assert.InRange(source.pitch, 0.95f, 1.05f);
 		Assert.True(source.isPlaying);
 		Assert.Equal(new Vector3(3, 1, 0), GameObject.Find("Dust(Clone)").transform.position);
+		StandIn.Run(0.32f);
+		Assert.False(source.isPlaying);
 	}
 }

@@ -186,7 +186,7 @@ public class PopUpTests : StandInTest
 			quest.wizardParent.AddComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
 			quest.wizardApple = Make("Wizard", "Untagged", quest.wizardParent);
 			quest.wizardApple.AddComponent<Animation>();
-			button = Make("WizardButton");
+			button = quest.wizardUIButton;
 			WizardLevel4Button click = button.AddComponent<WizardLevel4Button>();
 			click.wizardUI = quest.wizardUI;
 			click.wizardLabel1 = quest.wizardLabel1;
@@ -206,11 +206,18 @@ public class PopUpTests : StandInTest
 		Assert.True(main.enabled);
 		Assert.Equal(quest.introCameraEndPoint.position, quest.cameraIntro.transform.position);
 
-		// The first acorn brings the frozen warning, which the button closes.
+		// Coming empty-handed, then the first acorn, bring frozen words that the panel's button closes.
+		StandIn.TriggerEnter(rig.apple, quest.wizardZone);
+		Assert.True(quest.wizardLabel1.activeInHierarchy && button.activeInHierarchy);
+		Assert.Equal(0.0001f, Time.timeScale);
+		StandIn.Frame();
+		Click(button);
+		Assert.Equal(1, Time.timeScale);
 		StandIn.TriggerEnter(rig.apple, quest.acorns[0]);
 		Assert.False(quest.acorns[0].activeSelf);
-		Assert.True(quest.wizardLabel5.activeSelf && quest.wizardUI.activeSelf);
+		Assert.True(quest.wizardLabel5.activeInHierarchy && button.activeInHierarchy);
 		Assert.Equal(0.0001f, Time.timeScale);
+		StandIn.Frame();
 		Click(button);
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(quest.wizardUI.activeSelf);
@@ -230,6 +237,7 @@ public class PopUpTests : StandInTest
 		Assert.True(quest.wizardLabel2.activeSelf && quest.wizardUIButton.activeSelf && quest.sprite.activeSelf);
 		Assert.Equal(0.0001f, Time.timeScale);
 
+		StandIn.Frame();
 		Click(button);
 		Assert.Equal(1, Time.timeScale);
 		Assert.True(quest.thunderball.activeSelf);

@@ -191,6 +191,7 @@ public class PuzzleAndAmbientTests : StandInTest
 			spot.cam1 = r.camera.GetComponent<Camera>();
 			spot.cam2 = Cam("Cam2");
 			spot.explosion = StandIn.Prefab("Explosion");
+			spot.explosionSound = StandIn.Clip("boom", 2);
 			spot.boxes = boxes = new[] { Rig.Make("Box1"), Rig.Make("Box2") };
 			foreach (GameObject box in boxes)
 				box.AddComponent<BoxCollider>();
@@ -253,15 +254,18 @@ public class PuzzleAndAmbientTests : StandInTest
 		GameObject horizontal = null, vertical = null;
 		Rig rig = Rig.Level("Red", r =>
 		{
-			(horizontal = Rig.Make("LightningH")).AddComponent<AudioSource>();
+			(horizontal = Rig.Make("LightningH")).AddComponent<AudioSource>().clip = StandIn.Clip("thunder", 1.5f);
 			horizontal.AddComponent<LightningHorizontal>();
-			(vertical = Rig.Make("LightningV")).AddComponent<AudioSource>();
+			(vertical = Rig.Make("LightningV")).AddComponent<AudioSource>().clip = StandIn.Clip("thunder", 1.5f);
 			vertical.AddComponent<LightningVertical>();
 			vertical.transform.position = new Vector3(500, 0, 0);
 			r.apple.GetComponent<RedController>().spawnPoint.position = new Vector3(10, 0, 0);
 		});
 		Assert.True(horizontal.GetComponent<AudioSource>().isPlaying);
 		Assert.True(vertical.GetComponent<AudioSource>().isPlaying);
+		// The thunder starts again each time it has ended.
+		StandIn.Run(2);
+		Assert.True(horizontal.GetComponent<AudioSource>().isPlaying);
 
 		rig.apple.transform.position = new Vector3(40, 25, 0);
 		StandIn.Frame();
