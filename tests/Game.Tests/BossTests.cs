@@ -242,8 +242,9 @@ public class BossTests : StandInTest
 		Assert.NotNull(GameObject.Find("Burst(Clone)"));
 	}
 
-	// After three laps the second witch fires a force ball, then 3 s later launches the goo balls;
-	// the left one landing shows the checkered platforms for 5 s.
+	// After three laps the second witch fires a force ball, pushed once her 1.5 s shoot clip has
+	// ended, then 3 s later launches the goo balls; the left one landing shows the checkered
+	// platforms for 5 s.
 	[Fact]
 	public void SecondWitchFiresAForceBallThenTheGooBalls()
 	{
@@ -260,11 +261,15 @@ public class BossTests : StandInTest
 			witch.gooBallMiddle = Goo(typeof(GreenGooBallMiddle), floor);
 			witch.gooBallRight = Goo(typeof(GooBallRight), floor);
 			witch.gooBallLeft = Goo(typeof(GooBallLeft), floor);
+			StandIn.Clip(witch.animatedWitch.GetComponent<Animation>(), "forceBallShoot", 1.5f);
 		});
 		Until(() => witch.attacking);
 		Assert.True(witch.animatedWitch.GetComponent<Animation>().IsPlaying("forceBallShoot"));
-		StandIn.Run(1.02f);
-		Assert.Equal(10, GameObject.Find("Force(Clone)").GetComponent<Rigidbody>().velocity.magnitude, 3);
+		Rigidbody force = GameObject.Find("Force(Clone)").GetComponent<Rigidbody>();
+		StandIn.Run(1.4f);
+		Assert.Equal(0, force.velocity.magnitude);
+		StandIn.Run(0.12f);
+		Assert.Equal(10, force.velocity.magnitude, 3);
 		GooBallLeft left = witch.gooBallLeft.GetComponent<GooBallLeft>();
 		Until(() => left.canGoo);
 		Assert.True(witch.gooBallMiddle.GetComponent<GreenGooBallMiddle>().canGoo2);
