@@ -12,13 +12,6 @@ public class LevelMechanicsTests : StandInTest
 		return Mathf.Sqrt(2 * height * 60);
 	}
 
-	static void Tap(object button)
-	{
-		StandIn.Hold(button);
-		StandIn.Frame();
-		StandIn.Release(button);
-	}
-
 	// Jump, then double jump 0.2 s later.
 	static void DoubleJump()
 	{

@@ -14,13 +14,6 @@ public class PlayerTests : StandInTest
 		return rig;
 	}
 
-	static void Tap(object button)
-	{
-		StandIn.Hold(button);
-		StandIn.Frame();
-		StandIn.Release(button);
-	}
-
 	static void Touch(float x, float y, TouchPhase phase = TouchPhase.Began)
 	{
 		StandIn.Touches(new Touch { position = new Vector2(x, y), phase = phase });

@@ -11,6 +11,14 @@ public abstract class StandInTest
 		StandIn.Reset();
 	}
 
+	// Holds a button for one frame.
+	protected static void Tap(object button)
+	{
+		StandIn.Hold(button);
+		StandIn.Frame();
+		StandIn.Release(button);
+	}
+
 	// Frames until the condition holds, for at most the given seconds.
 	protected static void Until(System.Func<bool> done, float seconds = 20)
 	{
