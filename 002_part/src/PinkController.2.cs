@@ -386,7 +386,8 @@ public class PinkController : MonoBehaviour
 			keyPink.red = false;
 			changeApple = false;
 		}
-		if (pinkapple.activeSelf && controller.isGrounded && canPlaySound)
+		// The propeller clip starts on the ground and is not restarted while it still plays.
+		if (pinkapple.activeSelf && controller.isGrounded && canPlaySound && !propeller.GetComponent<AudioSource>().isPlaying)
 		{
 			propeller.GetComponent<AudioSource>().clip = propellerSound;
 			propeller.GetComponent<AudioSource>().Play();

@@ -267,6 +267,22 @@ public class PlayerTests : StandInTest
 	}
 
 	[Fact]
+	public void PinkPropellerClipStartsOnceOnTheGroundAndPlaysOn()
+	{
+		PinkController ctl = Level("Pink").Get<PinkController>();
+		ctl.propellerSound = StandIn.Clip("propeller", 1);
+		TakePowerup();
+		AudioSource propeller = GameObject.Find("Propeller").GetComponent<AudioSource>();
+		StandIn.Run(0.5f);
+		Tap("A");
+		// The one-second clip started on the first grounded frame has ended 1.1 s later, in the
+		// air; started again on every grounded frame, it would still play.
+		StandIn.Run(0.6f);
+		Assert.True(ctl.jump.jumping);
+		Assert.False(propeller.isPlaying);
+	}
+
+	[Fact]
 	public void StoneAirSmashDropsAtOnceAndBreaksCratesForTheBonus()
 	{
 		StoneController ctl = Level("Stone").Get<StoneController>();
