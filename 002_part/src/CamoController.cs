@@ -248,9 +248,11 @@ public class CamoController : MonoBehaviour
 		f *= movement.walkSpeed;
 		movement.speed = Mathf.Lerp (movement.speed, f, smoothness);
 
-		// The reset comes first, so hangTime always holds just this frame's deltaTime.
-		movement.hangTime = 0;
-		movement.hangTime += Time.deltaTime;
+		// hangTime adds up the time in the air and is reset on the ground.
+		if (controller.isGrounded)
+			movement.hangTime = 0;
+		else
+			movement.hangTime += Time.deltaTime;
 		if (movement.isMoving)
 			movement.inAirVelocity += new Vector3(Mathf.Sign(v),0,0) * Time.deltaTime * movement.inAirControlAcceleration;
 

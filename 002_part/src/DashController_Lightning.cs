@@ -147,10 +147,11 @@ public class DashController_Lightning : MonoBehaviour
         {
             movement.speed = Mathf.Lerp(movement.speed, normalizedSpeed, scaledSpeedSmoothing);
         }
-        // hangTime is reset here every frame, so it only ever holds this frame's deltaTime.
-        movement.hangTime = 0;
-
-        movement.hangTime = movement.hangTime + Time.deltaTime;
+        // hangTime adds up the time in the air and is reset on the ground.
+        if (controller.isGrounded)
+            movement.hangTime = 0;
+        else
+            movement.hangTime = movement.hangTime + Time.deltaTime;
         if (movement.isMoving)
         {
             movement.inAirVelocity = movement.inAirVelocity + new Vector3(Mathf.Sign(h), 0, 0) * Time.deltaTime * movement.inAirControlAcceleration;

@@ -240,8 +240,15 @@ public class PinkController : MonoBehaviour
 		float targetSpeed = Mathf.Min(Mathf.Abs(inputX), 1.0f);
 		targetSpeed *= movement.walkSpeed;
 		movement.speed = Mathf.Lerp(movement.speed, targetSpeed, smoothness);
-		movement.hangTime = 0;
-		movement.hangTime += Time.deltaTime;
+		// Hang time adds up the time in the air and is reset on the ground.
+		if (controller.isGrounded)
+		{
+			movement.hangTime = 0;
+		}
+		else
+		{
+			movement.hangTime += Time.deltaTime;
+		}
 		if (movement.isMoving)
 		{
 			// Air velocity keeps growing while moving. It is zeroed on landing and replaced when a

@@ -218,14 +218,17 @@ public class PlatformerController : MonoBehaviour
         if (redapple.activeSelf)               
 		   movement.speed = Mathf.Lerp(movement.speed, targetSpeed, smooth);
 
-        movement.hangTime = 0;
+        if (controller.isGrounded)
+            movement.hangTime = 0;
 
 		if(yellowapple.activeSelf)
 			movement.speed = Mathf.Lerp(movement.speed, targetSpeedYellow, smooth);
-        movement.hangTime = 0;
+        if (controller.isGrounded)
+            movement.hangTime = 0;
 
-        // Update hangTime
-        movement.hangTime += Time.deltaTime;
+        // Update hangTime: it adds up the time in the air and is reset on the ground.
+        if (!controller.isGrounded)
+            movement.hangTime += Time.deltaTime;
 
         if (movement.isMoving)
             movement.inAirVelocity += new Vector3(Mathf.Sign(hl), 0, 0) * Time.deltaTime * movement.inAirControlAcceleration;

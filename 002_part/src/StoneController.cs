@@ -228,7 +228,9 @@ public class StoneController : MonoBehaviour
 		normalizedSpeed *= movement.walkSpeed;
 		movement.speed = Mathf.Lerp( movement.speed, normalizedSpeed, localSpeed );
 
-		movement.hangTime = 0;
+		// Hang time adds up the time in the air and is reset on the ground.
+		if (controller.isGrounded)
+			movement.hangTime = 0;
 
 		// walkSpeed is set after this frame's target speed is computed, so a form change takes
 		// effect next frame.
@@ -237,7 +239,8 @@ public class StoneController : MonoBehaviour
 		else
 			movement.walkSpeed = 15;
 
-		movement.hangTime += Time.deltaTime;
+		if (!controller.isGrounded)
+			movement.hangTime += Time.deltaTime;
 
 		// Sideways air velocity keeps building while moving. It is cleared on jump and on landing.
 		if ( movement.isMoving )

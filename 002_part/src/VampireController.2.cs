@@ -227,9 +227,9 @@ public class VampireController : MonoBehaviour
         // Smooth the speed based on the current target direction
         movement.speed = Mathf.Lerp(movement.speed, speed, directionLength);
 
-        // hangTime is reset then set, so it always ends up equal to one frame's deltaTime.
-        movement.hangTime = 0;
-        movement.hangTime += Time.deltaTime;
+        // hangTime adds up the time in the air and is reset on the ground.
+        if (controller.isGrounded) movement.hangTime = 0;
+        else movement.hangTime += Time.deltaTime;
 
         // Mathf.Sign returns 1 for zero, so while isMoving is set with v at 0 the push goes to +x;
         // inAirVelocity is cleared only on landing.
