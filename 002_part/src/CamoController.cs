@@ -327,11 +327,11 @@ public class CamoController : MonoBehaviour
 			}
 		}
 
-		// The one-frame latch becomes canDoubleJump. That flag stays set until the jump happens or
-		// landing clears it.
+		// The one-frame latch becomes canDoubleJump, only while the player has control. That flag
+		// stays set until the jump happens or landing clears it.
 		if (canAlwaysDoubleJump) {
 			Debug.Log ("Can Double Jump");
-			jump.canDoubleJump = true;
+			jump.canDoubleJump = gravBool;
 			canAlwaysDoubleJump = false;
 		}
 		// Ceiling contact from the last Move delays the double jump.

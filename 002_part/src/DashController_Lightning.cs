@@ -218,11 +218,11 @@ public class DashController_Lightning : MonoBehaviour
                 }
             }
         }
-        // canAlwaysDoubleJump only bridges the input checks above to jump.canDoubleJump. It is
-        // cleared here, so each press triggers at most one double jump.
+        // canAlwaysDoubleJump only bridges the input checks above to jump.canDoubleJump, while the
+        // player has control. It is cleared here, so each press triggers at most one double jump.
         if (canAlwaysDoubleJump)
         {
-            jump.canDoubleJump = true;
+            jump.canDoubleJump = jumpButton;
             canAlwaysDoubleJump = false;
         }
         // A double jump is not started while the last Move reported hitting something above. In

@@ -306,10 +306,11 @@ public class PinkController : MonoBehaviour
 				}
 			}
 		}
+		// The request becomes a double jump only while the player has control.
 		if (canAlwaysDoubleJump)
 		{
 			Debug.Log("Can Double Jump");
-			jump.canDoubleJump = true;
+			jump.canDoubleJump = canControl;
 			canAlwaysDoubleJump = false;
 		}
 		// While the last move hit a ceiling, the request stays pending.

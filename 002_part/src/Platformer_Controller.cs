@@ -296,11 +296,11 @@ public class PlatformerController : MonoBehaviour
 
 
         // canAlwaysDoubleJump is a one-frame request. It is consumed here and turned into
-        // jump.canDoubleJump.
+        // jump.canDoubleJump while the player has control.
         if (canAlwaysDoubleJump)
         {
 			Debug.Log ("Can Double Jump");
-            jump.canDoubleJump = true;
+            jump.canDoubleJump = canControl;
 			canAlwaysDoubleJump = false;
         }
 

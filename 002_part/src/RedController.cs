@@ -196,9 +196,10 @@ public class RedController : MonoBehaviour
             if (touch.position.x >= Screen.width / 2 && canDouble && touch.phase == TouchPhase.Began)
                 canAlwaysDoubleJump = true;
         }
+        // The request becomes a double jump only while the player has control.
         if (canAlwaysDoubleJump)
         {
-            jump.canDoubleJump = true;
+            jump.canDoubleJump = canControl;
             canAlwaysDoubleJump = false;
         }
 

@@ -318,9 +318,10 @@ public class StoneController : MonoBehaviour
 			}
 		}
 
+		// The request becomes a double jump only while the player has control.
 		if (canAlwaysDoubleJump) {
 			Debug.Log("Can Double Jump");
-			jump.canDoubleJump = true;
+			jump.canDoubleJump = canControl;
 			canAlwaysDoubleJump = false;
 		}
 

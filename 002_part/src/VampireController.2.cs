@@ -271,7 +271,7 @@ public class VampireController : MonoBehaviour
 
     public virtual void ApplyGravity()
     {
-        // jumpButton is set but never read.
+        // A double jump is only granted while the player has control.
         bool jumpButton = true;
 
         if (!canControl)
@@ -328,7 +328,7 @@ public class VampireController : MonoBehaviour
         {
             // The flag is consumed here so one press grants exactly one double jump.
             print("Can Double Jump");
-            jump.canDoubleJump = true;
+            jump.canDoubleJump = jumpButton;
             canAlwaysDoubleJump = false;
         }
 
