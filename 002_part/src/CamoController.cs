@@ -315,10 +315,10 @@ public class CamoController : MonoBehaviour
 			foreach (Touch touchPos in Input.touches) { 
 				if (touchPos.position.x >= Screen.width / 2) {
 
-						// Only touches on the right half count. The second condition has no Began
-						// check, so any such touch while in ledge fall arms a double jump.
+						// Only touches on the right half count, and only a new one, as the buttons
+						// need a press.
 						if((jump.jumping && touchPos.phase == TouchPhase.Began && !jump.doubleJumping)
-					  	|| (!controller.isGrounded && !jump.jumping && !jump.doubleJumping && !(movement.verticalSpeed < -12.0f)))
+					  	|| (!controller.isGrounded && touchPos.phase == TouchPhase.Began && !jump.jumping && !jump.doubleJumping && !(movement.verticalSpeed < -12.0f)))
 						
 						{
 						canAlwaysDoubleJump = true;

@@ -211,7 +211,7 @@ public class DashController_Lightning : MonoBehaviour
                 if (touch.position.x >= Screen.width / 2)
                 {
                     if ((jump.jumping && touch.phase == TouchPhase.Began && !(jump.doubleJumping)) ||
-                        (!controller.isGrounded && !jump.jumping && !jump.doubleJumping && (movement.verticalSpeed < -12)))
+                        (!controller.isGrounded && touch.phase == TouchPhase.Began && !jump.jumping && !jump.doubleJumping && (movement.verticalSpeed < -12)))
                     {
                         canAlwaysDoubleJump = true;
                     }

@@ -300,7 +300,7 @@ public class PinkController : MonoBehaviour
 			foreach (Touch touch in Input.touches)
 			{
 				// Touches on the right half of the screen act as the jump button.
-				if (!(touch.position.x < Screen.width / 2) && (jump.jumping && touch.phase == TouchPhase.Began && !jump.doubleJumping || !controller.isGrounded && !jump.jumping && !jump.doubleJumping && movement.verticalSpeed < -12f))
+				if (!(touch.position.x < Screen.width / 2) && (jump.jumping && touch.phase == TouchPhase.Began && !jump.doubleJumping || !controller.isGrounded && touch.phase == TouchPhase.Began && !jump.jumping && !jump.doubleJumping && movement.verticalSpeed < -12f))
 				{
 					canAlwaysDoubleJump = true;
 				}

@@ -288,7 +288,7 @@ public class PlatformerController : MonoBehaviour
 				if (touch.position.x >= Screen.width / 2)
 				{
 					if( jump.jumping && touch.phase == TouchPhase.Began && !jump.doubleJumping ||
-						(!controller.isGrounded && !jump.jumping && !jump.doubleJumping && (movement.verticalSpeed < -12f)))
+						(!controller.isGrounded && touch.phase == TouchPhase.Began && !jump.jumping && !jump.doubleJumping && (movement.verticalSpeed < -12f)))
 						canAlwaysDoubleJump = true;
 				}
 			}

@@ -299,7 +299,7 @@ public class StoneController : MonoBehaviour
 		if (Input.touchCount > 0) {
 			for(int i = 0; i < Input.touchCount; i++) {
 				if(Input.touches[i].position.x >= Screen.width / 2) {
-					if((jump.jumping && Input.touches[i].phase == TouchPhase.Began && !jump.doubleJumping) || (!controller.isGrounded && !jump.jumping && !jump.doubleJumping && !(movement.verticalSpeed < -12))) {
+					if((jump.jumping && Input.touches[i].phase == TouchPhase.Began && !jump.doubleJumping) || (!controller.isGrounded && Input.touches[i].phase == TouchPhase.Began && !jump.jumping && !jump.doubleJumping && !(movement.verticalSpeed < -12))) {
 						canAlwaysDoubleJump = true;
 					}
 					// Stone form: holding a touch during a double jump arms the smash, and a new

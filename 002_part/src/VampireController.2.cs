@@ -299,7 +299,7 @@ public class VampireController : MonoBehaviour
                 // Only touches on the right half of the screen act as jump or glide input.
                 if (touch.position.x >= Screen.width / 2)
                 {
-                    if ((jump.jumping && touch.phase == TouchPhase.Began && !jump.doubleJumping) || (!controller.isGrounded && !jump.jumping && !jump.doubleJumping && movement.verticalSpeed < -12))
+                    if ((jump.jumping && touch.phase == TouchPhase.Began && !jump.doubleJumping) || (!controller.isGrounded && touch.phase == TouchPhase.Began && !jump.jumping && !jump.doubleJumping && movement.verticalSpeed < -12))
                         canAlwaysDoubleJump = true;
                     // Gliding is only possible while the vampire form is active.
                     if(vampireapple.activeSelf == true)
