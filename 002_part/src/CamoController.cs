@@ -200,7 +200,7 @@ public class CamoController : MonoBehaviour
 			// isMoving, but the direction checks below can set it again.
 			foreach(Touch dumbass  in Input.touches){
 				for (int i = 0; i < Input.touchCount; i++) {
-					if((Input.GetTouch(i).phase != TouchPhase.Ended) && (Input.GetTouch(i).phase != TouchPhase.Canceled) && canControl){
+					if((dumbass.phase != TouchPhase.Ended) && (dumbass.phase != TouchPhase.Canceled) && canControl){
 						if((left.HitTest(dumbass.position)) == true){	
 							v = -1;
 							left.color = (new Color(left.color.r,left.color.g,left.color.b, 1));
@@ -216,7 +216,7 @@ public class CamoController : MonoBehaviour
 							right.color = (new Color(right.color.r,right.color.g,right.color.b, 0.2f));
 
 					}
-					else if((Input.GetTouch(i).phase == TouchPhase.Ended) || (Input.GetTouch(i).phase == TouchPhase.Canceled)){
+					else if((dumbass.phase == TouchPhase.Ended) || (dumbass.phase == TouchPhase.Canceled)){
 						movement.isMoving = false;
 					}
 				}

@@ -181,7 +181,7 @@ public class PinkController : MonoBehaviour
 			{
 				for (int i = 0; i < Input.touchCount; i++)
 				{
-					if (Input.GetTouch(i).phase != TouchPhase.Ended && Input.GetTouch(i).phase != TouchPhase.Canceled && canControl)
+					if (touch.phase != TouchPhase.Ended && touch.phase != TouchPhase.Canceled && canControl)
 					{
 						if (left.HitTest(touch.position))
 						{
@@ -210,7 +210,7 @@ public class PinkController : MonoBehaviour
 							right.color = rightColor;
 						}
 					}
-					if (Input.GetTouch(i).phase == TouchPhase.Ended || Input.GetTouch(i).phase == TouchPhase.Canceled)
+					if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
 					{
 						// This only clears the flag. A nonzero inputX sets it again just below.
 						movement.isMoving = false;

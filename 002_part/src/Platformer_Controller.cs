@@ -158,7 +158,7 @@ public class PlatformerController : MonoBehaviour
 		{
 			foreach (Touch touch in Input.touches) {
 				for (int i = 0; i < Input.touchCount; i++) {
-					if (Input.GetTouch (i).phase != TouchPhase.Ended && Input.GetTouch (i).phase != TouchPhase.Canceled && canControl) {
+					if (touch.phase != TouchPhase.Ended && touch.phase != TouchPhase.Canceled && canControl) {
 
 						if (left.HitTest (touch.position)) {
 							hl = -1;
@@ -177,7 +177,7 @@ public class PlatformerController : MonoBehaviour
 
 
 					}
-					if (Input.GetTouch (i).phase == TouchPhase.Ended || Input.GetTouch (i).phase == TouchPhase.Canceled) {
+					if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) {
 						movement.isMoving = false;
 					}
 

@@ -175,8 +175,8 @@ public class StoneController : MonoBehaviour
 				{
 					for ( int i = 0; i < Input.touchCount; i++)
 					{
-						if ( Input.GetTouch(i).phase != TouchPhase.Ended &&
-							 Input.GetTouch(i).phase != TouchPhase.Canceled && canControl) {
+						if ( touch.phase != TouchPhase.Ended &&
+							 touch.phase != TouchPhase.Canceled && canControl) {
 						
 							if(left.HitTest(touch.position)) {
 								h = -1f;
@@ -195,8 +195,8 @@ public class StoneController : MonoBehaviour
 							}
 						}
 
-						if ( Input.GetTouch(i).phase == TouchPhase.Ended ||
-							Input.GetTouch(i).phase == TouchPhase.Canceled) {
+						if ( touch.phase == TouchPhase.Ended ||
+							touch.phase == TouchPhase.Canceled) {
 							movement.isMoving = false;
 						}
 					}

@@ -156,7 +156,7 @@ public class VampireController : MonoBehaviour
                 for (var i = 0; i < Input.touchCount; i++)
                 {
 
-                    if ((Input.GetTouch(i).phase == TouchPhase.Began || Input.GetTouch(i).phase == TouchPhase.Moved || Input.GetTouch(i).phase == TouchPhase.Stationary) && canControl)
+                    if ((touch.phase == TouchPhase.Began || touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary) && canControl)
                     {
 
                         if (left.HitTest(touch.position))
@@ -190,7 +190,7 @@ public class VampireController : MonoBehaviour
 
                     // Lifting any finger clears isMoving, but the facing block below can set it
                     // again from v in the same call.
-                    if (Input.GetTouch(i).phase == TouchPhase.Ended || Input.GetTouch(i).phase == TouchPhase.Canceled)
+                    if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
                     {
                         movement.isMoving = false;
                     }
