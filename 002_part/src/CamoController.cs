@@ -413,7 +413,7 @@ public class CamoController : MonoBehaviour
 						if (touchPos.position.y < Screen.height / 2){
 						for (int i = 0; i < Input.touchCount; i++) {
 							if (!jump.jumping) {
-								if (Input.GetTouch (i).phase == TouchPhase.Began && canControl)	
+								if (touchPos.phase == TouchPhase.Began && canControl)	
 									jump.lastButtonTime = Time.time;
 							}
 						}
@@ -423,7 +423,7 @@ public class CamoController : MonoBehaviour
 					if (touchPos.position.x > Screen.width / 2) {
 						for (int i = 0; i < Input.touchCount; i++) {
 							if (!jump.jumping) {
-								if (Input.GetTouch (i).phase == TouchPhase.Began && canControl)
+								if (touchPos.phase == TouchPhase.Began && canControl)
 									jump.lastButtonTime = Time.time;
 							}
 						}
