@@ -308,10 +308,11 @@ public class CamoController : MonoBehaviour
 
 		if (Input.touchCount > 0) {
 			foreach (Touch touchPos in Input.touches) { 
-				if (touchPos.position.x >= Screen.width / 2) {
+				if (touchPos.position.x >= Screen.width / 2 && (!camoapple.activeSelf || touchPos.position.y < Screen.height / 2)) {
 
-						// Only touches on the right half count, and only a new one, as the buttons
-						// need a press.
+						// Only new touches on the right half count, as the buttons need a press. The
+						// camo form fires missiles from the upper half, so it jumps from the lower
+						// right quarter only, as in Update.
 						if((jump.jumping && touchPos.phase == TouchPhase.Began && !jump.doubleJumping)
 					  	|| (!controller.isGrounded && touchPos.phase == TouchPhase.Began && !jump.jumping && !jump.doubleJumping && !(movement.verticalSpeed < -12.0f)))
 						
