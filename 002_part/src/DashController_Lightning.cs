@@ -130,8 +130,10 @@ public class DashController_Lightning : MonoBehaviour
 
         // Simple movement direction calc'ed in world space.
         movement.direction = new Vector3(h, 0, 0);
-        // Faces the character toward +X every frame.
-        transform.eulerAngles = new Vector3(0, 90, 0);
+        // Faces the character toward +X every frame while it has control; the fall to death turns
+        // it toward the camera and keeps it so.
+        if (canControl)
+            transform.eulerAngles = new Vector3(0, 90, 0);
 
         // Apply acceleration to speed
         var scaledSpeedSmoothing = movement.speedSmoothing * Time.deltaTime;
