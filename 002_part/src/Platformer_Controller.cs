@@ -461,8 +461,8 @@ public class PlatformerController : MonoBehaviour
                 SendMessage("DidLand", SendMessageOptions.DontRequireReceiver);
 
 
-                // After landing, facing direction takes in any horizontal speed gained in the air.
-                // Near-zero speeds leave the direction unchanged.
+                // inAirVelocity was just zeroed, so the landing keeps the walking heading. Near-zero
+                // speeds leave the direction unchanged.
                 Vector3 airVelocity = movement.direction * movement.speed + movement.inAirVelocity;
                 if (airVelocity.sqrMagnitude > 0.01f)
                     movement.direction = airVelocity.normalized;
