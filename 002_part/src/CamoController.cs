@@ -190,9 +190,10 @@ public class CamoController : MonoBehaviour
 
 		movement.isMoving = Mathf.Abs (v) > 0.1f;
 		
-		// Both arrows are dimmed first, then lit by the held touches that press them.
-		left.color = (new Color(left.color.r,left.color.g,left.color.b, 0.2f));
-		right.color = (new Color(right.color.r,right.color.g,right.color.b, 0.2f));
+		if(Input.touchCount == 0){
+			left.color = (new Color(left.color.r,left.color.g,left.color.b, 0.2f));
+			right.color = (new Color(right.color.r,right.color.g,right.color.b, 0.2f));
+		}
 
 		if (Input.touchCount > 0) {
 			// Every touch is tested once per touch index. An ended or canceled touch clears
@@ -204,11 +205,15 @@ public class CamoController : MonoBehaviour
 							v = -1;
 							left.color = (new Color(left.color.r,left.color.g,left.color.b, 1));
 						}
+						else
+							left.color = (new Color(left.color.r,left.color.g,left.color.b, 0.2f));
 
 						if((right.HitTest(dumbass.position)) == true){
 							v = 1;
 							right.color = (new Color(right.color.r,right.color.g,right.color.b, 1));
 						}
+						else
+							right.color = (new Color(right.color.r,right.color.g,right.color.b, 0.2f));
 
 					}
 					else if((dumbass.phase == TouchPhase.Ended) || (dumbass.phase == TouchPhase.Canceled)){

@@ -165,10 +165,16 @@ public class PinkController : MonoBehaviour
 			inputX = 0;
 		}
 		movement.isMoving = Mathf.Abs(inputX) > 0.1f || Mathf.Abs(inputX) < -0.1f;
-		// Arrows sit at alpha 0.2 when idle and at 1 while pressed: both are dimmed first, then lit
-		// by the held touches that press them.
-		left.color = new Color(left.color.r, left.color.g, left.color.b, 0.2f);
-		right.color = new Color(right.color.r, right.color.g, right.color.b, 0.2f);
+		if (Input.touchCount == 0)
+		{
+			// Arrows sit at alpha 0.2 when idle and at 1 while pressed.
+			Color leftColor = left.color;
+			leftColor.a = 0.2f;
+			left.color = leftColor;
+			Color rightColor = right.color;
+			rightColor.a = 0.2f;
+			right.color = rightColor;
+		}
 		if (Input.touchCount > 0)
 		{
 			foreach (Touch touch in Input.touches)
@@ -184,11 +190,23 @@ public class PinkController : MonoBehaviour
 							leftColor.a = 1;
 							left.color = leftColor;
 						}
+						else
+						{
+							Color leftColor = left.color;
+							leftColor.a = 0.2f;
+							left.color = leftColor;
+						}
 						if (right.HitTest(touch.position))
 						{
 							inputX = 1;
 							Color rightColor = right.color;
 							rightColor.a = 1;
+							right.color = rightColor;
+						}
+						else
+						{
+							Color rightColor = right.color;
+							rightColor.a = 0.2f;
 							right.color = rightColor;
 						}
 					}

@@ -147,10 +147,13 @@ public class PlatformerController : MonoBehaviour
             hl = 0;
         movement.isMoving = Mathf.Abs(hl) > 0.1f || Mathf.Abs(hl) < -0.1f;
         
-        // Both arrows are dimmed to 0.2 alpha first. An arrow that a held touch presses is then
-        // drawn at full alpha, whatever the other touches hit.
-        SetAlpha(left, 0.2f);
-        SetAlpha(right, 0.2f);
+        // With no touches, both arrows are dimmed to 0.2 alpha. A pressed arrow is drawn at full
+        // alpha.
+        if (Input.touchCount == 0)
+        {
+            	SetAlpha(left, 0.2f);
+				SetAlpha(right, 0.2f);
+        }
 		if(Input.touchCount > 0)
 		{
 			foreach (Touch touch in Input.touches) {
@@ -160,12 +163,16 @@ public class PlatformerController : MonoBehaviour
 						if (left.HitTest (touch.position)) {
 							hl = -1;
 							SetAlpha(left, 1);
+						} else {
+							SetAlpha(left, 0.2f);
 						}
 
 						// Right is tested after left, so a touch on both arrows ends with hl = 1.
 						if (right.HitTest (touch.position)) {
 							hl = 1;
 							SetAlpha(right, 1);
+						} else {
+							SetAlpha(right, 0.2f);
 						}
 
 

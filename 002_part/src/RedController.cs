@@ -109,9 +109,11 @@ public class RedController : MonoBehaviour
             hl = 0;
         movement.isMoving = Mathf.Abs(hl) > 0.1f;
 
-        // Both arrows are dimmed first, then lit by the held touches that press them.
-        SetAlpha(left, 0.2f);
-        SetAlpha(right, 0.2f);
+        if (Input.touchCount == 0)
+        {
+            SetAlpha(left, 0.2f);
+            SetAlpha(right, 0.2f);
+        }
         foreach (Touch touch in Input.touches)
         {
             if (touch.phase != TouchPhase.Ended && touch.phase != TouchPhase.Canceled && canControl)
@@ -121,11 +123,15 @@ public class RedController : MonoBehaviour
                     hl = -1;
                     SetAlpha(left, 1);
                 }
+                else
+                    SetAlpha(left, 0.2f);
                 if (right.HitTest(touch.position))
                 {
                     hl = 1;
                     SetAlpha(right, 1);
                 }
+                else
+                    SetAlpha(right, 0.2f);
             }
         }
 

@@ -164,10 +164,11 @@ public class StoneController : MonoBehaviour
 
 
 
-			// Arrows sit at 0.2 alpha when idle and 1 while pressed: both are dimmed first, then
-			// lit by the held touches that press them.
-			SetAlpha(left, 0.2f);
-			SetAlpha(right, 0.2f);
+			// Arrows sit at 0.2 alpha when idle and 1 while pressed.
+			if (Input.touchCount == 0) {
+				SetAlpha(left, 0.2f);
+				SetAlpha(right, 0.2f);
+			}
 
 			if (Input.touchCount > 0) {
 				foreach (Touch touch in Input.touches)
@@ -180,6 +181,8 @@ public class StoneController : MonoBehaviour
 							if(left.HitTest(touch.position)) {
 								h = -1f;
 								SetAlpha(left, 1);
+							} else {
+								SetAlpha(left, 0.2f);
 							}
 						
 							if(right.HitTest(touch.position)) {
@@ -187,6 +190,8 @@ public class StoneController : MonoBehaviour
 								// last.
 								h = 1;
 								SetAlpha(right, 1);
+							} else {
+								SetAlpha(right, 0.2f);
 							}
 						}
 

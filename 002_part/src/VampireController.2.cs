@@ -137,11 +137,18 @@ public class VampireController : MonoBehaviour
         movement.isMoving = Mathf.Abs(v) > 0.1f || Mathf.Abs(v) < -0.1f;
 
         //Android
-        // Both buttons are dimmed first; each held touch then lights the button it presses, so a
-        // second finger elsewhere leaves a pressed button lit.
-        left.color = new Color(left.color.r, left.color.g, left.color.b, 0.2f);
-        right.color = new Color(right.color.r, right.color.g, right.color.b, 0.2f);
+        if (Input.touchCount == 0)
+        {
+            Color leftColor = left.color;
+            leftColor.a = 0.2f;
+            left.color = leftColor;
+            Color rightColor = right.color;
+            rightColor.a = 0.2f;
+            right.color = rightColor;
+        }
 
+        // Each touch is tested once per active touch index, so with two fingers the last finger
+        // checked decides each button's highlight.
         foreach (Touch touch in Input.touches)
         {
             if (Input.touchCount > 0)
@@ -159,12 +166,24 @@ public class VampireController : MonoBehaviour
                             leftColor.a = 1;
                             left.color = leftColor;
                         }
+                        else
+                        {
+                            Color leftColor = left.color;
+                            leftColor.a = 0.2f;
+                            left.color = leftColor;
+                        }
 
                         if (right.HitTest(touch.position))
                         {
                             v = 1;
                             Color rightColor = right.color;
                             rightColor.a = 1;
+                            right.color = rightColor;
+                        }
+                        else
+                        {
+                            Color rightColor = right.color;
+                            rightColor.a = 0.2f;
                             right.color = rightColor;
                         }
                     }
