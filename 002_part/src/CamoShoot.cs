@@ -48,12 +48,12 @@ public class CamoShoot : MonoBehaviour {
     }
 
     /// <summary>
-    /// Called every frame from Update, so while canCount is true countdown grows by the current
-    /// game time each frame, not by the frame's length.
+    /// Called every frame from Update, so while canCount is true countdown grows by each frame's
+    /// length.
     /// </summary>
     public virtual void StartCountdown(){
         if(canCount){
-            countdown += Time.time;
+            countdown += Time.deltaTime;
         }
         // Unlocks shooting once countdown reaches 5, but only while fewer than five missiles have
         // been used.

@@ -395,7 +395,9 @@ public class PlayerTests : StandInTest
 		StandIn.Run(1f);
 		Assert.False(shoot.canShoot);
 		TakePowerup();
-		StandIn.Run(1f);
+		StandIn.Run(4.5f);
+		Assert.False(shoot.canShoot);
+		StandIn.Run(0.6f);
 		Assert.True(shoot.canShoot);
 		for (int shot = 1; shot <= 6; shot++)
 		{
