@@ -112,6 +112,7 @@ public class CamoShoot : MonoBehaviour {
                                 missilesLeft ++;
                                 // Each shot starts its own three-second reload coroutine.
                                 StartCoroutine(ProjectileReset());
+                                canShoot = false;
                             }
                         }
                     }
@@ -132,6 +133,7 @@ public class CamoShoot : MonoBehaviour {
                                 projectileCount ++;
                                 missilesLeft ++;
                                 StartCoroutine(ProjectileReset());
+                                canShoot = false;
                             }
                         }
                     }
