@@ -76,7 +76,7 @@ public class CamoShoot_UI : MonoBehaviour {
 
     /// <summary>
     /// Runs as a coroutine on every controller hit, so any contact sets canShoot back to true after
-    /// the wait, power-up or not.
+    /// the wait, power-up or not, while fewer than five missiles are used.
     /// </summary>
     public virtual IEnumerator OnControllerColliderHit (ControllerColliderHit hit) {
         if(hit.gameObject.tag == "Powerup"){
@@ -85,6 +85,8 @@ public class CamoShoot_UI : MonoBehaviour {
         // Dividing by timeScale keeps the wait near two real seconds; a timeScale of 0 gives an
         // infinite wait.
         yield return new WaitForSeconds(2 / Time.timeScale);
-        canShoot = true;
+        if(missilesLeft < 5){
+            canShoot = true;
+        }
    }    
 }

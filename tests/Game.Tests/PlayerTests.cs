@@ -456,7 +456,7 @@ public class PlayerTests : StandInTest
 	}
 
 	[Fact]
-	public void CamoShootUiFiresOnClicksOneEveryThreeSeconds()
+	public void CamoShootUiFiresFiveMissilesOnClicksOneEveryThreeSeconds()
 	{
 		CamoShoot_UI shoot = null;
 		StandIn.Build(() =>
@@ -478,9 +478,18 @@ public class PlayerTests : StandInTest
 		Assert.Equal(1, shoot.missilesLeft);
 		Tap(0);
 		Assert.Equal(1, shoot.missilesLeft);
+		for (int shot = 2; shot <= 5; shot++)
+		{
+			StandIn.Run(3f);
+			Tap(0);
+			Assert.Equal(shot, shoot.missilesLeft);
+		}
+		// Walking on the ground after the fifth missile's reload gives back no shot.
 		StandIn.Run(3f);
+		StandIn.ControllerHit(shoot.gameObject, GameObject.Find("Wall"), Vector3.down, Vector3.up);
+		StandIn.Run(2.1f);
 		Tap(0);
-		Assert.Equal(2, shoot.missilesLeft);
+		Assert.Equal(5, shoot.missilesLeft);
 	}
 
 	[Fact]
