@@ -12,7 +12,7 @@ public class vampirePowerup : MonoBehaviour
 
 		vampireapple = (GameObject)GameObject.FindWithTag("Player2");
 		redapple = (GameObject)GameObject.FindWithTag("Player");
-		powerup = (GameObject)GameObject.FindWithTag("Powerup");
+		powerup = gameObject;
 	}
 	
 	 /// <summary>
@@ -22,7 +22,6 @@ public class vampirePowerup : MonoBehaviour
 	 public virtual void OnTriggerEnter(Collider other)
 	{
 		
-		// Only the first object tagged "Powerup" is hidden, which may not be this pickup.
 		vampireapple.SetActive(true);
 		redapple.SetActive(false);
 		powerup.SetActive(false);

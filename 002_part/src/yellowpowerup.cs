@@ -12,7 +12,7 @@ public class yellowpowerup : MonoBehaviour
 
 		yellowapple = (GameObject)GameObject.FindWithTag("Player2");
 		redapple = (GameObject)GameObject.FindWithTag("Player");
-		powerup = (GameObject)GameObject.FindWithTag("Powerup");
+		powerup = gameObject;
 	}
 	
 	 /// <summary>
@@ -21,7 +21,7 @@ public class yellowpowerup : MonoBehaviour
 	 public virtual void OnTriggerEnter(Collider other)
 	{
 		
-		// All three objects must be active at load for Awake to find them by tag.
+		// Both models must be active at load for Awake to find them by tag.
 		yellowapple.SetActive(true);
 		redapple.SetActive(false);
 		powerup.SetActive(false);

@@ -384,6 +384,32 @@ public class PlayerTests : StandInTest
 		Assert.Equal(!swaps, powerup.activeSelf);
 	}
 
+	[Theory]
+	[InlineData(typeof(yellowpowerup))]
+	[InlineData(typeof(vampirePowerup))]
+	public void StandAlonePowerupHidesTheOneTheAppleTouches(System.Type script)
+	{
+		GameObject[] powerups = null;
+		GameObject apple = null;
+		StandIn.Build(() =>
+		{
+			Rig.Make("Player", "Player");
+			Rig.Make("Player2", "Player2");
+			powerups = new[] { Rig.Make("Powerup1", "Powerup"), Rig.Make("Powerup2", "Powerup") };
+			foreach (GameObject powerup in powerups)
+			{
+				powerup.AddComponent<SphereCollider>().isTrigger = true;
+				powerup.AddComponent(script);
+			}
+			apple = Rig.Make("Apple", "Parent");
+			apple.AddComponent<CharacterController>();
+		});
+		StandIn.Frame();
+		StandIn.TriggerEnter(apple, powerups[1]);
+		Assert.True(powerups[0].activeSelf);
+		Assert.False(powerups[1].activeSelf);
+	}
+
 	[Fact]
 	public void CamoShootsFiveMissilesAfterTheCountdownOneEveryThreeSeconds()
 	{
