@@ -16,12 +16,13 @@ public class vampirePowerup : MonoBehaviour
 	}
 	
 	 /// <summary>
-	 /// Triggers on any collider. It activates the object tagged "Player2", so it must have been
-	 /// active when Awake ran.
+	 /// Triggers only for the player, tagged "Parent". It activates the object tagged "Player2",
+	 /// so it must have been active when Awake ran.
 	 /// </summary>
 	 public virtual void OnTriggerEnter(Collider other)
 	{
 		
+		if(other.tag != "Parent") return;
 		vampireapple.SetActive(true);
 		redapple.SetActive(false);
 		powerup.SetActive(false);

@@ -16,11 +16,12 @@ public class yellowpowerup : MonoBehaviour
 	}
 	
 	 /// <summary>
-	 /// Any collider triggers this, not only the player.
+	 /// Only the player, tagged "Parent", triggers this.
 	 /// </summary>
 	 public virtual void OnTriggerEnter(Collider other)
 	{
 		
+		if(other.tag != "Parent") return;
 		// Both models must be active at load for Awake to find them by tag.
 		yellowapple.SetActive(true);
 		redapple.SetActive(false);

@@ -357,9 +357,9 @@ public class PlayerTests : StandInTest
 	}
 
 	[Theory]
-	[InlineData(typeof(yellowpowerup), "Untagged", true)]
+	[InlineData(typeof(yellowpowerup), "Parent", true)]
 	[InlineData(typeof(camopower), "Untagged", true)]
-	[InlineData(typeof(vampirePowerup), "Untagged", true)]
+	[InlineData(typeof(vampirePowerup), "Parent", true)]
 	[InlineData(typeof(BluePowerup), "Untagged", false)]
 	[InlineData(typeof(BluePowerup), "Parent", true)]
 	public void StandAlonePowerupSwapsTheModelsWhenEntered(System.Type script, string tag, bool swaps)
