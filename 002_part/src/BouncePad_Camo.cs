@@ -13,8 +13,8 @@ public class BouncePad_Camo : MonoBehaviour {
 		controller = (CamoController)apple.GetComponent(typeof(CamoController));
 	}
 	public virtual void OnTriggerEnter(Collider col) {
-		// Only whether the apple has a CamoController is checked; what entered the trigger is not.
-		if(controller != null) {
+		// Only the apple bounces, and only when it has a CamoController.
+		if(controller != null && col.gameObject == apple) {
 			apple.GetComponent<AudioSource>().PlayOneShot(bounce);
 			controller.SuperJump(jumpHeight);
 			((Component)this).GetComponent<Animation>().Play("MushroomBounce");

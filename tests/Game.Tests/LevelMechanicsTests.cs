@@ -69,6 +69,26 @@ public class LevelMechanicsTests : StandInTest
 		Assert.Contains(boing, StandIn.OneShots(rig.apple.GetComponent<AudioSource>()));
 	}
 
+	[Fact]
+	public void CamoPadLetsABombThroughWithoutLaunchingTheApple()
+	{
+		GameObject pad = null, bomb = null;
+		Rig rig = Rig.Level("Camo", r =>
+		{
+			pad = Rig.Trigger("Pad");
+			pad.AddComponent<Animation>();
+			pad.AddComponent<BouncePad_Camo>();
+			bomb = Rig.Make("Bomb");
+			bomb.AddComponent<SphereCollider>();
+			bomb.AddComponent<Rigidbody>();
+		});
+
+		StandIn.TriggerEnter(pad, bomb);
+
+		Assert.True(rig.Get<CamoController>().movement.verticalSpeed <= 0);
+		Assert.False(pad.GetComponent<Animation>().IsPlaying("MushroomBounce"));
+	}
+
 	// Lava launches the apple 20 units through its form's controller, screams in front of the
 	// camera and costs it one life.
 	[Theory]
