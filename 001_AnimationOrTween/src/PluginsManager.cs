@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Survives scene loads through DontDestroyOnLoad. StoreButton reaches it through instance, which
-/// points at the most recently awakened copy.
+/// points at the first copy; a copy awakened when its scene is loaded again destroys itself.
 /// </summary>
 public class PluginsManager : MonoBehaviour
 {
@@ -11,6 +11,11 @@ public class PluginsManager : MonoBehaviour
 	
 	void Awake()
 	{
+		if(instance != null)
+		{
+			Destroy(this);
+			return;
+		}
 		instance = this;
 		DontDestroyOnLoad(this);
 		// Every later scene load caches ads again and applies the per-scene ad rules below.

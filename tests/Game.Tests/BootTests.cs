@@ -58,4 +58,20 @@ public class BootTests : StandInTest
 		StandIn.Frame();
 		Assert.True(StandIn.QuitRequested);
 	}
+
+	[Fact]
+	public void ReturningToTheMenuThatHoldsTheAdsManagerCachesAndShowsAdsOnce()
+	{
+		StandIn.Scene(2, "MainMenu", () => Make("Plugins").AddComponent<PluginsManager>());
+		StandIn.Load(2);
+		StandIn.Frame();
+		Assert.Contains("displayInterstitial", AdMobAndroid.calls);
+		SceneManager.LoadScene(3);
+		StandIn.Frame();
+
+		AdMobAndroid.calls.Clear();
+		SceneManager.LoadScene(2);
+		StandIn.Frame();
+		Assert.Equal(new[] { "requestInterstitial", "destroyBanner", "displayInterstitial" }, AdMobAndroid.calls);
+	}
 }
