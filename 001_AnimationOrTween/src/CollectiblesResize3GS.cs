@@ -49,6 +49,7 @@ public class CollectiblesResize3GS : MonoBehaviour
          else if(Screen.width ==960)
         {
             
+            GetComponent<UIRoot>().automatic = false;
                         GetComponent<UIRoot>().manualHeight = 540;
 
         }
