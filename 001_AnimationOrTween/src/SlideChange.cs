@@ -33,11 +33,11 @@ public class SlideChange : MonoBehaviour {
 		// a little hack fix for SetActive(false)
 		for(int i = 5; i >0; i--)
 		{
-			// The volume steps through 0.25, 0.20, 0.15, 0.10 and 0.05, each held for 0.5 seconds
-			// and then set to 0 in the same pass. The five passes take 2.5 seconds.
+			// The volume steps down through 0.25, 0.20, 0.15, 0.10 and 0.05, each held for 0.5
+			// seconds, and reaches 0 at the end of the last pass. The five passes take 2.5 seconds.
 			menuMusic.GetComponent<AudioSource>().volume = i * 0.05f;
 			yield return new WaitForSeconds(0.5f);
-			menuMusic.GetComponent<AudioSource>().volume = 0;
+			menuMusic.GetComponent<AudioSource>().volume = (i - 1) * 0.05f;
 			// The fade back in and the UI swap run on every pass, and repeating them leaves the
 			// same end state.
 			iTween.CameraFadeTo(0,2);
