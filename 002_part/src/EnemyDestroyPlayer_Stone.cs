@@ -329,6 +329,8 @@ public class EnemyDestroyPlayer_Stone : MonoBehaviour
                         }
 
                         Physics.IgnoreLayerCollision(9, 10, false);
+                        // The bullet is gone by now, so the stone checks below cannot read its tag.
+                        yield break;
                     }
                 }
             }
