@@ -12,17 +12,17 @@ public class vampirePowerup : MonoBehaviour
 
 		vampireapple = (GameObject)GameObject.FindWithTag("Player2");
 		redapple = (GameObject)GameObject.FindWithTag("Player");
-		powerup = (GameObject)GameObject.FindWithTag("Powerup");
+		powerup = gameObject;
 	}
 	
 	 /// <summary>
-	 /// Triggers on any collider. It activates the object tagged "Player2", so it must have been
-	 /// active when Awake ran.
+	 /// Triggers only for the player, tagged "Parent". It activates the object tagged "Player2",
+	 /// so it must have been active when Awake ran.
 	 /// </summary>
 	 public virtual void OnTriggerEnter(Collider other)
 	{
 		
-		// Only the first object tagged "Powerup" is hidden, which may not be this pickup.
+		if(other.tag != "Parent") return;
 		vampireapple.SetActive(true);
 		redapple.SetActive(false);
 		powerup.SetActive(false);

@@ -12,16 +12,17 @@ public class yellowpowerup : MonoBehaviour
 
 		yellowapple = (GameObject)GameObject.FindWithTag("Player2");
 		redapple = (GameObject)GameObject.FindWithTag("Player");
-		powerup = (GameObject)GameObject.FindWithTag("Powerup");
+		powerup = gameObject;
 	}
 	
 	 /// <summary>
-	 /// Any collider triggers this, not only the player.
+	 /// Only the player, tagged "Parent", triggers this.
 	 /// </summary>
 	 public virtual void OnTriggerEnter(Collider other)
 	{
 		
-		// All three objects must be active at load for Awake to find them by tag.
+		if(other.tag != "Parent") return;
+		// Both models must be active at load for Awake to find them by tag.
 		yellowapple.SetActive(true);
 		redapple.SetActive(false);
 		powerup.SetActive(false);

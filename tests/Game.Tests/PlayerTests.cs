@@ -373,9 +373,9 @@ public class PlayerTests : StandInTest
 	}
 
 	[Theory]
-	[InlineData(typeof(yellowpowerup), "Untagged", true)]
+	[InlineData(typeof(yellowpowerup), "Parent", true)]
 	[InlineData(typeof(camopower), "Untagged", true)]
-	[InlineData(typeof(vampirePowerup), "Untagged", true)]
+	[InlineData(typeof(vampirePowerup), "Parent", true)]
 	[InlineData(typeof(BluePowerup), "Untagged", false)]
 	[InlineData(typeof(BluePowerup), "Parent", true)]
 	public void StandAlonePowerupSwapsTheModelsWhenEntered(System.Type script, string tag, bool swaps)
@@ -400,6 +400,32 @@ public class PlayerTests : StandInTest
 		Assert.Equal(!swaps, powerup.activeSelf);
 	}
 
+	[Theory]
+	[InlineData(typeof(yellowpowerup))]
+	[InlineData(typeof(vampirePowerup))]
+	public void StandAlonePowerupHidesTheOneTheAppleTouches(System.Type script)
+	{
+		GameObject[] powerups = null;
+		GameObject apple = null;
+		StandIn.Build(() =>
+		{
+			Rig.Make("Player", "Player");
+			Rig.Make("Player2", "Player2");
+			powerups = new[] { Rig.Make("Powerup1", "Powerup"), Rig.Make("Powerup2", "Powerup") };
+			foreach (GameObject powerup in powerups)
+			{
+				powerup.AddComponent<SphereCollider>().isTrigger = true;
+				powerup.AddComponent(script);
+			}
+			apple = Rig.Make("Apple", "Parent");
+			apple.AddComponent<CharacterController>();
+		});
+		StandIn.Frame();
+		StandIn.TriggerEnter(apple, powerups[1]);
+		Assert.True(powerups[0].activeSelf);
+		Assert.False(powerups[1].activeSelf);
+	}
+
 	[Fact]
 	public void CamoShootsFiveMissilesAfterTheCountdownOneEveryThreeSeconds()
 	{
@@ -411,7 +437,9 @@ public class PlayerTests : StandInTest
 		StandIn.Run(1f);
 		Assert.False(shoot.canShoot);
 		TakePowerup();
-		StandIn.Run(1f);
+		StandIn.Run(4.5f);
+		Assert.False(shoot.canShoot);
+		StandIn.Run(0.6f);
 		Assert.True(shoot.canShoot);
 		for (int shot = 1; shot <= 6; shot++)
 		{
@@ -470,7 +498,7 @@ public class PlayerTests : StandInTest
 	}
 
 	[Fact]
-	public void CamoShootUiFiresOnClicksOneEveryThreeSeconds()
+	public void CamoShootUiFiresFiveMissilesOnClicksOneEveryThreeSeconds()
 	{
 		CamoShoot_UI shoot = null;
 		StandIn.Build(() =>
@@ -492,9 +520,18 @@ public class PlayerTests : StandInTest
 		Assert.Equal(1, shoot.missilesLeft);
 		Tap(0);
 		Assert.Equal(1, shoot.missilesLeft);
+		for (int shot = 2; shot <= 5; shot++)
+		{
+			StandIn.Run(3f);
+			Tap(0);
+			Assert.Equal(shot, shoot.missilesLeft);
+		}
+		// Walking on the ground after the fifth missile's reload gives back no shot.
 		StandIn.Run(3f);
+		StandIn.ControllerHit(shoot.gameObject, GameObject.Find("Wall"), Vector3.down, Vector3.up);
+		StandIn.Run(2.1f);
 		Tap(0);
-		Assert.Equal(2, shoot.missilesLeft);
+		Assert.Equal(5, shoot.missilesLeft);
 	}
 
 	[Fact]
