@@ -20,6 +20,8 @@ public class AppleLife_Camo : MonoBehaviour
 	public bool red = true;  
 	public bool camo = false;
 	private bool canPlayDeathMusic = true;
+	// The life count that Health was last started for.
+	private int shownLife = 3;
 
 	//Audio Clips
 	public AudioClip appleDeath;
@@ -61,10 +63,13 @@ public class AppleLife_Camo : MonoBehaviour
     // Function to call health.
 	public virtual void Update ()
 	{
-		// Starts a new Health coroutine every frame. While the count sits at 2, 1 or 0, each frame
-		// replays the matching heart and runs the death steps again, so the one-shot guards below
-		// matter.
-		StartCoroutine(Health());
+		// Starts Health once for each new value of the count, lowered through Life or set by the
+		// controller.
+		if (currentLife != shownLife)
+		{
+			shownLife = currentLife;
+			StartCoroutine(Health());
+		}
 	}
 
     // Function for subtracting from the player's life count.
@@ -134,8 +139,7 @@ public class AppleLife_Camo : MonoBehaviour
 				apple.GetComponent<Animation>()["AppleDie"].speed = 1/Time.timeScale;
 				apple.GetComponent<Animation>()["AppleDie"].wrapMode = WrapMode.ClampForever;
 			
-				// canPlayDeathMusic keeps the clip from restarting on the frames that follow.
-				// SetGameOver is still reached from every coroutine started while the count is 0.
+				// canPlayDeathMusic keeps the clip from restarting when the camo branch runs too.
 				if(this.enabled == true)
 				{
 					// Sets the game music game object to false.

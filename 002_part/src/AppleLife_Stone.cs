@@ -19,6 +19,8 @@ public class AppleLife_Stone : MonoBehaviour
     public GameObject gameMusic;
     private GameObject pauseButton;
     private bool canPlayDeathMusic = true;
+    // The life count that Health was last started for.
+    private int shownLife = 3;
     public ApplePauseButton applePauseButton;
     public EnemyDestroyPlayer_Stone enemyDestroyPlayer;
     public RedStoneAnimation redStoneAnimation;
@@ -46,9 +48,13 @@ public class AppleLife_Stone : MonoBehaviour
 	// Called every frame
 	public virtual void Update()
 	{
-        // Health starts a new coroutine every frame and only reads currentLife. Lives are lowered
-        // elsewhere, through Life.
-        StartCoroutine(Health());
+        // Health starts once for each new value of currentLife, which is lowered elsewhere:
+        // through Life, or set by the controller.
+        if(currentLife != shownLife)
+        {
+            shownLife = currentLife;
+            StartCoroutine(Health());
+        }
 	}
 
 	//reduce the life value by 1
@@ -58,8 +64,7 @@ public class AppleLife_Stone : MonoBehaviour
 	}
 
     /// <summary>
-    /// This coroutine may overlap with earlier runs from previous frames while the same life count
-    /// holds.
+    /// A run still waiting on a heart may overlap with the run for the next life count.
     /// </summary>
     public System.Collections.IEnumerator  Health()
 	{

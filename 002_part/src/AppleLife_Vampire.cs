@@ -34,10 +34,14 @@ public class AppleLife_Vampire : MonoBehaviour
     private GameObject pauseButton;
 
 	/// <summary>
-	/// Guards the death clip so it is set up and played once, even though Health keeps running
-	/// after death.
+	/// Guards the death clip so it is set up and played once, even when both death branches run.
 	/// </summary>
 	private bool canPlayDeathMusic;
+
+	/// <summary>
+	/// The life count that Health was last started for.
+	/// </summary>
+	private int shownLife;
 
 	public ApplePauseButton applePauseButton;
 
@@ -50,6 +54,7 @@ public class AppleLife_Vampire : MonoBehaviour
 		this.currentLife = 3;
 		this.red = true;
 		this.canPlayDeathMusic = true;
+		this.shownLife = 3;
 	}
 
 	/// <summary>
@@ -73,9 +78,13 @@ public class AppleLife_Vampire : MonoBehaviour
 
 	public virtual void Update()
 	{
-		// A new Health run starts every frame, so each branch fires on every frame while
-		// currentLife matches it.
-		this.StartCoroutine(this.Health());
+		// Health starts once for each new value of currentLife, lowered through Life or set by the
+		// controller.
+		if (this.currentLife != this.shownLife)
+		{
+			this.shownLife = this.currentLife;
+			this.StartCoroutine(this.Health());
+		}
 	}
 
 	/// <summary>

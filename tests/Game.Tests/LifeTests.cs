@@ -125,9 +125,10 @@ public class LifeTests : StandInTest
 	[InlineData("Pink")]
 	[InlineData("Stone")]
 	[InlineData("Vampire")]
-	public void EveryFormFallingOutOfTheLevelIsLost(string form)
+	public void EveryFormFallingOutOfTheLevelIsLostOnce(string form)
 	{
 		Level(form, true);
+		StandIn.Build(() => Rig.Make("Plugins").AddComponent<PluginsManager>());
 		StandIn.TriggerExit(rig.apple, rig.bounds);
 		StandIn.Frame();
 		Assert.False(rig.music.activeSelf);
@@ -137,6 +138,8 @@ public class LifeTests : StandInTest
 		Assert.False(rig.lost.activeSelf);
 		StandIn.Run(7f);
 		Assert.True(rig.lost.activeSelf);
+		// One game over shows one interstitial, from either ad network.
+		Assert.Single(Prime31.AdMobAndroid.calls.Concat(Prime31.ChartboostAndroid.calls), c => c == "displayInterstitial" || c.StartsWith("showInterstitial"));
 	}
 
 	[Fact]
