@@ -34,10 +34,13 @@ public class FireRingProgressionLvl5_6 : MonoBehaviour
 
     public virtual void Update()
     {
-        // canSpawn stays true until the coroutine ends, so each frame in the frozen window starts
-        // another SpawnKey.
+        // canSpawn is cleared as SpawnKey starts, so the frames of the frozen window start no
+        // other one.
         if (fireCount == 6 && canSpawn)
+        {
+            canSpawn = false;
             StartCoroutine(SpawnKey());
+        }
     }
 
     public virtual System.Collections.IEnumerator SpawnKey()
