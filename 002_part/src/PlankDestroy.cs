@@ -11,9 +11,9 @@ public class PlankDestroy : MonoBehaviour {
 	
 	public void Update () {
 	
-	// Unity reports a destroyed object as null, so this fires on every frame after it is gone and
-	// keeps pushing the planks.
-	if (masterPlank == null) {
+	// Unity reports a destroyed object as null; canDestroy keeps the push to the first frame after
+	// it is gone.
+	if (masterPlank == null && canDestroy) {
 	
 	canDestroy = false;
 		

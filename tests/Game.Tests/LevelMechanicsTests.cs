@@ -256,8 +256,8 @@ public class LevelMechanicsTests : StandInTest
 		Assert.False(sound.isPlaying);
 	}
 
-	// The yellow form breaks a crate, a TNT crate blows up its barrier, and the loose planks fly
-	// apart once their master plank is gone.
+	// The yellow form breaks a crate, a TNT crate blows up its barrier, and the loose planks are
+	// pushed apart once, when their master plank is gone.
 	[Fact]
 	public void YellowBreaksCratesTntBlowsTheBarrierAndPlanksScatter()
 	{
@@ -297,6 +297,8 @@ public class LevelMechanicsTests : StandInTest
 		Vector3[] v = planks.Select(p => p.GetComponent<Rigidbody>().velocity).ToArray();
 		Assert.True(v[0].x > 0 && v[0].y > 0 && v[1].x < 0 && v[1].y > 0 && v[2].z < 0 && v[2].y > 0);
 		Assert.True(v[3].y > 0 && v[3].x == 0);
+		StandIn.Run(0.5f);
+		Assert.Equal(v[0], planks[0].GetComponent<Rigidbody>().velocity);
 	}
 
 	static void RunTo(float time)
