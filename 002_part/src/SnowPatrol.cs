@@ -24,6 +24,8 @@ public class SnowPatrol : MonoBehaviour
 
 	private Vector3 speed4;
 
+	private bool shooting;
+
 	public SnowPatrol()
 	{
 		speed = new Vector3(-15f, 0f, 0f);
@@ -38,8 +40,12 @@ public class SnowPatrol : MonoBehaviour
 
 	public virtual void Update()
 	{
-		// A new run of the sequence is started every frame, so many copies overlap.
-		StartCoroutine("SnowballShoot", 1);
+		// One run of the sequence at a time; the next starts on the frame after it ends.
+		if (!shooting)
+		{
+			shooting = true;
+			StartCoroutine("SnowballShoot", 1);
+		}
 	}
 
 	/// <summary>
@@ -65,6 +71,7 @@ public class SnowPatrol : MonoBehaviour
 		bottomSnowball.GetComponent<Rigidbody>().isKinematic = false;
 		bottomSnowball.GetComponent<Rigidbody>().Sleep();
 		bottomSnowball.GetComponent<Rigidbody>().IsSleeping();
+		shooting = false;
 		StopCoroutine("SnowballShoot");
 	}
 

@@ -555,6 +555,7 @@ public class EnemyTests : StandInTest
 		StandIn.Frame();
 		Assert.Equal(1.5f, snowman.middleSnowball.GetComponent<Rigidbody>().velocity.y, 3);
 		StandIn.Run(0.3f);
+		Assert.Equal(1.5f, snowman.middleSnowball.GetComponent<Rigidbody>().velocity.y, 3);
 		Assert.Equal(-2, snowman.topSnowball.GetComponent<Rigidbody>().velocity.y, 3);
 		StandIn.Run(0.4f);
 		Assert.Equal(5, bottom.position.y);
