@@ -34,9 +34,10 @@ public class HandPatrol : MonoBehaviour
 
 	public void Awake()
 	{
-		// Slot 0 is overwritten with this object's own transform, so the route always starts from
-		// where the hand sits at load; the array must have at least one element.
-		pathpoint[0] = transform;
+		// Slot 0 becomes a point left where the hand sits at load, so the route starts from there
+		// and loops back to it; the array must have at least one element.
+		pathpoint[0] = new GameObject("HandStart").transform;
+		pathpoint[0].position = transform.position;
 		apple = GameObject.FindWithTag("Parent");
 	}
 

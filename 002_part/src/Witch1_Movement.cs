@@ -36,9 +36,9 @@ public class Witch1_Movement : MonoBehaviour
     {
         player = GameObject.FindWithTag("Parent");
 
-        // Path point 0 is replaced by this object's own transform, so that point moves with the
-        // witch.
-        pathpoint[0] = transform;
+        // Path point 0 becomes a point left where the witch starts, so her loop returns there.
+        pathpoint[0] = new GameObject("WitchStart").transform;
+        pathpoint[0].position = transform.position;
     }
 
     public virtual void Start()

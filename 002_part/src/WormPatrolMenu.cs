@@ -14,11 +14,12 @@ public class WormPatrolMenu : MonoBehaviour
 	private Quaternion enemyRotate;  //***Quaternion for enemy rotation***//
 	
 	/// <summary>
-	/// Overwriting entry 0 with the worm's own transform needs a non-empty pathpoint array.
+	/// Entry 0 becomes a point left where the worm starts, which needs a non-empty pathpoint array.
 	/// </summary>
 	public virtual void Awake ()
 	{
-		pathpoint[0] = transform;  //***In enemy A the starting point of his patrol is assigned to waypoint array***//
+		pathpoint[0] = new GameObject("WormStart").transform;  //***In enemy A the starting point of his patrol is assigned to waypoint array***//
+		pathpoint[0].position = transform.position;
 	}
 	
 	public virtual void Update ()

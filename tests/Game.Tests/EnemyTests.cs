@@ -199,6 +199,22 @@ public class EnemyTests : StandInTest
 		Assert.Equal(0, patrol.currentPathPoint);
 	}
 
+	// The hand's loop leads back to where it stood at load.
+	[Fact]
+	public void HandLoopsBackToWhereItStarted()
+	{
+		HandPatrol hand = null;
+		StandIn.Build(() =>
+		{
+			rig = new Rig("Red");
+			hand = Enemy(typeof(HandPatrol), Vector3.zero).GetComponent<HandPatrol>();
+			hand.pathpoint = new[] { null, Make("Waypoint").transform };
+			hand.pathpoint[1].position = new Vector3(10, 0, 0);
+		});
+		Until(() => hand.currentPathPoint == 2);
+		Until(() => hand.transform.position.x < 1);
+	}
+
 	// The hand laughs again once its laugh has ended and 3 s have passed.
 	[Fact]
 	public void HandLaughsAgainOnceItsLaughHasEnded()

@@ -236,8 +236,9 @@ public class MenuTests : StandInTest
 		Active(false, apple);
 		StandIn.Run(1);
 		Assert.Equal(-5, worm.GetComponent<Rigidbody>().velocity.z, 3);
+		// Past the last waypoint the worm walks back to where it started.
 		StandIn.Run(4.5f);
-		Active(true, apple);
+		Active(false, apple);
 		Assert.Equal(5, worm.GetComponent<Rigidbody>().velocity.z, 3);
 		Assert.InRange(worm.transform.position.z, -10, 0);
 	}
