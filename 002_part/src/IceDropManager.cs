@@ -6,11 +6,12 @@ public class IceDropManager : MonoBehaviour
 {
 	/// <summary>
 	/// Touching a "Danger" block shakes it for 1 second, then lets it fall under gravity, and hides
-	/// it 10 seconds later. Needs an IceShake and a Rigidbody on the block.
+	/// it 10 seconds later. Needs an IceShake and a Rigidbody on the block. A block already falling
+	/// is left alone, so standing on it does not shake it again.
 	/// </summary>
 	public System.Collections.IEnumerator OnControllerColliderHit(ControllerColliderHit hit)
 	{
-		if (hit.gameObject.tag == "Danger")
+		if (hit.gameObject.tag == "Danger" && !hit.rigidbody.useGravity)
 		{
 			((IceShake)hit.gameObject.GetComponent(typeof(IceShake))).enabled = true;
 			yield return new WaitForSeconds(1f);

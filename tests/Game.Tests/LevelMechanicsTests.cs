@@ -146,6 +146,9 @@ public class LevelMechanicsTests : StandInTest
 			StandIn.Frame();
 		Assert.InRange(Time.time - touched, 1f, 1.03f);
 		Assert.False(block.GetComponent<IceShake>().enabled);
+		// The apple still stands on the falling block.
+		StandIn.ControllerHit(rig.apple, block, Vector3.down, Vector3.up);
+		Assert.False(block.GetComponent<IceShake>().enabled);
 		StandIn.Run(9.8f);
 		Assert.True(block.activeSelf);
 		Assert.True(block.transform.position.y < 0);
