@@ -72,8 +72,9 @@ public class AppleLife : MonoBehaviour
 		// Takes one life away from the player.
         currentLife--;
 
-        // Checks to see if life is under three and if the first heart object is there.
-        if (currentLife < 3 && healthHeart[0] != null)
+        // Checks to see if life is under three and if the first heart object is there and not yet
+        // exploded.
+        if (currentLife < 3 && healthHeart[0] != null && healthHeart[0].GetComponent<Renderer>().enabled)
         
         // See if the loaded level is different from three.
         if (loadedLevel != 3)
@@ -98,8 +99,9 @@ public class AppleLife : MonoBehaviour
 			healthHeart [0].GetComponent<Renderer>().material.color = Color.black;
 		}
 
-		// Checks to see if life is under two and if the second heart object is there.
-		if (currentLife < 2 && healthHeart[1] != null)
+		// Checks to see if life is under two and if the second heart object is there and not yet
+		// exploded.
+		if (currentLife < 2 && healthHeart[1] != null && healthHeart[1].GetComponent<Renderer>().enabled)
         
         // See if loaded level is different from three.
         if (loadedLevel != 3)
