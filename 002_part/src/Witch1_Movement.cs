@@ -50,10 +50,10 @@ public class Witch1_Movement : MonoBehaviour
 
     public virtual void Update()
     {
-        // Update starts a new Battle coroutine every frame while battle is true, so overlapping
-        // coroutines can be running during the 2-second attack wait.
+        // Update starts a new Battle coroutine every frame while battle is true, except during the
+        // 2-second attack wait, which the attacking coroutine finishes alone.
         if (canGetHit) StartCoroutine(CanGetHit());
-        if (battle) StartCoroutine(Battle());
+        if (battle && !attacking) StartCoroutine(Battle());
     }
 
     public virtual IEnumerator Battle()
