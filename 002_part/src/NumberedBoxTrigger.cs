@@ -23,6 +23,8 @@ public class NumberedBoxTrigger : MonoBehaviour
 	
 	public bool canPlaySound;
 	
+	private bool spawning;
+	
 	public NumberedBoxTrigger()
 	{
 		canPlaySound = true;
@@ -39,10 +41,11 @@ public class NumberedBoxTrigger : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		// This runs every frame once both flags are set, starting a new SpawnCage each time until
-		// the script disables itself. canPlaySound keeps the explosion sound to a single play.
-		if (inPos1 && inPos2)
+		// Once both flags are set SpawnCage starts once; spawning keeps the later frames from
+		// starting another.
+		if (inPos1 && inPos2 && !spawning)
 		{
+			spawning = true;
 			StartCoroutine(SpawnCage());
 		}
 	}
@@ -75,7 +78,6 @@ public class NumberedBoxTrigger : MonoBehaviour
 			this.GetComponent<AudioSource>().Play();
 			canPlaySound = false;
 		}
-		// Later copies of the coroutine find the destroyed boxes null and skip this block.
 		if (boxes[0] != null && boxes[1] != null)
 		{
 			Instantiate(explosion, boxes[0].transform.position, Quaternion.identity);
