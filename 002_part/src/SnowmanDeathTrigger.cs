@@ -20,6 +20,8 @@ public class SnowmanDeathTrigger : MonoBehaviour
 
 	public AudioClip enemyPop;
 
+	private bool dying;
+
 	public SnowmanDeathTrigger()
 	{
 		jumpHeight = 5f;
@@ -30,8 +32,10 @@ public class SnowmanDeathTrigger : MonoBehaviour
 		// The controller is looked up before the tag check; a missing RedController skips only the
 		// bounce and the sound.
 		RedController controller = (RedController)col.GetComponent(typeof(RedController));
-		if (col.CompareTag("Parent"))
+		// dying keeps a re-entry during the wait below from running the death again.
+		if (col.CompareTag("Parent") && !dying)
 		{
+			dying = true;
 			if (controller != null)
 			{
 				((AudioSource)snowman.GetComponent(typeof(AudioSource))).enabled = false;
