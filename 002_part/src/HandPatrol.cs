@@ -75,8 +75,12 @@ public class HandPatrol : MonoBehaviour
 				if (distance < 1f)
 				{
 					speed = 0.1f;
+					// The runs of the next frames keep this velocity while they turn the hand.
+					GetComponent<Rigidbody>().velocity = Vector3.zero;
 					yield return new WaitForSeconds(1f);
 					speed = 25f;
+					// The runs of the frames since have steered on; this run's direction is stale.
+					yield break;
 				}
 			}
 			float angleFacing = Vector3.Angle(direction, transform.forward);
