@@ -34,9 +34,10 @@ public class HandPatrol : MonoBehaviour
 
 	public void Awake()
 	{
-		// Slot 0 is overwritten with this object's own transform, so the route always starts from
-		// where the hand sits at load; the array must have at least one element.
-		pathpoint[0] = transform;
+		// Slot 0 becomes a point left where the hand sits at load, so the route starts from there
+		// and loops back to it; the array must have at least one element.
+		pathpoint[0] = new GameObject("HandStart").transform;
+		pathpoint[0].position = transform.position;
 		apple = GameObject.FindWithTag("Parent");
 	}
 
@@ -74,8 +75,12 @@ public class HandPatrol : MonoBehaviour
 				if (distance < 1f)
 				{
 					speed = 0.1f;
+					// The runs of the next frames keep this velocity while they turn the hand.
+					GetComponent<Rigidbody>().velocity = Vector3.zero;
 					yield return new WaitForSeconds(1f);
 					speed = 25f;
+					// The runs of the frames since have steered on; this run's direction is stale.
+					yield break;
 				}
 			}
 			float angleFacing = Vector3.Angle(direction, transform.forward);

@@ -36,9 +36,9 @@ public class Witch1_Movement : MonoBehaviour
     {
         player = GameObject.FindWithTag("Parent");
 
-        // Path point 0 is replaced by this object's own transform, so that point moves with the
-        // witch.
-        pathpoint[0] = transform;
+        // Path point 0 becomes a point left where the witch starts, so her loop returns there.
+        pathpoint[0] = new GameObject("WitchStart").transform;
+        pathpoint[0].position = transform.position;
     }
 
     public virtual void Start()
@@ -50,10 +50,10 @@ public class Witch1_Movement : MonoBehaviour
 
     public virtual void Update()
     {
-        // Update starts a new Battle coroutine every frame while battle is true, so overlapping
-        // coroutines can be running during the 2-second attack wait.
+        // Update starts a new Battle coroutine every frame while battle is true, except during the
+        // 2-second attack wait, which the attacking coroutine finishes alone.
         if (canGetHit) StartCoroutine(CanGetHit());
-        if (battle) StartCoroutine(Battle());
+        if (battle && !attacking) StartCoroutine(Battle());
     }
 
     public virtual IEnumerator Battle()
