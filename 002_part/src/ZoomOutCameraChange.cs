@@ -46,9 +46,9 @@ public class ZoomOutCameraChange : MonoBehaviour
 			focus.enabled = false;
 			scrolling.enabled = false;
 			
-			// Captures localPosition before reparenting, yet MoveCamera lerps world position
-			// toward a localPosition, so both ends are read in different spaces.
-			Vector3 startPosition = cam.transform.localPosition;
+			// The camera's position in the apple's space, the space MoveCamera lerps it in once it
+			// is the apple's child.
+			Vector3 startPosition = apple.transform.InverseTransformPoint(cam.transform.position);
 			cam.transform.parent = apple.transform;  //***Set him now since scripts are disables***//
 			//***We don't need to wait for the FollowY in this script***//
 			//***Since they will already be disable***//
@@ -77,7 +77,7 @@ public class ZoomOutCameraChange : MonoBehaviour
 		float rate = 1/time;
 		while (i < 1){
 			i += Time.deltaTime * rate;
-			thisTransform.position = Vector3.Lerp(startPosition, endPosition, i);
+			thisTransform.localPosition = Vector3.Lerp(startPosition, endPosition, i);
 			yield return null;
 		}
 	}	

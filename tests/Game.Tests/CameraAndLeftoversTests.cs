@@ -210,10 +210,11 @@ public class CameraAndLeftoversTests : StandInTest
 		StandIn.Build(() =>
 		{
 			rig = new Rig("Yellow");
+			GameObject.Find("SpawnPoint").transform.position = new Vector3(30, 0, 0);
 			zone = Zone<ZoomOutCameraChange>();
 			ZoomOutCameraChange change = zone.GetComponent<ZoomOutCameraChange>();
-			change.rearCameraPosition = marker = Make("RearCameraPosition").transform;
-			marker.position = new Vector3(-8, 6, -12);
+			change.rearCameraPosition = marker = Make("RearCameraPosition", "Untagged", rig.apple).transform;
+			marker.localPosition = new Vector3(-8, 6, -12);
 			change.particleFX = effect = Make("Snow");
 			change.spinningIcePlatforms = new[] { platform = Make("SpinningIce") };
 		});
