@@ -46,6 +46,8 @@ public class slidebehavior : MonoBehaviour
 
 				moveDirection = moveDirection * slideAmount;
 
+				transform.position += moveDirection * Time.deltaTime;
+
 			}
 
 	}

@@ -264,6 +264,23 @@ public class CameraAndLeftoversTests : StandInTest
 		Assert.Equal(new[] { 3f, 1 }, new[] { shots[0].transform.position.x, shots[0].transform.position.y });
 	}
 
+	// Standing on the steep side of a round hill, the prototype object slides down it.
+	[Fact]
+	public void PrototypeSlidesDownASteepSlope()
+	{
+		GameObject apple = null;
+		StandIn.Build(() =>
+		{
+			Make("Hill").AddComponent<SphereCollider>().radius = 10;
+			apple = Make("Apple");
+			apple.transform.position = new Vector3(8, 7, 0);
+			apple.AddComponent<slidebehavior>().slideSpeed = 10;
+		});
+		StandIn.Run(0.2f);
+		Assert.True(apple.transform.position.x > 8.5f);
+		Assert.True(apple.transform.position.y < 6.7f);
+	}
+
 	[Fact]
 	public void PrototypeHitsAndJumpButtonActOnlyOnTheirOwnCases()
 	{
