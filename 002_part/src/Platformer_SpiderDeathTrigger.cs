@@ -21,15 +21,15 @@ public class Platformer_SpiderDeathTrigger : MonoBehaviour {
 	public void Start(){
 		//Find apple
 		apple = GameObject.FindWithTag("Parent");
-		//Find parent spider
-		spiderParent = GameObject.FindWithTag("EnemySpider");		
-		//Find spider
-		spider = GameObject.FindWithTag("spider");
+		//Find parent spider, the one this trigger sits on
+		spiderParent = transform.parent.gameObject;		
+		//Find spider, its child tagged "spider"
+		foreach (Transform child in spiderParent.transform)
+			if (child.tag == "spider") spider = child.gameObject;
 		//Find controller and enemyDestroyPlayer scripts
 		controller = (PlatformerController) apple.GetComponent(typeof(PlatformerController));
-		// Start assumes objects tagged "Parent", "EnemySpider" and "spider" exist; FindWithTag
-		// returns the first match, so several spiders sharing these tags all resolve to the same
-		// one.
+		// Start assumes an object tagged "Parent" exists and that this trigger is a child of its
+		// spider, next to the spider's model tagged "spider".
 		enemyDestroyPlayer = (Platformer_EnemyDestroyPlayer) apple.GetComponent(typeof(Platformer_EnemyDestroyPlayer));
 	}
 

@@ -37,9 +37,9 @@ public class SpiderDeathTrigger : MonoBehaviour
 		controller = (RedController)apple.GetComponent(typeof(RedController));
 		turretIAVar = (turretIA)spiderParent.GetComponent(typeof(turretIA));
 		enemyDestroyPlayer = (EnemyDestroyPlayer)apple.GetComponent(typeof(EnemyDestroyPlayer));
-		// Takes the first object tagged "spider", so with several spiders the death animation may
-		// play on a different one.
-		spider = GameObject.FindWithTag("spider");
+		// The spider model is the child of this trigger's spider parent that is tagged "spider".
+		foreach (Transform child in spiderParent.transform)
+			if (child.tag == "spider") spider = child.gameObject;
 	}
 
 	public virtual IEnumerator OnTriggerEnter(Collider col)

@@ -146,6 +146,31 @@ public class EnemyTests : StandInTest
 			Assert.Equal("100", rig.Get<DashScore>().scoreLabel.GetComponent<UILabel>().text);
 	}
 
+	// With two spiders in the level, the stomped one dies and the other keeps on.
+	[Theory]
+	[InlineData(typeof(SpiderDeathTrigger))]
+	[InlineData(typeof(Platformer_SpiderDeathTrigger))]
+	public void StompingOneOfTwoSpidersPopsTheOneStomped(Type trigger)
+	{
+		GameObject first = null, second = null, stomp = null;
+		StandIn.Build(() =>
+		{
+			rig = new Rig(FormOf(trigger));
+			first = Enemy(typeof(turretIA), new Vector3(10, 0, 0));
+			Stomp(first, trigger);
+			second = Enemy(typeof(turretIA), new Vector3(20, 0, 0));
+			stomp = Stomp(second, trigger);
+		});
+		StandIn.Frame();
+		StandIn.TriggerEnter(stomp, rig.apple);
+		Assert.True(second.transform.Find("Model").GetComponent<Animation>().IsPlaying("spiderDeath"));
+		Assert.False(first.transform.Find("Model").GetComponent<Animation>().IsPlaying("spiderDeath"));
+		Assert.True(first.GetComponent<turretIA>().enabled);
+		StandIn.Run(1.1f);
+		Assert.False(second.activeSelf);
+		Assert.True(first.activeSelf);
+	}
+
 	[Fact]
 	public void StompingTheElfPopsItAtOnceAndTheReindeerIsSolidOnlyNearThePlayer()
 	{
