@@ -23,9 +23,11 @@ public class LeafSway : MonoBehaviour
 	public virtual System.Collections.IEnumerator OnTriggerEnter( Collider other )
 	{
 		if ( other.gameObject == apple)
+		{
 		leaf.GetComponent<Animation>().Rewind();
 		yield return new WaitForSeconds(0.0001f);
 		leaf.GetComponent<Animation>().Stop();
+		}
 	}
 	
 	public virtual void OnTriggerExit( Collider other )
