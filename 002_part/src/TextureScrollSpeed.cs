@@ -16,9 +16,9 @@ public class TextureScrollSpeed : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		// The offset starts at 0.5 and gains one UV unit per second. Converting to Vector2 drops
-		// z, so only y scrolls.
-		offset += Time.deltaTime;
+		// The offset starts at 0.5 and gains scrollspeed UV units per second. Converting to
+		// Vector2 drops z, so only y scrolls.
+		offset += Time.deltaTime * scrollspeed;
 		GetComponent<Renderer>().material.SetTextureOffset("_MainTex", new Vector3(0, offset, offset));
 	}
 }

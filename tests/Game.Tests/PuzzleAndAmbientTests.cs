@@ -323,8 +323,8 @@ public class PuzzleAndAmbientTests : StandInTest
 		Vector2[] offsets = scrolled.Select(g => g.material.mainTextureOffset).ToArray();
 		Assert.Equal(new Vector2(-0.5f, 0), offsets[0]);
 		Assert.Equal(new Vector2(0, -0.5f), offsets[1]);
-		Assert.Equal(1.52f, offsets[2].y, 3);
-		Assert.Equal(1.52f, offsets[3].x, 3);
+		Assert.Equal(0.602f, offsets[2].y, 3);
+		Assert.Equal(0.602f, offsets[3].x, 3);
 		Assert.Equal(0, offsets[2].x + offsets[3].y);
 		Assert.Equal(210, spinner.transform.eulerAngles.z, 2);
 		Assert.Equal(WrapMode.Loop, looped.wrapMode);
