@@ -15,6 +15,11 @@ public class appleRotate : MonoBehaviour
 
 	}
 
+	public virtual void Start()
+	{
+		lastPos = transform.position;
+	}
+
 	/// <summary>
 	/// Spin follows horizontal travel since the last frame. With speed 120, moving 0.5 units along
 	/// x rotates 60 degrees about x.
