@@ -31,6 +31,9 @@ public class ElfPatrol : MonoBehaviour
 
     public void Update()
     {
+        // Back to the walk once a spit has played.
+        if (!elf.GetComponent<Animation>().IsPlaying("AcidSpit"))
+            elf.GetComponent<Animation>().CrossFade("ElfMove");
         if (player)
         {
             RaycastHit hit = new RaycastHit();
@@ -65,7 +68,7 @@ public class ElfPatrol : MonoBehaviour
     public IEnumerator DelayedShot(float delay)
     {
         yield return new WaitForSeconds(2f);
-        elf.GetComponent<Animation>().Play("ElfMove");
+        elf.GetComponent<Animation>().Play("AcidSpit");
         StopCoroutine("DelayedShot");
         // The force is applied once, along the elf's facing at the moment of firing.
         Transform projectile = Instantiate(acid, firePoint.transform.position, acid.rotation) as Transform;
