@@ -27,7 +27,8 @@ public class SeedManager : MonoBehaviour
 	{
 		seedLabel = GameObject.FindWithTag("Label");
 		// The particle object stays hidden until every seed is collected.
-		seedParticle.SetActive(false);
+		if (seedParticle != null)
+			seedParticle.SetActive(false);
 		seed = GameObject.FindWithTag("seed");
 	}
 
