@@ -11,8 +11,8 @@ public class wormcollision : MonoBehaviour
 
 		worm = (GameObject)GameObject.FindWithTag("worm");
 		yellowapple = (GameObject)GameObject.FindWithTag("Player2");
-		// Destroys the first object tagged "worm" whenever the hit collider has a rigidbody.
-		if (hit.rigidbody) {Destroy(worm);}
+		// Destroys the worm that was hit, a body tagged "worm" with a rigidbody.
+		if (hit.rigidbody && hit.gameObject.tag == "worm") {Destroy(hit.gameObject);}
 
 	}
 }
