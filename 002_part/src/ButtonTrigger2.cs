@@ -54,7 +54,8 @@ public class ButtonTrigger2 : MonoBehaviour {
 			while (waiter < 2)
 			{
 				waiter+=1;
-				if (col.tag == "Parent") {
+				// Only the first pass moves the platform and pulls the apple onto it.
+				if (col.tag == "Parent" && waiter == 1) {
 					index1 = 0.0f;
 					//Creation of 2nd Camera
 					target2.SetActive (true);

@@ -88,7 +88,7 @@ public class PuzzleAndAmbientTests : StandInTest
 		Assert.True(dead.cameraTarget1.activeSelf);
 		Assert.False(dead.cameraTarget2.activeSelf);
 
-		StandIn.Run(2.5f);
+		StandIn.Run(0.3f);
 		StandIn.Axis("Horizontal", 1);
 		StandIn.Run(1);
 		StandIn.Axis("Horizontal", 0);
