@@ -210,10 +210,11 @@ public class CameraAndLeftoversTests : StandInTest
 		StandIn.Build(() =>
 		{
 			rig = new Rig("Yellow");
+			GameObject.Find("SpawnPoint").transform.position = new Vector3(30, 0, 0);
 			zone = Zone<ZoomOutCameraChange>();
 			ZoomOutCameraChange change = zone.GetComponent<ZoomOutCameraChange>();
-			change.rearCameraPosition = marker = Make("RearCameraPosition").transform;
-			marker.position = new Vector3(-8, 6, -12);
+			change.rearCameraPosition = marker = Make("RearCameraPosition", "Untagged", rig.apple).transform;
+			marker.localPosition = new Vector3(-8, 6, -12);
 			change.particleFX = effect = Make("Snow");
 			change.spinningIcePlatforms = new[] { platform = Make("SpinningIce") };
 		});
@@ -261,6 +262,23 @@ public class CameraAndLeftoversTests : StandInTest
 		Assert.Single(shots);
 		Near(new Vector3(0, 0, 40), shots[0].GetComponent<Rigidbody>().velocity);
 		Assert.Equal(new[] { 3f, 1 }, new[] { shots[0].transform.position.x, shots[0].transform.position.y });
+	}
+
+	// Standing on the steep side of a round hill, the prototype object slides down it.
+	[Fact]
+	public void PrototypeSlidesDownASteepSlope()
+	{
+		GameObject apple = null;
+		StandIn.Build(() =>
+		{
+			Make("Hill").AddComponent<SphereCollider>().radius = 10;
+			apple = Make("Apple");
+			apple.transform.position = new Vector3(8, 7, 0);
+			apple.AddComponent<slidebehavior>().slideSpeed = 10;
+		});
+		StandIn.Run(0.2f);
+		Assert.True(apple.transform.position.x > 8.5f);
+		Assert.True(apple.transform.position.y < 6.7f);
 	}
 
 	[Fact]
