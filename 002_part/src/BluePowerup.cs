@@ -11,7 +11,7 @@ public class BluePowerup : MonoBehaviour {
 		apple = GameObject.FindWithTag("Parent");
 		red = GameObject.FindWithTag("Player");
 		blue = GameObject.FindWithTag("Player2");
-		powerup = GameObject.FindWithTag("Powerup");
+		powerup = gameObject;
 	}
 	public virtual void OnTriggerEnter(Collider other) {
 		// Compares against the exact "Parent" object found in Awake, so a different object with

@@ -6,14 +6,13 @@ public class bluecollision : MonoBehaviour
 	private GameObject worm;
 
 	/// <summary>
-	/// Any hit on a body with a rigidbody destroys the first object tagged "worm", whatever was
-	/// hit.
+	/// A hit on a body tagged "worm" with a rigidbody destroys that worm.
 	/// </summary>
 	public virtual void OnControllerColliderHit(ControllerColliderHit hit)
 	{
 
 		worm = (GameObject)GameObject.FindWithTag("worm");
-		if (hit.rigidbody) {Destroy(worm);}
+		if (hit.rigidbody && hit.gameObject.tag == "worm") {Destroy(hit.gameObject);}
 
 	}
 }

@@ -8,7 +8,7 @@ public class camopower : MonoBehaviour
 	private GameObject powerup;
 	
 	/// <summary>
-	/// Tagged objects are found in Awake because inactive objects cannot be found later. All three
+	/// Tagged objects are found in Awake because inactive objects cannot be found later. Both models
 	/// must be active at load.
 	/// </summary>
 	public virtual void Awake ()
@@ -16,15 +16,16 @@ public class camopower : MonoBehaviour
 
 		yellowapple = (GameObject)GameObject.FindWithTag("Player2");
 		redapple = (GameObject)GameObject.FindWithTag("Player");
-		powerup = (GameObject)GameObject.FindWithTag("Powerup");
+		powerup = gameObject;
 	}
 	
 	 /// <summary>
-	 /// Any collider triggers the swap, not only the player.
+	 /// Only the player, tagged "Parent", triggers the swap.
 	 /// </summary>
 	 public virtual void OnTriggerEnter(Collider other)
 	{
 		
+		if(other.tag != "Parent") return;
 		yellowapple.SetActive(true);
 		redapple.SetActive(false);
 		powerup.SetActive(false);

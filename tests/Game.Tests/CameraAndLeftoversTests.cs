@@ -292,6 +292,8 @@ public class CameraAndLeftoversTests : StandInTest
 			apple.AddComponent<CharacterController>();
 			apple.AddComponent<bluecollision>();
 			worm = Make("Worm", "worm");
+			worm.AddComponent<SphereCollider>();
+			worm.AddComponent<Rigidbody>();
 			red = Make("RedApple", "Player");
 			wall = Make("Wall");
 			wall.AddComponent<BoxCollider>();
@@ -306,6 +308,9 @@ public class CameraAndLeftoversTests : StandInTest
 		StandIn.Frame();
 		Assert.True(worm);
 		StandIn.ControllerHit(apple, ball, Vector3.right, Vector3.left);
+		StandIn.Frame();
+		Assert.True(worm);
+		StandIn.ControllerHit(apple, worm, Vector3.right, Vector3.left);
 		StandIn.Frame();
 		Assert.False(worm);
 		apple.AddComponent<redcollision>();

@@ -374,7 +374,8 @@ public class PlayerTests : StandInTest
 
 	[Theory]
 	[InlineData(typeof(yellowpowerup), "Parent", true)]
-	[InlineData(typeof(camopower), "Untagged", true)]
+	[InlineData(typeof(camopower), "Untagged", false)]
+	[InlineData(typeof(camopower), "Parent", true)]
 	[InlineData(typeof(vampirePowerup), "Parent", true)]
 	[InlineData(typeof(BluePowerup), "Untagged", false)]
 	[InlineData(typeof(BluePowerup), "Parent", true)]
@@ -403,6 +404,8 @@ public class PlayerTests : StandInTest
 	[Theory]
 	[InlineData(typeof(yellowpowerup))]
 	[InlineData(typeof(vampirePowerup))]
+	[InlineData(typeof(camopower))]
+	[InlineData(typeof(BluePowerup))]
 	public void StandAlonePowerupHidesTheOneTheAppleTouches(System.Type script)
 	{
 		GameObject[] powerups = null;
