@@ -11,9 +11,10 @@ public class FlyingWormPatrol : MonoBehaviour {
 	private Quaternion enemyRotate;
 
 	public virtual void  Awake () {
-		// Slot 0 becomes the worm's own transform, so the array must have at least one element and
-		// slot 0 follows the worm.
-		pathpoint[0] = transform;
+		// Slot 0 becomes a point left where the worm starts, so the array must have at least one
+		// element and the loop returns there.
+		pathpoint[0] = new GameObject("WormStart").transform;
+		pathpoint[0].position = transform.position;
 	}
 	
 	public virtual void  Update () {

@@ -31,8 +31,10 @@ public class IceWormPatrol : MonoBehaviour
 
 	public void Awake()
 	{
-		// Slot 0 is replaced by this worm's own transform, so the array needs at least one entry.
-		pathpoint[0] = transform;
+		// Slot 0 is replaced by a point left where this worm starts, so the array needs at least
+		// one entry.
+		pathpoint[0] = new GameObject("WormStart").transform;
+		pathpoint[0].position = transform.position;
 		blueMesh.SetActive(false);
 	}
 

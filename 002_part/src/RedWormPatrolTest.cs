@@ -14,9 +14,10 @@ public class RedWormPatrolTest : MonoBehaviour {
 	public float maxPathDist = 40;
 	
 	public virtual void  Awake (){
-		// Slot 0 is replaced by the enemy's own transform, so the array must hold at least one
-		// element.
-		pathpoint[0] = transform;
+		// Slot 0 is replaced by a point left where the enemy starts, so the array must hold at
+		// least one element.
+		pathpoint[0] = new GameObject("WormStart").transform;
+		pathpoint[0].position = transform.position;
 	}
 	
 	public virtual void  Update (){

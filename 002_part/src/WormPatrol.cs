@@ -13,12 +13,13 @@ public class WormPatrol : MonoBehaviour
 	private Quaternion enemyRotate;  //***Quaternion for enemy rotation***//
 	
 	/// <summary>
-	/// Entry 0 is overwritten with the worm's own transform, so the array needs at least one slot
-	/// and index 0 follows the worm itself.
+	/// Entry 0 becomes a point left where the worm starts, so the array needs at least one slot
+	/// and the loop returns there.
 	/// </summary>
 	public virtual void Awake ()
 	{
-		pathpoint[0] = transform;  //***In enemy A the starting point of his patrol is assigned to waypoint array***//
+		pathpoint[0] = new GameObject("WormStart").transform;  //***In enemy A the starting point of his patrol is assigned to waypoint array***//
+		pathpoint[0].position = transform.position;
 	}
 	
 	public virtual void Update ()

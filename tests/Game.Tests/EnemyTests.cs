@@ -262,7 +262,7 @@ public class EnemyTests : StandInTest
 	}
 
 	// RedWormPatrolTest with searchPlayer: chases a player in view, and walks on past its last
-	// waypoint when the player is out of view.
+	// waypoint back to where it started when the player is out of view.
 	[Fact]
 	public void SearchingRedWormChasesThePlayerInViewAndLoopsItsPath()
 	{
@@ -280,8 +280,8 @@ public class EnemyTests : StandInTest
 		StandIn.Run(0.1f);
 		Assert.Equal(0, (worm.GetComponent<Rigidbody>().velocity - new Vector3(3, 0, 3).normalized * 5).magnitude, 3);
 		worm.player.position = new Vector3(100, 0, 0);
-		StandIn.Run(1.5f);
-		Assert.True(worm.transform.position.z > 3);
+		Until(() => worm.transform.position.z > 3);
+		Until(() => worm.transform.position.z < 1);
 	}
 
 	[Fact]
