@@ -27,9 +27,10 @@ public class FlamingMustacheWander : MonoBehaviour
 
     public virtual void Awake()
     {
-        // Slot 0 is replaced by this object's own transform at its current position, so looping
-        // returns toward it; the array must hold at least one element.
-        pathpoint[0] = transform;
+        // Slot 0 is replaced by a point left at this object's start position, so looping returns
+        // there; the array must hold at least one element.
+        pathpoint[0] = new GameObject("MustacheStart").transform;
+        pathpoint[0].position = transform.position;
     }
 
     public virtual void Update()

@@ -26,7 +26,8 @@ public class FlamingMustacheWanderFlat : MonoBehaviour
 
     public virtual void Awake()
     {
-        pathpoint[0] = transform;
+        pathpoint[0] = new GameObject("MustacheStart").transform;
+        pathpoint[0].position = transform.position;
     }
 
     public virtual void Update()
