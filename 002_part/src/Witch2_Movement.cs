@@ -38,9 +38,10 @@ public class Witch2_Movement : MonoBehaviour
     void Awake()
     {
         player = GameObject.FindWithTag("Parent");
-        // Element 0 is overwritten with the witch's own transform, so the path starts wherever she
-        // was placed and the assigned slot 0 is never used.
-        pathpoint[0] = transform;
+        // Element 0 is overwritten with a point left where the witch was placed, so her loop
+        // returns there and the assigned slot 0 is never used.
+        pathpoint[0] = new GameObject("WitchStart").transform;
+        pathpoint[0].position = transform.position;
     }
 
     void Start()

@@ -27,9 +27,10 @@ public class iz : MonoBehaviour
 
 
 
-        // Slot 0 is overwritten with this object's own transform, so the array needs at least
-        // three elements or these writes throw.
-        pathpoint[0] = this.transform;
+        // Slot 0 is overwritten with a point left where this object starts, so the array needs at
+        // least three elements or these writes throw.
+        pathpoint[0] = new GameObject("IzStart").transform;
+        pathpoint[0].position = this.transform.position;
         pathpoint[1] = GameObject.FindWithTag ("snowBall").transform;
         pathpoint[2] = GameObject .FindWithTag ("snowMan").transform;
 
