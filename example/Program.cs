@@ -126,13 +126,14 @@ static class Program
 		zones[0].AddComponent<BoxCollider>().size = new Vector3(2, 4, 2);
 
 		worm = Make("Worm");
-		worm.transform.position = new Vector3(20, 0, 0);
+		worm.transform.position = new Vector3(23, 0, 0);
 		worm.AddComponent<Rigidbody>().useGravity = false;
 		worm.AddComponent<AudioSource>();
 		worm.AddComponent<Animation>();
 		WormPatrol patrol = worm.AddComponent<WormPatrol>();
+		patrol.speed = 1;
 		patrol.pathpoint = new[] { null, Make("WormWaypoint").transform };
-		patrol.pathpoint[1].position = new Vector3(24, 0, 0);
+		patrol.pathpoint[1].position = new Vector3(27, 0, 0);
 		GameObject stomp = Make("WormDeathTrigger", "EnemyDeathTrigger", worm);
 		stomp.transform.localPosition = new Vector3(0, 2, 0);
 		stomp.AddComponent<BoxCollider>().size = new Vector3(4, 1, 4);
