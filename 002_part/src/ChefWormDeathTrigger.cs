@@ -19,6 +19,7 @@ public class ChefWormDeathTrigger : MonoBehaviour {
     public GameObject chefWorm;
     public AudioClip wormHit;
     public AudioClip enemyPop;
+    private bool dying;
 
     public ChefWormDeathTrigger (){
         jumpHeight = 5f;
@@ -31,7 +32,9 @@ public class ChefWormDeathTrigger : MonoBehaviour {
         //Get the playerController from the collider in order to access its superjump.
         RedController controller = (RedController)col.GetComponent(typeof(RedController));
         
-        if(col.CompareTag("Parent")){
+        //dying keeps a re-entry during the wait below from running the death again.
+        if(col.CompareTag("Parent") && !dying){
+            dying = true;
             if(controller != null){
                 //Disable the Chefs sound
                 ((AudioSource)chefWorm.GetComponent(typeof(AudioSource))).enabled = false;

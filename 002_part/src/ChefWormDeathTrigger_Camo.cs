@@ -19,6 +19,7 @@ public class ChefWormDeathTrigger_Camo : MonoBehaviour {
     public GameObject chefWorm;
     public AudioClip wormHit;
     public AudioClip enemyPop;
+    private bool dying;
 
     public ChefWormDeathTrigger_Camo (){
         jumpHeight = 5f;
@@ -31,7 +32,9 @@ public class ChefWormDeathTrigger_Camo : MonoBehaviour {
         //Get the CamoController from the collider in order to access its superjump.
         CamoController controller = (CamoController)col.GetComponent(typeof(CamoController));
         
-        if(col.CompareTag("Parent")){
+        //dying keeps a re-entry during the wait below from running the death again.
+        if(col.CompareTag("Parent") && !dying){
+            dying = true;
             if(controller != null){
                 //Disable the Chefs sound
                 ((AudioSource)chefWorm.GetComponent(typeof(AudioSource))).enabled = false;

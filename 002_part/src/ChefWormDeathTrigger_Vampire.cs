@@ -16,6 +16,8 @@ public class ChefWormDeathTrigger_Vampire : MonoBehaviour
 
     public AudioClip enemyPop;
 
+    private bool dying;
+
     /// <summary>
     /// Unity runs this as a coroutine, so the one-second wait below does not block the frame.
     /// </summary>
@@ -25,8 +27,10 @@ public class ChefWormDeathTrigger_Vampire : MonoBehaviour
 
         // The hit sound and bounce need the VampireController, but the death animation and pop run
         // for any collider tagged "Parent".
-        if (col.CompareTag("Parent"))
+        // dying keeps a re-entry during the wait below from running the death again.
+        if (col.CompareTag("Parent") && !dying)
         {
+            dying = true;
             if (controller != null)
             {
                 ((AudioSource)chefWorm.GetComponent(typeof(AudioSource))).enabled = false;

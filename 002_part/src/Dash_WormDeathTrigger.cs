@@ -20,6 +20,7 @@ public class Dash_WormDeathTrigger : MonoBehaviour
     int loadedLevel;
 
     AudioSource wormAudioSource;
+    bool dying;
     
     public void Awake()
     {
@@ -45,8 +46,10 @@ public class Dash_WormDeathTrigger : MonoBehaviour
     
     public IEnumerator OnTriggerEnter(Collider col)
     {
-        if (col.gameObject == apple)
+        // dying keeps a re-entry during the wait below from running the death again.
+        if (col.gameObject == apple && !dying)
         {
+            dying = true;
             // Sound and bounce happen only when the controller was found. The worm dies either
             // way.
             if (controller != null)

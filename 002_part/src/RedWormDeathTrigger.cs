@@ -10,13 +10,16 @@ public class RedWormDeathTrigger : MonoBehaviour
 	public GameObject worm;
 	public AudioClip wormHit;
 	public AudioClip enemyPop;
+	private bool dying;
 
 	public virtual IEnumerator OnTriggerEnter(Collider col)
 	{
 		// Jump up and kill enemy when stomped below
 		RedController controller = (RedController)col.GetComponent(typeof(RedController));
-		if (col.CompareTag ("Parent"))
+		// dying keeps a re-entry during the wait below from running the death again.
+		if (col.CompareTag ("Parent") && !dying)
         {
+			dying = true;
 			// Apply jump impulse for new jump height
 			if (controller != null)
             {

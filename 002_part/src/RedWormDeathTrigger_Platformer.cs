@@ -10,6 +10,7 @@ public class RedWormDeathTrigger_Platformer : MonoBehaviour
 	public GameObject worm;
 	public AudioClip wormHit;
 	public AudioClip enemyPop;
+	private bool dying;
 
     public virtual IEnumerator OnTriggerEnter(Collider col)
     {
@@ -17,7 +18,9 @@ public class RedWormDeathTrigger_Platformer : MonoBehaviour
 		PlatformerController controller = (PlatformerController)col.GetComponent(typeof(PlatformerController));
 		
 		
-		if (col.CompareTag ("Parent")){
+		// dying keeps a re-entry during the wait below from running the death again.
+		if (col.CompareTag ("Parent") && !dying){
+			dying = true;
 			// Apply jump impulse for new jump height
 			if (controller != null){
 

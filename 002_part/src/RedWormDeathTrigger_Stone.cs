@@ -12,6 +12,8 @@ public class RedWormDeathTrigger_Stone : MonoBehaviour {
 	
 	public AudioClip wormHit;
 	public AudioClip enemyPop;
+
+	private bool dying;
 	
 		
 	
@@ -23,7 +25,9 @@ public class RedWormDeathTrigger_Stone : MonoBehaviour {
 		var controller = col.GetComponent(typeof(StoneController));
 		// Anything tagged Parent kills the worm, but only one carrying a StoneController gets the
 		// hit sound and the bounce.
-		if ( col.CompareTag("Parent") ) {
+		// dying keeps a re-entry during the wait below from running the death again.
+		if ( col.CompareTag("Parent") && !dying ) {
+			dying = true;
 			if ( controller != null ) {
 				(worm.GetComponent(typeof(AudioSource)) as AudioSource).enabled = false;
 				AudioSource.PlayClipAtPoint(wormHit, Camera.main.transform.position + new Vector3(0, 0, 5));
@@ -37,8 +41,8 @@ public class RedWormDeathTrigger_Stone : MonoBehaviour {
 			yield return new WaitForSeconds(1);
 			AudioSource.PlayClipAtPoint(enemyPop, Camera.main.transform.position + new Vector3(0, 0, 5));
 			Instantiate(wormStarParticles, worm.transform.position + new Vector3(0, 2, 0), wormStarParticles.transform.rotation);
-			// The worm is destroyed, so a second trigger entry during the wait reaches a destroyed
-			// object.
+			// The worm is destroyed; dying keeps a second trigger entry during the wait from reaching
+			// the destroyed object.
 			Destroy(worm);
 			(col.GetComponent(typeof(EnemyDestroyPlayer_Stone)) as EnemyDestroyPlayer_Stone).enabled = true;
 		}

@@ -16,6 +16,7 @@ public class RedWormDeathTrigger_Vampire : MonoBehaviour {
 	private VampireController controller;
 	private RedWormPatrol redWormPatrol;
 	private EnemyDestroyPlayer_Vampire enemyDestroyPlayer;
+	private bool dying;
 	
 	/// <summary>
 	/// Lookups are cached once; a missing Parent-tagged object makes the next line throw at Start.
@@ -30,7 +31,9 @@ public class RedWormDeathTrigger_Vampire : MonoBehaviour {
 	public virtual IEnumerator OnTriggerEnter ( Collider col ){
 		// Only the exact object found at Start counts, so a respawned or replaced player is
 		// ignored.
-		if (col.gameObject == apple) {
+		// dying keeps a re-entry during the wait below from running the death again.
+		if (col.gameObject == apple && !dying) {
+			dying = true;
 			if ( controller != null ) {
 				(worm.GetComponent(typeof(AudioSource)) as AudioSource).enabled = false;
 				AudioSource.PlayClipAtPoint(wormHit, Camera.main.transform.position + new Vector3(0, 0, 5));

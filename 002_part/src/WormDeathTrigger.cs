@@ -13,6 +13,7 @@ public class WormDeathTrigger : MonoBehaviour
     GameObject apple;
     EnemyDestroyPlayer enemyDestroyPlayer;
     WormPatrol wormPatrol; 
+    bool dying;
     void Start()
     {
         apple = GameObject.FindWithTag("Parent");
@@ -25,8 +26,10 @@ public class WormDeathTrigger : MonoBehaviour
 
     IEnumerator OnTriggerEnter(Collider col)
     {
-        if (col.gameObject == apple)
+        // dying keeps a re-entry during the wait below from running the death again.
+        if (col.gameObject == apple && !dying)
         {
+            dying = true;
             // The bounce happens only for a RedController player, but the worm dies regardless.
             if (controller != null)
             {

@@ -10,6 +10,7 @@ public class WormDeathTrigger_Camo : MonoBehaviour
     public GameObject worm;
     public AudioClip wormHit;
     public AudioClip enemyPop;
+    bool dying;
 
     IEnumerator OnTriggerEnter(Collider col)
     {
@@ -17,8 +18,10 @@ public class WormDeathTrigger_Camo : MonoBehaviour
         // depends on that collider carrying CamoController.
         var controller = col.GetComponent(typeof(CamoController)) as CamoController;
 
-        if (col.CompareTag("Parent"))
+        // dying keeps a re-entry during the wait below from running the death again.
+        if (col.CompareTag("Parent") && !dying)
         {
+            dying = true;
             // The worm still dies when no CamoController is found; only the sound and bounce are
             // skipped.
             if (controller != null)

@@ -10,6 +10,7 @@ public class WormDeathTrigger_Pink : MonoBehaviour
     public GameObject wormParent;
     public AudioClip wormHit;
     public AudioClip enemyPop;
+    bool dying;
 
     IEnumerator OnTriggerEnter(Collider col)
     {
@@ -17,8 +18,10 @@ public class WormDeathTrigger_Pink : MonoBehaviour
         // the worm still dies.
         var controller = col.GetComponent(typeof(PinkController)) as PinkController;
 
-        if (col.tag == "Parent")
+        // dying keeps a re-entry during the wait below from running the death again.
+        if (col.tag == "Parent" && !dying)
         {
+            dying = true;
             if (controller != null)
             {
                 (worm.GetComponent(typeof(AudioSource)) as AudioSource).enabled = false;

@@ -13,6 +13,7 @@ public class WormDeathTrigger_Stone : MonoBehaviour
 	public GameObject worm;
 	public AudioClip wormHit;
 	public AudioClip enemyPop;
+	private bool dying;
 
 	/// <summary>
 	/// Unity runs this as a coroutine, so the worm's death plays out over one second without
@@ -23,8 +24,10 @@ public class WormDeathTrigger_Stone : MonoBehaviour
 		// Looked up before the tag check, so this is null for anything without a StoneController;
 		// the sound and super jump then stay off.
 		StoneController controller = (StoneController) col.GetComponent(typeof(StoneController));
-		if(col.CompareTag("Parent"))
+		// dying keeps a re-entry during the wait below from running the death again.
+		if(col.CompareTag("Parent") && !dying)
 		{
+			dying = true;
 			if(controller != null){
 			((AudioSource)worm.GetComponent(typeof(AudioSource))).enabled = false;
 			AudioSource.PlayClipAtPoint(wormHit, Camera.main.transform.position + new Vector3(0,0,5));

@@ -17,6 +17,7 @@ public class WormDeathTrigger_Vampire : MonoBehaviour
 	private GameObject apple;
 	private EnemyDestroyPlayer_Vampire enemyDestroyPlayer;
 	private WormPatrol wormPatrol;
+	private bool dying;
 	
 	/// <summary>
 	/// Caches the tagged "Parent" object and its components once, so every hit uses the same player
@@ -35,8 +36,10 @@ public class WormDeathTrigger_Vampire : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator OnTriggerEnter (Collider col)
 	{
-		if(col.tag == "Parent")
+		// dying keeps a re-entry during the wait below from running the death again.
+		if(col.tag == "Parent" && !dying)
 		{
+			dying = true;
 			// The hit sound and super jump only happen when the "Parent" object had a
 			// VampireController at start.
 			if(controller != null){
