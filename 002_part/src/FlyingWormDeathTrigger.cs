@@ -17,6 +17,7 @@ public class FlyingWormDeathTrigger : MonoBehaviour
     public GameObject wormParent;
     public AudioClip wormHit;
     public AudioClip enemyPop;
+    private bool dying;
 
     public FlyingWormDeathTrigger()
     {
@@ -28,8 +29,10 @@ public class FlyingWormDeathTrigger : MonoBehaviour
         // A collider tagged Parent without RedController skips the bounce but still kills the
         // enemy.
         RedController controller = (RedController) col.GetComponent(typeof(RedController));
-        if (col.CompareTag("Parent"))
+        // dying keeps a re-entry during the wait below from running the death again.
+        if (col.CompareTag("Parent") && !dying)
         {
+            dying = true;
             if (controller != null)
             {
                 ((AudioSource) wormParent.GetComponent(typeof(AudioSource))).enabled = false;

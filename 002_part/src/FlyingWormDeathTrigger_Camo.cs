@@ -17,6 +17,7 @@ public class FlyingWormDeathTrigger_Camo : MonoBehaviour
     public GameObject wormParent;
     public AudioClip wormHit;
     public AudioClip enemyPop;
+    private bool dying;
 
     public FlyingWormDeathTrigger_Camo()
     {
@@ -27,8 +28,10 @@ public class FlyingWormDeathTrigger_Camo : MonoBehaviour
     {
         // Players without CamoController are not bounced, but the enemy still dies.
         CamoController controller = (CamoController) col.GetComponent(typeof(CamoController));
-        if (col.CompareTag("Parent"))
+        // dying keeps a re-entry during the wait below from running the death again.
+        if (col.CompareTag("Parent") && !dying)
         {
+            dying = true;
             if (controller != null)
             {
                 ((AudioSource) wormParent.GetComponent(typeof(AudioSource))).enabled = false;

@@ -10,6 +10,7 @@ public class FlyingWormDeathTrigger_Platformer : MonoBehaviour {
 	public GameObject wormParent;
 	public AudioClip wormHit;
 	public AudioClip enemyPop;
+	private bool dying;
 	
 	/// <summary>
 	/// Runs as a coroutine so the worm can play its death animation for one second before it is
@@ -19,7 +20,9 @@ public class FlyingWormDeathTrigger_Platformer : MonoBehaviour {
 		// Null when the collider has no PlatformerController; the death still runs, only sound and
 		// bounce are skipped.
 		var controller = (PlatformerController)col.GetComponent(typeof(PlatformerController));
-		if (col.CompareTag("Parent")) {
+		// dying keeps a re-entry during the wait below from running the death again.
+		if (col.CompareTag("Parent") && !dying) {
+			dying = true;
 			if (controller != null) {
 				((AudioSource)wormParent.GetComponent(typeof(AudioSource))).enabled = false;
 				AudioSource.PlayClipAtPoint(wormHit,Camera.main.transform.position+new Vector3(0,0,5));

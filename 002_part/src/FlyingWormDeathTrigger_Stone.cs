@@ -10,6 +10,7 @@ public class FlyingWormDeathTrigger_Stone : MonoBehaviour {
 	public GameObject wormParent;
 	public AudioClip wormHit;
 	public AudioClip enemyPop;
+	private bool dying;
 	
 	/// <summary>
 	/// Same sequence as the platformer version, but bounces a StoneController and toggles
@@ -17,7 +18,9 @@ public class FlyingWormDeathTrigger_Stone : MonoBehaviour {
 	/// </summary>
 	public virtual IEnumerator OnTriggerEnter (Collider col) {
 		var controller = (StoneController)col.GetComponent(typeof(StoneController));
-		if (col.CompareTag("Parent")) {
+		// dying keeps a re-entry during the wait below from running the death again.
+		if (col.CompareTag("Parent") && !dying) {
+			dying = true;
 			if (controller != null) {
 				((AudioSource)wormParent.GetComponent(typeof(AudioSource))).enabled = false;
 				AudioSource.PlayClipAtPoint(wormHit,Camera.main.transform.position+new Vector3(0,0,5));

@@ -24,6 +24,8 @@ public class IceWormDeathTrigger : MonoBehaviour
 
 	public IceWormPatrol iceWormPatrol;
 
+	private bool dying;
+
 	public IceWormDeathTrigger()
 	{
 		jumpHeight = 5f;
@@ -43,8 +45,10 @@ public class IceWormDeathTrigger : MonoBehaviour
 	/// </summary>
 	public System.Collections.IEnumerator OnTriggerEnter(Collider col)
 	{
-		if (col.gameObject == apple)
+		// dying keeps a re-entry during the wait below from running the death again.
+		if (col.gameObject == apple && !dying)
 		{
+			dying = true;
 			// The bounce and hit sound need RedController on the player; the worm still dies
 			// without it.
 			if (controller != null)

@@ -24,6 +24,8 @@ public class IceWormDeathTrigger_Camo : MonoBehaviour
 
 	public IceWormPatrol iceWormPatrol;
 
+	private bool dying;
+
 	public IceWormDeathTrigger_Camo()
 	{
 		jumpHeight = 5f;
@@ -43,8 +45,10 @@ public class IceWormDeathTrigger_Camo : MonoBehaviour
 	/// </summary>
 	public System.Collections.IEnumerator OnTriggerEnter(Collider col)
 	{
-		if (col.gameObject == apple)
+		// dying keeps a re-entry during the wait below from running the death again.
+		if (col.gameObject == apple && !dying)
 		{
+			dying = true;
 			if (controller != null)
 			{
 				((AudioSource)iceWorm.GetComponent(typeof(AudioSource))).enabled = false;

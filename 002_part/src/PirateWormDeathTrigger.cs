@@ -19,13 +19,17 @@ public class PirateWormDeathTrigger : MonoBehaviour
 
 	public AudioClip enemyPop;
 
+	private bool dying;
+
 	public virtual IEnumerator OnTriggerEnter(Collider col)
 	{
 		// This is null when the collider has no RedController. The bounce and hit sound are then
 		// skipped, but the worm still dies.
 		RedController controller = (RedController)col.GetComponent(typeof(RedController));
-		if (col.CompareTag("Parent"))
+		// dying keeps a re-entry during the wait below from running the death again.
+		if (col.CompareTag("Parent") && !dying)
 		{
+			dying = true;
 			if (controller != null)
 			{
 				((AudioSource)pirateParent.GetComponent(typeof(AudioSource))).enabled = false;

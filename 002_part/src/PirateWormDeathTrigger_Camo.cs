@@ -14,12 +14,15 @@ public class PirateWormDeathTrigger_Camo : MonoBehaviour {
 	public GameObject pirateParent;
 	public AudioClip wormHit;
 	public AudioClip enemyPop;
+	private bool dying;
 	
 	public IEnumerator OnTriggerEnter (Collider col) {
 		
 		CamoController controller = col.GetComponent( typeof(CamoController) ) as CamoController;
 		
-		if (col.CompareTag ("Parent")){
+		// dying keeps a re-entry during the wait below from running the death again.
+		if (col.CompareTag ("Parent") && !dying){
+			dying = true;
 			
 			if (controller != null) {
 				

@@ -14,12 +14,15 @@ public class PirateWormDeathTrigger_Platformer : MonoBehaviour {
 	public GameObject pirateParent;
 	public AudioClip wormHit;
 	public AudioClip enemyPop;
+	private bool dying;
 	
 	public IEnumerator OnTriggerEnter (Collider col) {
 		
 		PlatformerController controller = col.GetComponent( typeof(PlatformerController) ) as PlatformerController;
 		
-		if (col.CompareTag ("Parent")){
+		// dying keeps a re-entry during the wait below from running the death again.
+		if (col.CompareTag ("Parent") && !dying){
+			dying = true;
 			
 			if (controller != null) {
 				

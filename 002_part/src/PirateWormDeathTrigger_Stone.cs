@@ -14,12 +14,15 @@ public class PirateWormDeathTrigger_Stone : MonoBehaviour {
 	public GameObject pirateParent;
 	public AudioClip wormHit;
 	public AudioClip enemyPop;
+	private bool dying;
 	
 	public IEnumerator OnTriggerEnter (Collider col) {
 		
 		StoneController controller = col.GetComponent( typeof(StoneController) ) as StoneController;
 		
-		if (col.CompareTag ("Parent")){
+		// dying keeps a re-entry during the wait below from running the death again.
+		if (col.CompareTag ("Parent") && !dying){
+			dying = true;
 			
 			if (controller != null) {
 				
