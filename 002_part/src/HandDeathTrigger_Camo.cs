@@ -17,6 +17,8 @@ public class HandDeathTrigger_Camo : MonoBehaviour
 
 	public AudioClip enemyHit;
 
+	private bool dying;
+
 	public HandDeathTrigger_Camo()
 	{
 		jumpHeight = 5f;
@@ -27,8 +29,10 @@ public class HandDeathTrigger_Camo : MonoBehaviour
 		CamoController controller = (CamoController)col.GetComponent(typeof(CamoController));
 		// Only colliders tagged "Parent" kill the hand; the bounce needs a CamoController on that
 		// same collider.
-		if (col.CompareTag("Parent"))
+		// dying keeps a re-entry during the wait below from running the death again.
+		if (col.CompareTag("Parent") && !dying)
 		{
+			dying = true;
 			if (controller != null)
 			{
 				AudioSource.PlayClipAtPoint(enemyHit, Camera.main.transform.position + new Vector3(0, 0, 5));

@@ -18,6 +18,8 @@ public class Platformer_SpiderDeathTrigger : MonoBehaviour {
 
 	private Platformer_EnemyDestroyPlayer enemyDestroyPlayer;
 
+	private bool dying;
+
 	public void Start(){
 		//Find apple
 		apple = GameObject.FindWithTag("Parent");
@@ -39,7 +41,9 @@ public class Platformer_SpiderDeathTrigger : MonoBehaviour {
 	/// </summary>
 	public IEnumerator OnTriggerEnter(Collider col) {
 		//Check that player has hit enemy hitbox
-		if(col.gameObject == apple){				
+		// dying keeps a re-entry during the wait below from running the death again.
+		if(col.gameObject == apple && !dying){				
+			dying = true;
 
 			//Check the controller is active on the player
 			if (controller != null) {

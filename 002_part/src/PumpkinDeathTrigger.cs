@@ -14,6 +14,7 @@ public class PumpkinDeathTrigger : MonoBehaviour {
 	public GameObject pumpkinParent;
 	public AudioClip pumpkinPop;
 	public AudioClip pumpkinExplode;
+	private bool dying;
 
 	
 
@@ -21,7 +22,9 @@ public class PumpkinDeathTrigger : MonoBehaviour {
 		//Get the apple's controller script
 		RedController controller = (RedController)col.GetComponent(typeof(RedController));
 		//Check that player has hit enemy hitbox
-		if(col.CompareTag("Parent")){				
+		// dying keeps a re-entry during the wait below from running the death again.
+		if(col.CompareTag("Parent") && !dying){				
+			dying = true;
 
 			//Check the controller is active on the player
 			if (controller != null) {

@@ -17,6 +17,8 @@ public class PumpkinDeathTrigger_Vampire : MonoBehaviour {
 
 	private EnemyDestroyPlayer_Vampire enemyDestroyPlayer;
 
+	private bool dying;
+
 	public void Start(){
 		//Find apple. Find controller script
 		apple = GameObject.FindWithTag("Parent");
@@ -28,7 +30,9 @@ public class PumpkinDeathTrigger_Vampire : MonoBehaviour {
 
 	public IEnumerator OnTriggerEnter(Collider col) {
 		//Check that player has hit enemy hitbox
-		if(col.gameObject == apple){				
+		// dying keeps a re-entry during the wait below from running the death again.
+		if(col.gameObject == apple && !dying){				
+			dying = true;
 			
 
 			//Check the controller is active on the player

@@ -18,6 +18,8 @@ public class SnowmanDeathTrigger_Camo : MonoBehaviour
 
 	public AudioClip enemyPop;
 
+	private bool dying;
+
 	public SnowmanDeathTrigger_Camo()
 	{
 		jumpHeight = 5f;
@@ -28,8 +30,10 @@ public class SnowmanDeathTrigger_Camo : MonoBehaviour
 		// Same flow as SnowmanDeathTrigger, but for CamoController and EnemyDestroyPlayer_Camo.
 		// Only the snowman object is destroyed, not a parent.
 		CamoController controller = (CamoController)col.GetComponent(typeof(CamoController));
-		if (col.CompareTag("Parent"))
+		// dying keeps a re-entry during the wait below from running the death again.
+		if (col.CompareTag("Parent") && !dying)
 		{
+			dying = true;
 			if (controller != null)
 			{
 				AudioSource.PlayClipAtPoint(wormHit, Camera.main.transform.position + new Vector3(0f, 0f, 5f));

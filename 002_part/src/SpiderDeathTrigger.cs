@@ -26,6 +26,8 @@ public class SpiderDeathTrigger : MonoBehaviour
 
 	private EnemyDestroyPlayer enemyDestroyPlayer;
 
+	private bool dying;
+
 	public SpiderDeathTrigger()
 	{
 		jumpHeight = 5f;
@@ -44,8 +46,10 @@ public class SpiderDeathTrigger : MonoBehaviour
 
 	public virtual IEnumerator OnTriggerEnter(Collider col)
 	{
-		if (col.gameObject == apple)
+		// dying keeps a re-entry during the wait below from running the death again.
+		if (col.gameObject == apple && !dying)
 		{
+			dying = true;
 			if (controller != null)
 			{
 				AudioSource.PlayClipAtPoint(spiderHit, Camera.main.transform.position + new Vector3(0f, 0f, 5f));
