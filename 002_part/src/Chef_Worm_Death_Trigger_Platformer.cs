@@ -16,6 +16,8 @@ public class Chef_Worm_Death_Trigger_Platformer : MonoBehaviour
 
     public AudioClip enemyPop;
 
+    private bool dying;
+
     /// <summary>
     /// Same sequence as the vampire trigger, using PlatformerController and
     /// Platformer_EnemyDestroyPlayer.
@@ -26,8 +28,10 @@ public class Chef_Worm_Death_Trigger_Platformer : MonoBehaviour
 
         // The hit sound and SuperJump need the PlatformerController, but the death animation, pop
         // and particles run for any collider tagged "Parent".
-        if (col.CompareTag("Parent"))
+        // dying keeps a re-entry during the wait below from running the death again.
+        if (col.CompareTag("Parent") && !dying)
         {
+            dying = true;
             if (controller != null)
             {
                 ((AudioSource)chefWorm.GetComponent(typeof(AudioSource))).enabled = false;
