@@ -14,9 +14,9 @@ public GameObject gameManager;
 void OnClick()
     {
     NGUITools.SetActive(BG, false);
-    foreach(GameObject dButton in dashButtons)
+    foreach(GameObject dashButton in dashButtons)
         {
-        dButton.SetActive(false);
+        dashButton.SetActive(false);
         }
     NGUITools.SetActive(dashBG, true);
     gameManager.GetComponent<MenuButtonLock>().enabled = false;

@@ -46,8 +46,8 @@ public class MenuButtonLock : MonoBehaviour {
 		
 		// Both refreshes below act only while worlds[0] is active. Otherwise the leaf, babyGreen,
 		// button and seed objects keep whatever state they had.
-		SaveLevelProgress();
-		SaveSeedProgress();
+		ShowLevelProgress();
+		ShowSeedProgress();
 	}
 	
 	/// <summary>
@@ -56,7 +56,7 @@ public class MenuButtonLock : MonoBehaviour {
 	/// hides its babyGreen and button, and an unlocked level shows the reverse. The key spellings
 	/// must match wherever progress is saved.
 	/// </summary>
-	void SaveLevelProgress()
+	void ShowLevelProgress()
 	{
 		// The paired checks split on HasKey, so exactly one branch of each pair runs while
 		// worlds[0] is active.
@@ -194,7 +194,7 @@ public class MenuButtonLock : MonoBehaviour {
 	/// Key "SeedN" drives yellowSeeds[N-1], so "Seed1" drives index 0 and "Seed9" drives index 8. A
 	/// seed is shown only when its key exists.
 	/// </summary>
-	void SaveSeedProgress()
+	void ShowSeedProgress()
 	{
 		if(PlayerPrefs.HasKey("Seed1") == false && worlds[0].activeSelf == true)
 		{

@@ -22,7 +22,7 @@ public class PluginsManager : MonoBehaviour
 		SceneManager.sceneLoaded += SceneManager_sceneLoaded;
 	}
 	
-	void SceneManager_sceneLoaded(Scene arg0, LoadSceneMode arg1)
+	void SceneManager_sceneLoaded(Scene scene, LoadSceneMode mode)
 	{
 		CacheAds();
 		

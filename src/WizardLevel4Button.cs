@@ -37,8 +37,7 @@ public class WizardLevel4Button : MonoBehaviour {
 			Time.timeScale = 1;
 			redapple.GetComponent<Animation>()["RedIdle"].speed = 1;
 			wizardApple.GetComponent<Animation>()["WizardIdle"].speed = 1;
-			// SendMessage throws nothing if no receiver exists, so a missing handler fails
-			// silently.
+			// With no receiver, SendMessage logs an error and the click goes on.
 			apple.SendMessage("CanSpawnAcornJump");
 			NGUITools.SetActive (wizardUI, false);
 		}

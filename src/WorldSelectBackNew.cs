@@ -6,17 +6,17 @@ public class WorldSelectBackNew : MonoBehaviour {
     public GameObject[] dashAssets;
 
 	void OnClick () {
-        foreach (GameObject mA in mainUIAssets)
+        foreach (GameObject mainUIAsset in mainUIAssets)
         {
-            mA.SetActive(true);
+            mainUIAsset.SetActive(true);
         }
-        foreach (GameObject d in dashAssets)
+        foreach (GameObject dashAsset in dashAssets)
         {
             // Dash entries may be destroyed or unassigned, so nulls are skipped; main menu entries
             // are not checked.
-            if(d != null)
+            if(dashAsset != null)
             {
-                d.SetActive(true);
+                dashAsset.SetActive(true);
             }
         }
 		NGUITools.SetActive (worldSelectUI, false);
