@@ -220,9 +220,9 @@ public class BossTests : StandInTest
 			witch.tornadoSpawnPoint = witch.transform;
 			witch.tornadoRing = StandIn.Prefab("Ring");
 			witch.tornadoRing.AddComponent<TornadoRingRotate>();
-			witch.tornado = Prefab("Tornado", typeof(iz));
-			witch.tornado.GetComponent<iz>().pathpoint = new Transform[3];
-			witch.tornado.GetComponent<iz>().forceExplosion = StandIn.Prefab("Burst");
+			witch.tornado = Prefab("Tornado", typeof(TornadoMovement));
+			witch.tornado.GetComponent<TornadoMovement>().pathpoint = new Transform[3];
+			witch.tornado.GetComponent<TornadoMovement>().forceExplosion = StandIn.Prefab("Burst");
 		});
 		Until(() => witch.attacking);
 		GameObject ring = GameObject.Find("Ring(Clone)");

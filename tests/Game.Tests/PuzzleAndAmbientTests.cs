@@ -315,8 +315,8 @@ public class PuzzleAndAmbientTests : StandInTest
 				return go.AddComponent<Renderer>();
 			}).ToArray();
 			(spinner = Rig.Make("DashBG")).AddComponent<RotateDashBG>();
-			looped = Rig.Make("Kc").AddComponent<Animation>();
-			looped.gameObject.AddComponent<kc>();
+			looped = Rig.Make("LoopAnimation").AddComponent<Animation>();
+			looped.gameObject.AddComponent<LoopAnimation>();
 		});
 
 		StandIn.Run(1f);

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [System.Serializable]
-public class kc : MonoBehaviour
+public class LoopAnimation : MonoBehaviour
 {
 
 	public virtual void Start()

@@ -3,7 +3,7 @@ using System.Collections;
 using System;
 
 [System.Serializable]
-public class iz : MonoBehaviour
+public class TornadoMovement : MonoBehaviour
 {
     public Transform[] pathpoint;
 
@@ -29,7 +29,7 @@ public class iz : MonoBehaviour
 
         // Slot 0 is overwritten with a point left where this object starts, so the array needs at
         // least three elements or these writes throw.
-        pathpoint[0] = new GameObject("IzStart").transform;
+        pathpoint[0] = new GameObject("TornadoStart").transform;
         pathpoint[0].position = this.transform.position;
         pathpoint[1] = GameObject.FindWithTag ("snowBall").transform;
         pathpoint[2] = GameObject .FindWithTag ("snowMan").transform;
@@ -133,7 +133,7 @@ public class iz : MonoBehaviour
 
 
 
-                // Clears canHit after two seconds, so a touching player is hurt at most once per
+                // Sets canHit again after two seconds, so a touching player is hurt at most once per
                 // two seconds.
                 yield return new WaitForSeconds(2);
                 canHit = true;
