@@ -90,7 +90,7 @@ public class CamoController : MonoBehaviour
 	public AudioClip bravoFalling;
 	public GUITexture left;
 	public GUITexture right;
-	bool canAlwaysDoubleJump = false;
+	bool doubleJumpRequested = false;
 	bool changeApple = true;
 	public CamoControllerMovement movement = new CamoControllerMovement();
 	public CamoControllerJumping jump = new CamoControllerJumping();
@@ -183,12 +183,12 @@ public class CamoController : MonoBehaviour
 	void UpdateSmoothedMovementDirection ()
 	{
 		
-		var v = Input.GetAxisRaw ("Horizontal");
+		var inputX = Input.GetAxisRaw ("Horizontal");
 
 		if(!canControl)
-			v = 0;
+			inputX = 0;
 
-		movement.isMoving = Mathf.Abs (v) > 0.1f;
+		movement.isMoving = Mathf.Abs (inputX) > 0.1f;
 		
 		if(Input.touchCount == 0){
 			left.color = (new Color(left.color.r,left.color.g,left.color.b, 0.2f));
@@ -198,25 +198,25 @@ public class CamoController : MonoBehaviour
 		if (Input.touchCount > 0) {
 			// Every touch is tested once per touch index. An ended or canceled touch clears
 			// isMoving, but the direction checks below can set it again.
-			foreach(Touch dumbass  in Input.touches){
+			foreach(Touch touch  in Input.touches){
 				for (int i = 0; i < Input.touchCount; i++) {
-					if((dumbass.phase != TouchPhase.Ended) && (dumbass.phase != TouchPhase.Canceled) && canControl){
-						if((left.HitTest(dumbass.position)) == true){	
-							v = -1;
+					if((touch.phase != TouchPhase.Ended) && (touch.phase != TouchPhase.Canceled) && canControl){
+						if((left.HitTest(touch.position)) == true){	
+							inputX = -1;
 							left.color = (new Color(left.color.r,left.color.g,left.color.b, 1));
 						}
 						else
 							left.color = (new Color(left.color.r,left.color.g,left.color.b, 0.2f));
 
-						if((right.HitTest(dumbass.position)) == true){
-							v = 1;
+						if((right.HitTest(touch.position)) == true){
+							inputX = 1;
 							right.color = (new Color(right.color.r,right.color.g,right.color.b, 1));
 						}
 						else
 							right.color = (new Color(right.color.r,right.color.g,right.color.b, 0.2f));
 
 					}
-					else if((dumbass.phase == TouchPhase.Ended) || (dumbass.phase == TouchPhase.Canceled)){
+					else if((touch.phase == TouchPhase.Ended) || (touch.phase == TouchPhase.Canceled)){
 						movement.isMoving = false;
 					}
 				}
@@ -225,17 +225,17 @@ public class CamoController : MonoBehaviour
 
         // Direction and facing change only past the 0.1 dead zone. On release the facing stays and
         // speed eases back to 0.
-        if (v < -0.1f) {
-			movement.direction = new Vector3(v,0,0);
+        if (inputX < -0.1f) {
+			movement.direction = new Vector3(inputX,0,0);
             transform.eulerAngles = new Vector3(0, 270, 0);
  			movement.isMoving = true;
 			// Camera look-ahead is 0 when facing left and (-10, 0) when facing right.
 			cameraAttributes.maxLookAhead = new Vector2(0,0);
         }    
  
-        if (v > 0.1f)
+        if (inputX > 0.1f)
         {
-			movement.direction = new Vector3(v,0,0);
+			movement.direction = new Vector3(inputX,0,0);
             transform.eulerAngles = new Vector3(0, 90, 0);
 			movement.isMoving = true;
 			cameraAttributes.maxLookAhead = new Vector2(-10,0);
@@ -244,9 +244,9 @@ public class CamoController : MonoBehaviour
 		// At speedSmoothing 5 and 60 fps, each frame closes about 0.083 of the gap to the target
 		// speed.
 		var smoothness = movement.speedSmoothing * Time.deltaTime;
-		var f = Mathf.Min (Mathf.Abs(v), 1.0f);
-		f *= movement.walkSpeed;
-		movement.speed = Mathf.Lerp (movement.speed, f, smoothness);
+		var targetSpeed = Mathf.Min (Mathf.Abs(inputX), 1.0f);
+		targetSpeed *= movement.walkSpeed;
+		movement.speed = Mathf.Lerp (movement.speed, targetSpeed, smoothness);
 
 		// hangTime adds up the time in the air and is reset on the ground.
 		if (controller.isGrounded)
@@ -254,7 +254,7 @@ public class CamoController : MonoBehaviour
 		else
 			movement.hangTime += Time.deltaTime;
 		if (movement.isMoving)
-			movement.inAirVelocity += new Vector3(Mathf.Sign(v),0,0) * Time.deltaTime * movement.inAirControlAcceleration;
+			movement.inAirVelocity += new Vector3(Mathf.Sign(inputX),0,0) * Time.deltaTime * movement.inAirControlAcceleration;
 
 	}
 
@@ -292,9 +292,9 @@ public class CamoController : MonoBehaviour
 	void ApplyGravity ()
 	{
 		// Apply gravity
-		bool gravBool = true;
+		bool hasControl = true;
 		if(!canControl)
-			gravBool = false;
+			hasControl = false;
 		if (jump.jumping && !jump.reachedApex && movement.verticalSpeed <= 0) {
 			jump.reachedApex = true;
 			SendMessage("DidJumpReachApex", SendMessageOptions.DontRequireReceiver);
@@ -308,21 +308,21 @@ public class CamoController : MonoBehaviour
 			(jump.jumping && !jump.doubleJumping && Input.GetButtonDown ("B")) ||
 			(!controller.isGrounded && !jump.jumping && !jump.doubleJumping && !(movement.verticalSpeed < -12.0f) && Input.GetButtonDown ("A")) ||
 			(!controller.isGrounded && !jump.jumping && !jump.doubleJumping && !(movement.verticalSpeed < -12.0f) && Input.GetButtonDown ("B")))) {
-			canAlwaysDoubleJump = true;
+			doubleJumpRequested = true;
 		}
 
 		if (Input.touchCount > 0) {
-			foreach (Touch touchPos in Input.touches) { 
-				if (touchPos.position.x >= Screen.width / 2 && (!camoapple.activeSelf || touchPos.position.y < Screen.height / 2)) {
+			foreach (Touch touch in Input.touches) { 
+				if (touch.position.x >= Screen.width / 2 && (!camoapple.activeSelf || touch.position.y < Screen.height / 2)) {
 
 						// Only new touches on the right half count, as the buttons need a press. The
 						// camo form fires missiles from the upper half, so it jumps from the lower
 						// right quarter only, as in Update.
-						if((jump.jumping && touchPos.phase == TouchPhase.Began && !jump.doubleJumping)
-					  	|| (!controller.isGrounded && touchPos.phase == TouchPhase.Began && !jump.jumping && !jump.doubleJumping && !(movement.verticalSpeed < -12.0f)))
+						if((jump.jumping && touch.phase == TouchPhase.Began && !jump.doubleJumping)
+					  	|| (!controller.isGrounded && touch.phase == TouchPhase.Began && !jump.jumping && !jump.doubleJumping && !(movement.verticalSpeed < -12.0f)))
 						
 						{
-						canAlwaysDoubleJump = true;
+						doubleJumpRequested = true;
 						}
 				}
 			}
@@ -330,10 +330,10 @@ public class CamoController : MonoBehaviour
 
 		// The one-frame latch becomes canDoubleJump, only while the player has control. That flag
 		// stays set until the jump happens or landing clears it.
-		if (canAlwaysDoubleJump) {
+		if (doubleJumpRequested) {
 			Debug.Log ("Can Double Jump");
-			jump.canDoubleJump = gravBool;
-			canAlwaysDoubleJump = false;
+			jump.canDoubleJump = hasControl;
+			doubleJumpRequested = false;
 		}
 		// Ceiling contact from the last Move delays the double jump.
 		if (jump.canDoubleJump && !IsTouchingCeiling()) {
@@ -414,22 +414,22 @@ public class CamoController : MonoBehaviour
 			if (camoapple.activeSelf) {
 				// The camo form jumps only from the lower-right quarter of the screen. The red
 				// form jumps from the whole right half.
-				foreach (Touch touchPos in Input.touches)
-					if (touchPos.position.x > Screen.width / 2)
-						if (touchPos.position.y < Screen.height / 2){
+				foreach (Touch touch in Input.touches)
+					if (touch.position.x > Screen.width / 2)
+						if (touch.position.y < Screen.height / 2){
 						for (int i = 0; i < Input.touchCount; i++) {
 							if (!jump.jumping) {
-								if (touchPos.phase == TouchPhase.Began && canControl)	
+								if (touch.phase == TouchPhase.Began && canControl)	
 									jump.lastButtonTime = Time.time;
 							}
 						}
 					}
 			} else if (redapple.activeSelf) {
-				foreach (Touch touchPos in Input.touches) {
-					if (touchPos.position.x > Screen.width / 2) {
+				foreach (Touch touch in Input.touches) {
+					if (touch.position.x > Screen.width / 2) {
 						for (int i = 0; i < Input.touchCount; i++) {
 							if (!jump.jumping) {
-								if (touchPos.phase == TouchPhase.Began && canControl)
+								if (touch.phase == TouchPhase.Began && canControl)
 									jump.lastButtonTime = Time.time;
 							}
 						}
@@ -486,7 +486,7 @@ public class CamoController : MonoBehaviour
 				jump.jumping = false;
 				jump.doubleJumping = false;
 				jump.canDoubleJump = false;
-				canAlwaysDoubleJump = false;
+				doubleJumpRequested = false;
 				SendMessage ("DidLand", SendMessageOptions.DontRequireReceiver);
 
 				var landingVelocity = movement.direction * movement.speed + movement.inAirVelocity;

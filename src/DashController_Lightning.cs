@@ -22,7 +22,7 @@ public class DashController_Lightning : MonoBehaviour
     public bool canPlayDeath = true;
     //Private
     private bool canChangeStatus = true;
-    private bool canAlwaysDoubleJump = false;
+    private bool doubleJumpRequested = false;
 
     //Movement
     public PlatformerControllerMovement movement;
@@ -162,11 +162,10 @@ public class DashController_Lightning : MonoBehaviour
 
     public virtual void FixedUpdate()
     {
-        int zero = 0;
         var newPos = transform.position;
         // Locks the character to the z = 0 plane so physics contacts cannot push it off the
         // side-scrolling track.
-        newPos.z = zero;
+        newPos.z = 0;
         transform.position = newPos;
     }
 
@@ -189,8 +188,8 @@ public class DashController_Lightning : MonoBehaviour
     }
     public virtual void ApplyGravity()
     {
-        bool jumpButton = true;
-        if (!canControl) { jumpButton = false; }
+        bool hasControl = true;
+        if (!canControl) { hasControl = false; }
         // When we reach the apex of the jump we send out a message
         if (jump.jumping && !jump.reachedApex && (movement.verticalSpeed <= 0.0f))
         {
@@ -201,7 +200,7 @@ public class DashController_Lightning : MonoBehaviour
         if ((jump.jumping && !jump.doubleJumping && (Input.GetButtonDown("A") || Input.GetButtonDown("B"))) ||
             (!controller.isGrounded && !jump.jumping && !jump.doubleJumping && (movement.verticalSpeed < -12) && (Input.GetButtonDown("A") || Input.GetButtonDown("B"))))
         {
-            canAlwaysDoubleJump = true;
+            doubleJumpRequested = true;
         }
         //Mobile Double Jump
         if (Input.touchCount > 0)
@@ -215,17 +214,17 @@ public class DashController_Lightning : MonoBehaviour
                     if ((jump.jumping && touch.phase == TouchPhase.Began && !(jump.doubleJumping)) ||
                         (!controller.isGrounded && touch.phase == TouchPhase.Began && !jump.jumping && !jump.doubleJumping && (movement.verticalSpeed < -12)))
                     {
-                        canAlwaysDoubleJump = true;
+                        doubleJumpRequested = true;
                     }
                 }
             }
         }
-        // canAlwaysDoubleJump only bridges the input checks above to jump.canDoubleJump, while the
+        // doubleJumpRequested only bridges the input checks above to jump.canDoubleJump, while the
         // player has control. It is cleared here, so each press triggers at most one double jump.
-        if (canAlwaysDoubleJump)
+        if (doubleJumpRequested)
         {
-            jump.canDoubleJump = jumpButton;
-            canAlwaysDoubleJump = false;
+            jump.canDoubleJump = hasControl;
+            doubleJumpRequested = false;
         }
         // A double jump is not started while the last Move reported hitting something above. In
         // that case canDoubleJump stays set and is tried again next frame.
@@ -375,7 +374,7 @@ public class DashController_Lightning : MonoBehaviour
                 jump.jumping = false;
                 jump.doubleJumping = false;
                 jump.canDoubleJump = false;
-                canAlwaysDoubleJump = false;
+                doubleJumpRequested = false;
 
                 SendMessage("DidLand", SendMessageOptions.DontRequireReceiver);
 
@@ -414,9 +413,9 @@ public class DashController_Lightning : MonoBehaviour
     {
         if (hit.gameObject == powerup)
         {
-            YellowCameraScrolling extraDistance = (YellowCameraScrolling)
+            YellowCameraScrolling cameraScrolling = (YellowCameraScrolling)
                 Camera.main.GetComponent(typeof(YellowCameraScrolling));
-            extraDistance.distance = 40;
+            cameraScrolling.distance = 40;
 
             GetComponent<AudioSource>().PlayOneShot(speedBoost);
             redapple.SetActive(false);

@@ -173,7 +173,7 @@ public class PinkController : MonoBehaviour
 
 	public GUITexture right;
 
-	private bool canAlwaysDoubleJump;
+	private bool doubleJumpRequested;
 
 	private CharacterController controller;
 
@@ -419,7 +419,7 @@ public class PinkController : MonoBehaviour
 		// falling faster than 12 without having jumped, such as after walking off a ledge.
 		if (jump.jumping && !jump.doubleJumping && Input.GetButtonDown("A") || jump.jumping && !jump.doubleJumping && Input.GetButtonDown("B") || !controller.isGrounded && !jump.jumping && !jump.doubleJumping && movement.verticalSpeed < -12f && Input.GetButtonDown("A") || !controller.isGrounded && !jump.jumping && !jump.doubleJumping && movement.verticalSpeed < -12f && Input.GetButtonDown("B"))
 		{
-			canAlwaysDoubleJump = true;
+			doubleJumpRequested = true;
 		}
 		if (Input.touchCount > 0)
 		{
@@ -428,16 +428,16 @@ public class PinkController : MonoBehaviour
 				// Touches on the right half of the screen act as the jump button.
 				if (!(touch.position.x < Screen.width / 2) && (jump.jumping && touch.phase == TouchPhase.Began && !jump.doubleJumping || !controller.isGrounded && touch.phase == TouchPhase.Began && !jump.jumping && !jump.doubleJumping && movement.verticalSpeed < -12f))
 				{
-					canAlwaysDoubleJump = true;
+					doubleJumpRequested = true;
 				}
 			}
 		}
 		// The request becomes a double jump only while the player has control.
-		if (canAlwaysDoubleJump)
+		if (doubleJumpRequested)
 		{
 			Debug.Log("Can Double Jump");
 			jump.canDoubleJump = canControl;
-			canAlwaysDoubleJump = false;
+			doubleJumpRequested = false;
 		}
 		// While the last move hit a ceiling, the request stays pending.
 		if (jump.canDoubleJump && !IsTouchingCeiling())
@@ -591,7 +591,7 @@ public class PinkController : MonoBehaviour
 				jump.jumping = false;
 				jump.doubleJumping = false;
 				jump.canDoubleJump = false;
-				canAlwaysDoubleJump = false;
+				doubleJumpRequested = false;
 				SendMessage("DidLand", SendMessageOptions.DontRequireReceiver);
 				// inAirVelocity was just zeroed, so this keeps the walking heading when speed
 				// exceeds 0.1.

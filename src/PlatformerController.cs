@@ -7,7 +7,7 @@ public class PlatformerController : MonoBehaviour
 {
 
     public Transform spawnPoint;
-    bool canAlwaysDoubleJump;
+    bool doubleJumpRequested;
 
 
     public bool canControl = true;
@@ -142,10 +142,10 @@ public class PlatformerController : MonoBehaviour
 	public virtual void UpdateSmoothedMovementDirection()
 	{
 
-		float hl = Input.GetAxisRaw("Horizontal");
+		float inputX = Input.GetAxisRaw("Horizontal");
         if (!canControl)
-            hl = 0;
-        movement.isMoving = Mathf.Abs(hl) > 0.1f || Mathf.Abs(hl) < -0.1f;
+            inputX = 0;
+        movement.isMoving = Mathf.Abs(inputX) > 0.1f || Mathf.Abs(inputX) < -0.1f;
         
         // With no touches, both arrows are dimmed to 0.2 alpha. A pressed arrow is drawn at full
         // alpha.
@@ -161,15 +161,15 @@ public class PlatformerController : MonoBehaviour
 					if (touch.phase != TouchPhase.Ended && touch.phase != TouchPhase.Canceled && canControl) {
 
 						if (left.HitTest (touch.position)) {
-							hl = -1;
+							inputX = -1;
 							SetAlpha(left, 1);
 						} else {
 							SetAlpha(left, 0.2f);
 						}
 
-						// Right is tested after left, so a touch on both arrows ends with hl = 1.
+						// Right is tested after left, so a touch on both arrows ends with inputX = 1.
 						if (right.HitTest (touch.position)) {
-							hl = 1;
+							inputX = 1;
 							SetAlpha(right, 1);
 						} else {
 							SetAlpha(right, 0.2f);
@@ -186,9 +186,9 @@ public class PlatformerController : MonoBehaviour
 		}
 
         #region left arrow input first person left
-        if (hl < -0.1f)
+        if (inputX < -0.1f)
         {
-            movement.direction = new Vector3(hl, 0, 0);
+            movement.direction = new Vector3(inputX, 0, 0);
             // Turn the model to face -x for left and +x for right.
             transform.eulerAngles = new Vector3(0, 270, 0);
             movement.isMoving = true;
@@ -198,9 +198,9 @@ public class PlatformerController : MonoBehaviour
         #endregion
 
         #region Right arrow input first person left
-        if (hl > 0.1f)
+        if (inputX > 0.1f)
         {
-            movement.direction = new Vector3(hl, 0, 0);
+            movement.direction = new Vector3(inputX, 0, 0);
             transform.eulerAngles = new Vector3(0, 90, 0);
             movement.isMoving = true;
             cameraAttributes.maxLookAhead = new Vector2(-10, 0);
@@ -210,9 +210,9 @@ public class PlatformerController : MonoBehaviour
         // Speed closes a fraction of the gap to the target each frame. With speedSmoothing 5 and a
         // 0.02 s frame, 10% of the remaining difference is covered.
         float smooth = movement.speedSmoothing * Time.deltaTime;
-        float targetSpeed = Mathf.Min(Mathf.Abs(hl), 1.0f);
+        float targetSpeed = Mathf.Min(Mathf.Abs(inputX), 1.0f);
         targetSpeed *= movement.walkSpeed;
-        float targetSpeedYellow = Mathf.Min(Mathf.Abs(hl), 1.0f);
+        float targetSpeedYellow = Mathf.Min(Mathf.Abs(inputX), 1.0f);
         targetSpeedYellow *= movement.yellowSpeed;
         // The red form eases toward walkSpeed and the yellow form toward yellowSpeed.
         if (redapple.activeSelf)               
@@ -231,15 +231,14 @@ public class PlatformerController : MonoBehaviour
             movement.hangTime += Time.deltaTime;
 
         if (movement.isMoving)
-            movement.inAirVelocity += new Vector3(Mathf.Sign(hl), 0, 0) * Time.deltaTime * movement.inAirControlAcceleration;
+            movement.inAirVelocity += new Vector3(Mathf.Sign(inputX), 0, 0) * Time.deltaTime * movement.inAirControlAcceleration;
     }
 
     public virtual void FixedUpdate()
     {
         // Keep the character on the z = 0 plane so movement stays two-dimensional.
-        int setZAxis = 0;
         Vector3 pos = transform.position;
-        pos.z = setZAxis;
+        pos.z = 0;
         transform.position = pos;
     }
 
@@ -277,7 +276,7 @@ public class PlatformerController : MonoBehaviour
 			||(jump.jumping && !jump.doubleJumping && Input.GetButtonDown ("B"))
 			|| ((!controller.isGrounded && !jump.jumping && !jump.doubleJumping && (movement.verticalSpeed < -12f) && Input.GetButtonDown ("A"))
 			|| (!controller.isGrounded && !jump.jumping && !jump.doubleJumping && (movement.verticalSpeed < -12f) && Input.GetButtonDown ("B"))))
-			canAlwaysDoubleJump = true;
+			doubleJumpRequested = true;
 
 		if (Input.touchCount > 0) 
 		{
@@ -289,19 +288,19 @@ public class PlatformerController : MonoBehaviour
 				{
 					if( jump.jumping && touch.phase == TouchPhase.Began && !jump.doubleJumping ||
 						(!controller.isGrounded && touch.phase == TouchPhase.Began && !jump.jumping && !jump.doubleJumping && (movement.verticalSpeed < -12f)))
-						canAlwaysDoubleJump = true;
+						doubleJumpRequested = true;
 				}
 			}
 		}
 
 
-        // canAlwaysDoubleJump is a one-frame request. It is consumed here and turned into
+        // doubleJumpRequested is a one-frame request. It is consumed here and turned into
         // jump.canDoubleJump while the player has control.
-        if (canAlwaysDoubleJump)
+        if (doubleJumpRequested)
         {
 			Debug.Log ("Can Double Jump");
             jump.canDoubleJump = canControl;
-			canAlwaysDoubleJump = false;
+			doubleJumpRequested = false;
         }
 
         #endregion
@@ -464,7 +463,7 @@ public class PlatformerController : MonoBehaviour
                 jump.jumping = false;
                 jump.doubleJumping = false;
                 jump.canDoubleJump = false;
-				canAlwaysDoubleJump = false;
+				doubleJumpRequested = false;
                 SendMessage("DidLand", SendMessageOptions.DontRequireReceiver);
 
 

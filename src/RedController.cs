@@ -10,7 +10,7 @@ using System.Collections;
 public class RedController : MonoBehaviour
 {
     public Transform spawnPoint;
-    bool canAlwaysDoubleJump;
+    bool doubleJumpRequested;
 
     public bool canControl = true;
 
@@ -104,10 +104,10 @@ public class RedController : MonoBehaviour
 
     public virtual void UpdateSmoothedMovementDirection()
     {
-        float hl = Input.GetAxisRaw("Horizontal");
+        float inputX = Input.GetAxisRaw("Horizontal");
         if (!canControl)
-            hl = 0;
-        movement.isMoving = Mathf.Abs(hl) > 0.1f;
+            inputX = 0;
+        movement.isMoving = Mathf.Abs(inputX) > 0.1f;
 
         if (Input.touchCount == 0)
         {
@@ -120,14 +120,14 @@ public class RedController : MonoBehaviour
             {
                 if (left.HitTest(touch.position))
                 {
-                    hl = -1;
+                    inputX = -1;
                     SetAlpha(left, 1);
                 }
                 else
                     SetAlpha(left, 0.2f);
                 if (right.HitTest(touch.position))
                 {
-                    hl = 1;
+                    inputX = 1;
                     SetAlpha(right, 1);
                 }
                 else
@@ -135,28 +135,28 @@ public class RedController : MonoBehaviour
             }
         }
 
-        if (hl < -0.1f)
+        if (inputX < -0.1f)
         {
-            movement.direction = new Vector3(hl, 0, 0);
+            movement.direction = new Vector3(inputX, 0, 0);
             transform.eulerAngles = new Vector3(0, 270, 0);
             movement.isMoving = true;
             cameraAttributes.maxLookAhead = new Vector2(0, 0);
         }
-        if (hl > 0.1f)
+        if (inputX > 0.1f)
         {
-            movement.direction = new Vector3(hl, 0, 0);
+            movement.direction = new Vector3(inputX, 0, 0);
             transform.eulerAngles = new Vector3(0, 90, 0);
             movement.isMoving = true;
             cameraAttributes.maxLookAhead = new Vector2(-10, 0);
         }
 
         float smooth = movement.speedSmoothing * Time.deltaTime;
-        float targetSpeed = Mathf.Min(Mathf.Abs(hl), 1.0f) * movement.walkSpeed;
+        float targetSpeed = Mathf.Min(Mathf.Abs(inputX), 1.0f) * movement.walkSpeed;
         movement.speed = Mathf.Lerp(movement.speed, targetSpeed, smooth);
         movement.hangTime += Time.deltaTime;
 
         if (movement.isMoving)
-            movement.inAirVelocity += new Vector3(Mathf.Sign(hl), 0, 0) * Time.deltaTime * movement.inAirControlAcceleration;
+            movement.inAirVelocity += new Vector3(Mathf.Sign(inputX), 0, 0) * Time.deltaTime * movement.inAirControlAcceleration;
     }
 
     public virtual void FixedUpdate()
@@ -190,17 +190,17 @@ public class RedController : MonoBehaviour
         // faster than 12 units per second.
         bool canDouble = !jump.doubleJumping && (jump.jumping || !controller.isGrounded && movement.verticalSpeed < -12f);
         if (canDouble && (Input.GetButtonDown("A") || Input.GetButtonDown("B")))
-            canAlwaysDoubleJump = true;
+            doubleJumpRequested = true;
         foreach (Touch touch in Input.touches)
         {
             if (touch.position.x >= Screen.width / 2 && canDouble && touch.phase == TouchPhase.Began)
-                canAlwaysDoubleJump = true;
+                doubleJumpRequested = true;
         }
         // The request becomes a double jump only while the player has control.
-        if (canAlwaysDoubleJump)
+        if (doubleJumpRequested)
         {
             jump.canDoubleJump = canControl;
-            canAlwaysDoubleJump = false;
+            doubleJumpRequested = false;
         }
 
         if (jump.canDoubleJump && !IsTouchingCeiling())
@@ -273,7 +273,7 @@ public class RedController : MonoBehaviour
                 jump.jumping = false;
                 jump.doubleJumping = false;
                 jump.canDoubleJump = false;
-                canAlwaysDoubleJump = false;
+                doubleJumpRequested = false;
                 SendMessage("DidLand", SendMessageOptions.DontRequireReceiver);
                 Vector3 airVelocity = movement.direction * movement.speed + movement.inAirVelocity;
                 if (airVelocity.sqrMagnitude > 0.01f)

@@ -22,7 +22,7 @@ public class StoneController : MonoBehaviour
 	public GameObject levelBounds;
 	public AudioClip appleFalling;
 
-	bool canAlwaysDoubleJump = false;
+	bool doubleJumpRequested = false;
 
 	public KnightControllerMovement movement;
 	public KnightControllerJumping jump;
@@ -73,11 +73,11 @@ public class StoneController : MonoBehaviour
 
 		// FindWithTag skips inactive objects, so both forms must be active when the scene loads.
 		// The red form is shown here and the stone form hidden.
-		stoneapple = GameObject.FindWithTag("Player2") as GameObject;
-		redapple = GameObject.FindWithTag("Player") as GameObject;
+		stoneapple = GameObject.FindWithTag("Player2");
+		redapple = GameObject.FindWithTag("Player");
 		stoneapple.SetActive(false);
 		redapple.SetActive(true);
-		powerup = GameObject.FindWithTag("Powerup") as GameObject;
+		powerup = GameObject.FindWithTag("Powerup");
 	}
 	
 	public virtual void Start ()
@@ -222,11 +222,11 @@ public class StoneController : MonoBehaviour
 	
 		// Lerp clamps t to 0..1. With speedSmoothing 10 and deltaTime 0.02, t is 0.2, so speed
 		// closes 20% of the gap each frame.
-		float localSpeed = movement.speedSmoothing * Time.deltaTime;
+		float smoothFactor = movement.speedSmoothing * Time.deltaTime;
 		float normalizedSpeed = Mathf.Min(Mathf.Abs (h), 1.0f);
 
 		normalizedSpeed *= movement.walkSpeed;
-		movement.speed = Mathf.Lerp( movement.speed, normalizedSpeed, localSpeed );
+		movement.speed = Mathf.Lerp( movement.speed, normalizedSpeed, smoothFactor );
 
 		// Hang time adds up the time in the air and is reset on the ground.
 		if (controller.isGrounded)
@@ -292,7 +292,7 @@ public class StoneController : MonoBehaviour
 		if ((jump.jumping && !jump.doubleJumping && Input.GetButtonDown ("A" )) || (jump.jumping && !jump.doubleJumping && Input.GetButtonDown ("B" )) ||
 		    (!controller.isGrounded && !jump.jumping && !jump.doubleJumping && !(movement.verticalSpeed < -12) && Input.GetButtonDown ("A" )) ||
 		    (!controller.isGrounded && !jump.jumping && !jump.doubleJumping && !(movement.verticalSpeed < -12) && Input.GetButtonDown ("B"))) {
-			canAlwaysDoubleJump = true;
+			doubleJumpRequested = true;
 		}
 
 		// Touches on the right half of the screen act as the jump button.
@@ -300,7 +300,7 @@ public class StoneController : MonoBehaviour
 			for(int i = 0; i < Input.touchCount; i++) {
 				if(Input.touches[i].position.x >= Screen.width / 2) {
 					if((jump.jumping && Input.touches[i].phase == TouchPhase.Began && !jump.doubleJumping) || (!controller.isGrounded && Input.touches[i].phase == TouchPhase.Began && !jump.jumping && !jump.doubleJumping && !(movement.verticalSpeed < -12))) {
-						canAlwaysDoubleJump = true;
+						doubleJumpRequested = true;
 					}
 					// Stone form: holding a touch during a double jump arms the smash, and a new
 					// tap fires it.
@@ -319,10 +319,10 @@ public class StoneController : MonoBehaviour
 		}
 
 		// The request becomes a double jump only while the player has control.
-		if (canAlwaysDoubleJump) {
+		if (doubleJumpRequested) {
 			Debug.Log("Can Double Jump");
 			jump.canDoubleJump = canControl;
-			canAlwaysDoubleJump = false;
+			doubleJumpRequested = false;
 		}
 
 		// Ceiling contact comes from the previous Move's collision flags.
@@ -492,7 +492,7 @@ public class StoneController : MonoBehaviour
 				jump.canDoubleJump = false;
 				jump.airSmashing = false;
 				jump.canAirSmash = false;
-				canAlwaysDoubleJump = false;
+				doubleJumpRequested = false;
 				SendMessage ("DidLand", SendMessageOptions.DontRequireReceiver);
 				
 				// Recalculate the speed direction and magnitude at landing.

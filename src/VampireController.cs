@@ -97,7 +97,7 @@ public class VampireController : MonoBehaviour
     public GameObject levelBounds;
     public GUITexture left;
     public GUITexture right;
-    bool canAlwaysDoubleJump = false;
+    bool doubleJumpRequested = false;
     public VampireControllerMovement movement;
     public VampireControllerJumping jump;
     private CharacterController controller;
@@ -194,16 +194,16 @@ public class VampireController : MonoBehaviour
 
     public virtual void UpdateSmoothedMovementDirection()
     {
-        float v = Input.GetAxisRaw("Horizontal");
+        float h = Input.GetAxisRaw("Horizontal");
 
         if (!canControl)
         {
-            v = 0;
+            h = 0;
         }
 
         // The second test can never be true because Abs is never negative; only the first decides
         // isMoving.
-        movement.isMoving = Mathf.Abs(v) > 0.1f || Mathf.Abs(v) < -0.1f;
+        movement.isMoving = Mathf.Abs(h) > 0.1f || Mathf.Abs(h) < -0.1f;
 
         //Android
         if (Input.touchCount == 0)
@@ -230,7 +230,7 @@ public class VampireController : MonoBehaviour
 
                         if (left.HitTest(touch.position))
                         {
-                            v = -1;
+                            h = -1;
                             Color leftColor = left.color;
                             leftColor.a = 1;
                             left.color = leftColor;
@@ -244,7 +244,7 @@ public class VampireController : MonoBehaviour
 
                         if (right.HitTest(touch.position))
                         {
-                            v = 1;
+                            h = 1;
                             Color rightColor = right.color;
                             rightColor.a = 1;
                             right.color = rightColor;
@@ -258,7 +258,7 @@ public class VampireController : MonoBehaviour
                     }
 
                     // Lifting any finger clears isMoving, but the facing block below can set it
-                    // again from v in the same call.
+                    // again from h in the same call.
                     if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
                     {
                         movement.isMoving = false;
@@ -268,17 +268,17 @@ public class VampireController : MonoBehaviour
         }
 
         //Check which way character is facing
-        if (v < -0.1f)
+        if (h < -0.1f)
         {
-            movement.direction = new Vector3(v, 0, 0);
+            movement.direction = new Vector3(h, 0, 0);
             transform.eulerAngles = new Vector3(0, 270, 0);
             movement.isMoving = true;
             // Look-ahead is zero facing left and (-10, 0) facing right.
             cameraAttributes.maxLookAhead = new Vector2(0, 0);
         }
-        else if (v > 0.1f)
+        else if (h > 0.1f)
         {
-            movement.direction = new Vector3(v, 0, 0);
+            movement.direction = new Vector3(h, 0, 0);
             transform.eulerAngles = new Vector3(0, 90, 0);
             movement.isMoving = true;
             cameraAttributes.maxLookAhead = new Vector2(-10, 0);
@@ -286,33 +286,31 @@ public class VampireController : MonoBehaviour
 
         // Smoothing factor for the Lerp; for example speedSmoothing 10 at 60 fps gives about 0.17,
         // so speed closes roughly a sixth of the gap each frame.
-        float directionLength = Time.deltaTime * movement.speedSmoothing;
+        float smoothFactor = Time.deltaTime * movement.speedSmoothing;
 
         // Normalize the direction, and store the speed
         // The user has some degree of control over the speed
-        float speed = Mathf.Min(Mathf.Abs(v), 1.0f);
+        float speed = Mathf.Min(Mathf.Abs(h), 1.0f);
         speed *= movement.walkSpeed;
 
         // Smooth the speed based on the current target direction
-        movement.speed = Mathf.Lerp(movement.speed, speed, directionLength);
+        movement.speed = Mathf.Lerp(movement.speed, speed, smoothFactor);
 
         // hangTime adds up the time in the air and is reset on the ground.
         if (controller.isGrounded) movement.hangTime = 0;
         else movement.hangTime += Time.deltaTime;
 
-        // Mathf.Sign returns 1 for zero, so while isMoving is set with v at 0 the push goes to +x;
+        // Mathf.Sign returns 1 for zero, so while isMoving is set with h at 0 the push goes to +x;
         // inAirVelocity is cleared only on landing.
-        if(movement.isMoving) movement.inAirVelocity += new Vector3(Mathf.Sign(v), 0, 0) * Time.deltaTime * movement.inAirControlAcceleration;
+        if(movement.isMoving) movement.inAirVelocity += new Vector3(Mathf.Sign(h), 0, 0) * Time.deltaTime * movement.inAirControlAcceleration;
     }
 
     public virtual void FixedUpdate()
     {
         // Pins the character to z = 0 every physics step to keep movement on the 2D plane.
-        int z = 0;
-
-        Vector3 p = transform.position;
-        p.z = z;
-        transform.position = p;
+        Vector3 position = transform.position;
+        position.z = 0;
+        transform.position = position;
     }
 
     //Normal Jump for both
@@ -341,11 +339,11 @@ public class VampireController : MonoBehaviour
     public virtual void ApplyGravity()
     {
         // A double jump is only granted while the player has control.
-        bool jumpButton = true;
+        bool hasControl = true;
 
         if (!canControl)
         {
-            jumpButton = false;
+            hasControl = false;
         }
 
         // When we reach the apex of the jump we send out a message
@@ -358,7 +356,7 @@ public class VampireController : MonoBehaviour
         // Double jump is allowed once while jumping, or when falling faster than 12 units per
         // second without having jumped, as when walking off a ledge.
         if ((jump.jumping && !jump.doubleJumping && Input.GetButtonDown("A")) || (jump.jumping && !jump.doubleJumping && Input.GetButtonDown("B")) || (!controller.isGrounded && !jump.jumping && !jump.doubleJumping && movement.verticalSpeed < -12 && Input.GetButtonDown("A")) || (!controller.isGrounded && !jump.jumping && !jump.doubleJumping && movement.verticalSpeed < -12 && Input.GetButtonDown("B")))
-            canAlwaysDoubleJump = true;
+            doubleJumpRequested = true;
 
         //Mobile Device
         if (Input.touchCount > 0)
@@ -369,7 +367,7 @@ public class VampireController : MonoBehaviour
                 if (touch.position.x >= Screen.width / 2)
                 {
                     if ((jump.jumping && touch.phase == TouchPhase.Began && !jump.doubleJumping) || (!controller.isGrounded && touch.phase == TouchPhase.Began && !jump.jumping && !jump.doubleJumping && movement.verticalSpeed < -12))
-                        canAlwaysDoubleJump = true;
+                        doubleJumpRequested = true;
                     // Gliding is only possible while the vampire form is active.
                     if(vampireapple.activeSelf == true)
                     {
@@ -393,12 +391,12 @@ public class VampireController : MonoBehaviour
         }
 
         //PC
-        if (canAlwaysDoubleJump)
+        if (doubleJumpRequested)
         {
             // The flag is consumed here so one press grants exactly one double jump.
             print("Can Double Jump");
-            jump.canDoubleJump = jumpButton;
-            canAlwaysDoubleJump = false;
+            jump.canDoubleJump = hasControl;
+            doubleJumpRequested = false;
         }
 
         //Both Double Jump
@@ -598,14 +596,14 @@ public class VampireController : MonoBehaviour
                 jump.canDoubleJump = false;
                 jump.flying = false;
                 jump.canFly = false;
-                canAlwaysDoubleJump = false;
+                doubleJumpRequested = false;
                 SendMessage("DidLand", SendMessageOptions.DontRequireReceiver);
 
-                Vector3 v = (movement.direction * movement.speed) + movement.inAirVelocity;
+                Vector3 currentVelocity = (movement.direction * movement.speed) + movement.inAirVelocity;
 
                 // Keeps the old direction when the combined velocity is close to zero, since
                 // normalizing a near-zero vector gives no usable direction.
-                if (v.sqrMagnitude > 0.01f) movement.direction = v.normalized;
+                if (currentVelocity.sqrMagnitude > 0.01f) movement.direction = currentVelocity.normalized;
             }
         }
     }
