@@ -56,7 +56,7 @@ public class AcornCollect : MonoBehaviour
     //Cameras
     public Transform introCameraStartPoint;
     public Transform introCameraEndPoint;
-    private Camera camera1;
+    private Camera mainCamera;
     public Camera cameraIntro;
 
     //Objects
@@ -79,7 +79,7 @@ public class AcornCollect : MonoBehaviour
     public virtual void Awake()
     {
         // Caches the camera being used.
-        camera1 = Camera.main;
+        mainCamera = Camera.main;
         
         // Sets the UI to be disabled in the beginning of the game.
         NGUITools.SetActive(wizardUI, false);
@@ -126,7 +126,7 @@ public class AcornCollect : MonoBehaviour
         #region Intro Camera Function
 
         // Disables the main camera.
-        camera1.enabled = false;
+        mainCamera.enabled = false;
 
         // Enables the intro camera.
         cameraIntro.enabled = true;
@@ -147,7 +147,7 @@ public class AcornCollect : MonoBehaviour
         yield return new WaitForSeconds(6);
 
         // Enables the main camera.
-        camera1.enabled = true;
+        mainCamera.enabled = true;
 
         // Disables the intro camera.
         cameraIntro.enabled = false;

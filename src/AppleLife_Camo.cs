@@ -14,7 +14,7 @@ public class AppleLife_Camo : MonoBehaviour
 	public GameObject[] healthHeart;
 	public GameObject[] healthParent;
 	private GameObject apple;
-	private GameObject apple2;
+	private GameObject camoApple;
 
 	//Booleans
 	public bool red = true;  
@@ -192,14 +192,14 @@ public class AppleLife_Camo : MonoBehaviour
 				Time.timeScale = 0.0001f;
 				
 				// Grabs Camo.
-				apple2 = GameObject.FindWithTag("Player2");
+				camoApple = GameObject.FindWithTag("Player2");
 				
 				// Plays animation of Camo dieing.
-				apple2.GetComponent<Animation>().wrapMode = WrapMode.ClampForever;
+				camoApple.GetComponent<Animation>().wrapMode = WrapMode.ClampForever;
 				// Here wrapMode is set on the whole Animation, not on the AppleDie state as on the
 				// red path.
-				apple2.GetComponent<Animation>().Play("AppleDie");
-				apple2.GetComponent<Animation>()["AppleDie"].speed = 1/Time.timeScale;
+				camoApple.GetComponent<Animation>().Play("AppleDie");
+				camoApple.GetComponent<Animation>()["AppleDie"].speed = 1/Time.timeScale;
 				
 				if(this.enabled == true)
 				{

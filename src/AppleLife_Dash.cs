@@ -12,7 +12,7 @@ public class AppleLife_Dash : MonoBehaviour
     public GameObject[] healthHeart;		
     public GameObject[] healthParent;
 	private GameObject apple;
-    private GameObject apple2;
+    private GameObject yellowApple;
     public bool red = true;
     public bool yellow = false;
     public AudioClip appleDeath;
@@ -124,10 +124,10 @@ public class AppleLife_Dash : MonoBehaviour
                 Time.timeScale = 0.0001f;
                 // Player2 is looked up only when needed, so the object tagged Player2 must exist
                 // at this point.
-                apple2 = GameObject.FindWithTag("Player2");
-                apple2.GetComponent<Animation>()["AppleDie"].wrapMode = WrapMode.ClampForever;
-                apple2.GetComponent<Animation>().Play("AppleDie");
-                apple2.GetComponent<Animation>()["AppleDie"].speed = 1.0f / Time.timeScale;
+                yellowApple = GameObject.FindWithTag("Player2");
+                yellowApple.GetComponent<Animation>()["AppleDie"].wrapMode = WrapMode.ClampForever;
+                yellowApple.GetComponent<Animation>().Play("AppleDie");
+                yellowApple.GetComponent<Animation>()["AppleDie"].speed = 1.0f / Time.timeScale;
                 if(this.enabled == true)
                 {
                     yield return new WaitForSeconds(1f * Time.timeScale);

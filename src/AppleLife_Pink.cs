@@ -12,7 +12,7 @@ public class AppleLife_Pink : MonoBehaviour
     public GameObject[] healthHeart;		
     public GameObject[] healthParent;		
     private GameObject apple;
-    private GameObject apple2;
+    private GameObject pinkApple;
     public bool red = true;
     public bool pink = false;
     public AudioClip appleDeath;
@@ -118,12 +118,12 @@ public class AppleLife_Pink : MonoBehaviour
                 Time.timeScale = 0.0001f;
                 // Disabling the pair animation stops it from overriding the death clip.
                 redPinkAnimation.enabled = false;
-                apple2 = GameObject.FindWithTag("Player2");
+                pinkApple = GameObject.FindWithTag("Player2");
                 // This wrap mode is set on the whole Animation, not on one clip, so it affects
                 // every clip on Player2.
-                apple2.GetComponent<Animation>().wrapMode = WrapMode.ClampForever;
-                apple2.GetComponent<Animation>().Play("AppleDie");
-                apple2.GetComponent<Animation>()["AppleDie"].speed = 1.0f / Time.timeScale;
+                pinkApple.GetComponent<Animation>().wrapMode = WrapMode.ClampForever;
+                pinkApple.GetComponent<Animation>().Play("AppleDie");
+                pinkApple.GetComponent<Animation>()["AppleDie"].speed = 1.0f / Time.timeScale;
                 if(this.enabled == true)
                 {
                     gameMusic.SetActive(false);

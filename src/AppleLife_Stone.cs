@@ -12,7 +12,7 @@ public class AppleLife_Stone : MonoBehaviour
     public GameObject[] healthHeart;		
     public GameObject[] healthParent;		
 	private GameObject apple;
-    private GameObject apple2;
+    private GameObject stoneApple;
     public bool red = true;
     public bool stone = false;
     public AudioClip appleDeath;
@@ -128,11 +128,11 @@ public class AppleLife_Stone : MonoBehaviour
                 enemyDestroyPlayer.enabled = false;
                 redStoneAnimation.enabled = false;
                 Time.timeScale = 0.0001f;
-                apple2 = GameObject.FindWithTag("Player2");
+                stoneApple = GameObject.FindWithTag("Player2");
                 // This wrap mode applies to every clip on Player2's Animation.
-                apple2.GetComponent<Animation>().wrapMode = WrapMode.ClampForever;
-                apple2.GetComponent<Animation>().Play("AppleDie");
-                apple2.GetComponent<Animation>()["AppleDie"].speed = 1.0f / Time.timeScale;
+                stoneApple.GetComponent<Animation>().wrapMode = WrapMode.ClampForever;
+                stoneApple.GetComponent<Animation>().Play("AppleDie");
+                stoneApple.GetComponent<Animation>()["AppleDie"].speed = 1.0f / Time.timeScale;
                 if(this.enabled == true)
                 {
                     gameMusic.SetActive(false);

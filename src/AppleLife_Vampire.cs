@@ -21,7 +21,7 @@ public class AppleLife_Vampire : MonoBehaviour
 
 	private GameObject apple;
 
-	private GameObject apple2;
+	private GameObject vampireApple;
 
 	public bool red;
 
@@ -148,7 +148,7 @@ public class AppleLife_Vampire : MonoBehaviour
 					// 5 × 0.0001 scaled seconds is about 5 real seconds before the game-over
 					// screen.
 					yield return new WaitForSeconds(5f * Time.timeScale);
-					((AppleGameManager)((Component)Camera.main).GetComponent(typeof(AppleGameManager))).SetGameOver();
+					((AppleGameManager)Camera.main.GetComponent(typeof(AppleGameManager))).SetGameOver();
 				}
 			}
 			// The red and vampire branches run independently, so both death sequences run if both
@@ -162,10 +162,10 @@ public class AppleLife_Vampire : MonoBehaviour
 				this.enemyDestroyPlayer.enabled = false;
 				this.redVampireAnimation.enabled = false;
 				Time.timeScale = 0.0001f;
-				this.apple2 = GameObject.FindWithTag("Player2");
-				this.apple2.GetComponent<Animation>().wrapMode = WrapMode.Loop;
-				this.apple2.GetComponent<Animation>().Play("VampireDeath");
-				this.apple2.GetComponent<Animation>()["VampireDeath"].speed = 1f / Time.timeScale;
+				this.vampireApple = GameObject.FindWithTag("Player2");
+				this.vampireApple.GetComponent<Animation>().wrapMode = WrapMode.Loop;
+				this.vampireApple.GetComponent<Animation>().Play("VampireDeath");
+				this.vampireApple.GetComponent<Animation>()["VampireDeath"].speed = 1f / Time.timeScale;
 				if (this.enabled)
 				{
 					this.gameMusic.SetActive(false);
@@ -179,7 +179,7 @@ public class AppleLife_Vampire : MonoBehaviour
 						this.canPlayDeathMusic = false;
 					}
 					yield return new WaitForSeconds(5f * Time.timeScale);
-					((AppleGameManager)((Component)Camera.main).GetComponent(typeof(AppleGameManager))).SetGameOver();
+					((AppleGameManager)Camera.main.GetComponent(typeof(AppleGameManager))).SetGameOver();
 				}
 			}
 			// The last heart bursts only after any death branch above has finished waiting.

@@ -16,7 +16,7 @@ public class AppleLife_Yellow : MonoBehaviour
 
 	private GameObject apple;
 
-	private GameObject apple2;
+	private GameObject yellowApple;
 
 	public bool red;
 
@@ -107,7 +107,7 @@ public class AppleLife_Yellow : MonoBehaviour
 					}
 					// About 5 real seconds at timeScale 0.0001 before game over.
 					yield return new WaitForSeconds(5f * Time.timeScale);
-					((AppleGameManager)((Component)Camera.main).GetComponent(typeof(AppleGameManager))).SetGameOver();
+					((AppleGameManager)Camera.main.GetComponent(typeof(AppleGameManager))).SetGameOver();
 				}
 			}
 			if (this.yellow)
@@ -119,11 +119,11 @@ public class AppleLife_Yellow : MonoBehaviour
 				this.enemyDestroyPlayer.enabled = false;
 				this.redYellowAnimation.enabled = false;
 				Time.timeScale = 0.0001f;
-				this.apple2 = GameObject.FindWithTag("Player2");
+				this.yellowApple = GameObject.FindWithTag("Player2");
 				// The yellow player reuses the AppleDie clip on the object tagged Player2.
-				this.apple2.GetComponent<Animation>()["AppleDie"].wrapMode = WrapMode.Loop;
-				this.apple2.GetComponent<Animation>().Play("AppleDie");
-				this.apple2.GetComponent<Animation>()["AppleDie"].speed = 1f / Time.timeScale;
+				this.yellowApple.GetComponent<Animation>()["AppleDie"].wrapMode = WrapMode.Loop;
+				this.yellowApple.GetComponent<Animation>().Play("AppleDie");
+				this.yellowApple.GetComponent<Animation>()["AppleDie"].speed = 1f / Time.timeScale;
 				if (this.enabled)
 				{
 					this.gameMusic.SetActive(false);
@@ -137,7 +137,7 @@ public class AppleLife_Yellow : MonoBehaviour
 						this.canPlayDeathMusic = false;
 					}
 					yield return new WaitForSeconds(5f * Time.timeScale);
-					((AppleGameManager)((Component)Camera.main).GetComponent(typeof(AppleGameManager))).SetGameOver();
+					((AppleGameManager)Camera.main.GetComponent(typeof(AppleGameManager))).SetGameOver();
 				}
 			}
 			// The third heart bursts after the death branches, each of which can wait for several

@@ -32,7 +32,7 @@ public class CollectFirstSeedUI : MonoBehaviour
     /// </summary>
     public virtual void OnTriggerEnter(Collider other)
     {
-        if (((Collider)other).tag == "seed" && (bool)canSeed && (bool)canDisplay)
+        if (other.tag == "seed" && canSeed && canDisplay)
         {
             // Near-zero timeScale stands in for a pause; the pop-up's UI code must restore the
             // time scale.
@@ -46,7 +46,7 @@ public class CollectFirstSeedUI : MonoBehaviour
 
     public virtual void OnControllerColliderHit(ControllerColliderHit hit)
     {
-       if (hit.gameObject == pausePlatform && (bool)canHit && (bool)canDisplay)
+       if (hit.gameObject == pausePlatform && canHit && canDisplay)
         {
             Time.timeScale = 0.0001f;
 
@@ -57,7 +57,7 @@ public class CollectFirstSeedUI : MonoBehaviour
 
         // Unlike the seed and platform pop-ups, the key pop-up sets no flag, so it reopens on
         // every contact.
-        if (((ControllerColliderHit)hit).gameObject.tag == "Key" && (bool)canDisplay)
+        if (hit.gameObject.tag == "Key" && canDisplay)
         {
             Time.timeScale = 0.0001f;
 

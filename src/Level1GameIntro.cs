@@ -15,7 +15,7 @@ public class Level1GameIntro : MonoBehaviour
 	
 	private GameObject apple;
 	
-	private GameObject apple2;
+	private GameObject redApple;
 	
 	public AudioClip mainAudio;
 	
@@ -27,7 +27,7 @@ public class Level1GameIntro : MonoBehaviour
 	public virtual void Awake()
 	{
 		apple = GameObject.FindWithTag("Parent");
-		apple2 = GameObject.FindWithTag("Player");
+		redApple = GameObject.FindWithTag("Player");
 		NGUITools.SetActive(showTutorial, false);
 		NGUITools.SetActive(howToPlayUI, false);
 	}
@@ -37,7 +37,7 @@ public class Level1GameIntro : MonoBehaviour
 		((RedController) apple.GetComponent(typeof(RedController))).canControl = false;
 		((RedController) apple.GetComponent(typeof(RedController))).movement.gravity = 0.01f;
 		// The player's renderers stay hidden during the camera flight so only the level is seen.
-		var renderers = apple.GetComponentsInChildren(typeof(Renderer)) as System.Collections.IEnumerable;
+		var renderers = apple.GetComponentsInChildren(typeof(Renderer));
 		foreach (Renderer renderer in renderers)
 		{
 			renderer.enabled = false;
@@ -64,7 +64,7 @@ public class Level1GameIntro : MonoBehaviour
 		Time.timeScale = 0.0001f;
 		// A speed of 1 / 0.0001 = 10000 cancels the slowdown, so the idle animation still plays at
 		// normal pace.
-		apple2.GetComponent<Animation>()["RedIdle"].speed = 1 / Time.timeScale;
+		redApple.GetComponent<Animation>()["RedIdle"].speed = 1 / Time.timeScale;
 	}
 	
 	public virtual void Update()
