@@ -32,11 +32,11 @@ public class CactusShoot : MonoBehaviour {
 			// In these three levels the cactus also ignores a target standing 10 or more units
 			// above it.
 			if (loadedLevel == "Level2.1" || loadedLevel == "Level2.7" || loadedLevel == "Level2.8") {
-				var tmeA = target.position.y - transform.position.y;				
+				var heightAboveCactus = target.position.y - transform.position.y;				
 				playerDist = target.position - transform.position;
 				// Height is dropped so LookRotation turns the cactus about the vertical axis only.
 				playerDist.y = 0;
-				if (tmeA < 10 && playerDist.magnitude < viewDist) {	
+				if (heightAboveCactus < 10 && playerDist.magnitude < viewDist) {	
 					rotate = Quaternion.LookRotation (playerDist);
 					transform.rotation = Quaternion.Slerp(transform.rotation, rotate, Time.deltaTime * rotateSpeed);
 					// A new DelayedShot starts on every frame the target is in range, and each one
@@ -68,7 +68,7 @@ public class CactusShoot : MonoBehaviour {
 			counter = 0;
 		}
 		StopCoroutine("DelayedShot");
-		Transform projectile = Instantiate(bullet, firePoint.transform.position, bullet.transform.rotation) as Transform;
+		Transform projectile = Instantiate(bullet, firePoint.transform.position, bullet.transform.rotation);
 		projectile.GetComponent<Rigidbody>().AddForce(transform.GetComponent<Transform>().forward * projectileSpeed);
 		transform.GetComponent<AudioSource>().PlayOneShot(weaponsSounds);
 	}

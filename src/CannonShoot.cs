@@ -13,8 +13,8 @@ public class CannonShoot : MonoBehaviour {
         // Fires in odd whole seconds. savedTime makes sure each second fires only once, so for
         // example seconds 1, 3 and 5 each give one shot.
         var seconds = (int) Time.time;
-        var x = seconds % 2;
-        if(x != 0){
+        var remainder = seconds % 2;
+        if(remainder != 0){
             Shoot(seconds);
         }
     }
@@ -23,7 +23,7 @@ public class CannonShoot : MonoBehaviour {
         // The int is boxed, so Equals compares values; the same second within many frames does not
         // shoot twice.
         if(!System.Object.Equals(seconds, savedTime)){
-            Transform projectile = Instantiate(cannonBall, firePoint.transform.position, transform.rotation) as Transform;
+            Transform projectile = Instantiate(cannonBall, firePoint.transform.position, transform.rotation);
             projectile.GetComponent<Rigidbody>().AddForce(transform.forward * projectileSpeed);
             GetComponent<AudioSource>().PlayOneShot(cannonBallSound);
             savedTime = (int) seconds;

@@ -59,7 +59,7 @@ public class ChefWormDeathTrigger_Pink : MonoBehaviour {
             AudioSource.PlayClipAtPoint(enemyPop, Camera.main.transform.position + new Vector3(0, 0, 5));
 
             //Spawn the star particles from the prefab in the wormStarParticle variable and place it on the chef worm.
-            Transform pop = (Transform) Transform.Instantiate(wormStarParticles, chefWorm.transform.position + new Vector3(0, 2, 0), wormStarParticles.transform.rotation);
+            Transform pop = Transform.Instantiate(wormStarParticles, chefWorm.transform.position + new Vector3(0, 2, 0), wormStarParticles.transform.rotation);
             
             //Destroy the blue chef worm on the ground.
             Object.Destroy(chefWorm);

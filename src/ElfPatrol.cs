@@ -71,7 +71,7 @@ public class ElfPatrol : MonoBehaviour
         elf.GetComponent<Animation>().Play("AcidSpit");
         StopCoroutine("DelayedShot");
         // The force is applied once, along the elf's facing at the moment of firing.
-        Transform projectile = Instantiate(acid, firePoint.transform.position, acid.rotation) as Transform;
+        Transform projectile = Instantiate(acid, firePoint.transform.position, acid.rotation);
         projectile.GetComponent<Rigidbody>().AddForce(transform.forward * projectileSpeed);
         AudioSource.PlayClipAtPoint(acidSound, Camera.main.transform.position + new Vector3(0, 0, 5));
     }

@@ -89,8 +89,8 @@ public class EnemyDestroyPlayer_Camo  : MonoBehaviour
 					// A very small scale rather than 0, so scaled waits and invokes still advance,
 					// just very slowly.
 					Time.timeScale = 0.0001F; // Freeze Game
-					// Stops layers 9 and 10 colliding for the whole sequence. It must be reset on
-					// line 107; if the coroutine is stopped early, the layers stay ignored.
+					// Stops layers 9 and 10 colliding for the whole sequence. It must be reset at
+					// the end; if the coroutine is stopped early, the layers stay ignored.
 					Physics.IgnoreLayerCollision(9,10,true);
 					
 					appleColor.GetComponent<Renderer>().material.color = colors[0];
@@ -109,7 +109,7 @@ public class EnemyDestroyPlayer_Camo  : MonoBehaviour
 					}
 					
 					// Invoke runs on scaled time. One frozen real second advances only 0.0001 game
-					// seconds, so CanHit fires about 3 seconds after the resume on line 91. That
+					// seconds, so CanHit fires about 3 seconds after the resume below. That
 					// is roughly one second after the triggers come back.
 					Invoke ("CanHit", 3.0F);
 					if (pauseButton != null)
@@ -346,7 +346,7 @@ public class EnemyDestroyPlayer_Camo  : MonoBehaviour
 						}
 					}
 					
-					// On scaled time, as on line 84, this ends the grace period about a second
+					// On scaled time, as in the red branch, this ends the grace period about a second
 					// after the triggers are re-enabled.
 					Invoke ("CanHit", 3.0F);
 					if (pauseButton != null)

@@ -89,7 +89,7 @@ public class EnemyDestroyPlayer_Stone : MonoBehaviour
     public virtual IEnumerator OnControllerColliderHit(ControllerColliderHit hit)
     {
         // Only the component's enabled flag is checked; the GameObject's active state is not.
-        if (((Behaviour)this).enabled)
+        if (this.enabled)
         {
             if (red)
             {

@@ -18,27 +18,27 @@ public class FlyingWormPatrol : MonoBehaviour {
 	}
 	
 	public virtual void  Update () {
-		Vector3 direction = Vector3.zero;
+		Vector3 velocity = Vector3.zero;
 		if (currentPathPoint < pathpoint.Length) {
 			var target = pathpoint[currentPathPoint].position;
-			var distBetTarget = target - transform.position;
-			direction = GetComponent<Rigidbody>().velocity;
+			var toTarget = target - transform.position;
+			velocity = GetComponent<Rigidbody>().velocity;
 			
 			// Within 1 unit the target counts as reached and the next point is taken on the
 			// following frame.
-			if (distBetTarget.magnitude < 1.0f) {
+			if (toTarget.magnitude < 1.0f) {
 				currentPathPoint++;
 			}
 			
-			float angle = Vector3.Angle(distBetTarget, transform.forward);
+			float angle = Vector3.Angle(toTarget, transform.forward);
 			
 			// The worm turns first and only moves once within 2 degrees of the target; while
 			// turning it keeps its current velocity.
 			if (angle > 2) {
-				enemyRotate = Quaternion.FromToRotation(Vector3.forward, distBetTarget);
+				enemyRotate = Quaternion.FromToRotation(Vector3.forward, toTarget);
 				transform.rotation = Quaternion.RotateTowards(transform.rotation, enemyRotate, rotateSpeed * Time.deltaTime);
 			} else {
-				direction = distBetTarget.normalized * speed;
+				velocity = toTarget.normalized * speed;
 			}
 		} else if (loop) {
 			// Without loop the index stays past the end and velocity is set to zero every frame,
@@ -46,6 +46,6 @@ public class FlyingWormPatrol : MonoBehaviour {
 			currentPathPoint = 0;
 		}
 		
-		GetComponent<Rigidbody>().velocity = direction;
+		GetComponent<Rigidbody>().velocity = velocity;
 	}
 }

@@ -32,9 +32,9 @@ public class GhostWormPatrol : MonoBehaviour {
 		if (direction.magnitude < viewDist) {		
 			// The worm only dives at the player when the player is below it.
 			if (player.position.y < transform.position.y) {
-				Vector3 pldirection = GetComponent<Rigidbody>().velocity;
-				pldirection = direction.normalized * speed;
-				GetComponent<Rigidbody>().velocity = pldirection;
+				Vector3 chaseVelocity = GetComponent<Rigidbody>().velocity;
+				chaseVelocity = direction.normalized * speed;
+				GetComponent<Rigidbody>().velocity = chaseVelocity;
 			}
 		}
 		

@@ -32,9 +32,9 @@ public class GhostWormPatrol_Blue : MonoBehaviour {
 			// Velocity aims straight at the player only while the player is below; the read value
 			// is overwritten.
 			if (player.position.y < transform.position.y) {
-				Vector3 pldirection = GetComponent<Rigidbody>().velocity;
-				pldirection = direction.normalized * speed;
-				GetComponent<Rigidbody>().velocity = pldirection;
+				Vector3 chaseVelocity = GetComponent<Rigidbody>().velocity;
+				chaseVelocity = direction.normalized * speed;
+				GetComponent<Rigidbody>().velocity = chaseVelocity;
 			}
 		}
 		

@@ -31,9 +31,9 @@ public class GhostWormPatrol_Camo : MonoBehaviour {
 		if (direction.magnitude < viewDist) {		
 			// Chases at speed only when within viewDist and the player is lower than the worm.
 			if (player.position.y < transform.position.y) {
-				Vector3 pldirection = GetComponent<Rigidbody>().velocity;
-				pldirection = direction.normalized * speed;
-				GetComponent<Rigidbody>().velocity = pldirection;
+				Vector3 chaseVelocity = GetComponent<Rigidbody>().velocity;
+				chaseVelocity = direction.normalized * speed;
+				GetComponent<Rigidbody>().velocity = chaseVelocity;
 			}
 		}
 		

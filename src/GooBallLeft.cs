@@ -79,7 +79,7 @@ public class GooBallLeft : MonoBehaviour {
 			
 			if (canSpawnPumpkin) {
 				// The pumpkin appears 2 units above the landing point and is never destroyed here.
-				GameObject greenPumpkinClone = GameObject.Instantiate(greenPumpkin, transform.position + new Vector3(0,2,0), Quaternion.identity) as GameObject;
+				GameObject greenPumpkinClone = GameObject.Instantiate(greenPumpkin, transform.position + new Vector3(0,2,0), Quaternion.identity);
 				canSpawnPumpkin = false;
 				gameObject.GetComponent<Renderer>().enabled = false;
 				((ParticleEmitter)gameObject.GetComponentInChildren(typeof(ParticleEmitter))).GetComponent<ParticleEmitter>().emit = false;
@@ -92,7 +92,7 @@ public class GooBallLeft : MonoBehaviour {
 			}
 			
 			if (canSpawnMushroom) {
-				GameObject greenMushroomClone = GameObject.Instantiate(greenMushroom, transform.position, Quaternion.identity) as GameObject;
+				GameObject greenMushroomClone = GameObject.Instantiate(greenMushroom, transform.position, Quaternion.identity);
 				canSpawnMushroom = false;
 				gameObject.GetComponent<Renderer>().enabled = false;
 				((ParticleEmitter)gameObject.GetComponentInChildren(typeof(ParticleEmitter))).GetComponent<ParticleEmitter>().emit = false;

@@ -81,7 +81,7 @@ public class GooBallRight : MonoBehaviour
 		{
 			if (canSpawnPumpkin)
 			{
-				GameObject greenPumpkinClone = (GameObject)Instantiate(greenPumpkin, transform.position + new Vector3(0, 2, 0), Quaternion.identity);
+				GameObject greenPumpkinClone = Instantiate(greenPumpkin, transform.position + new Vector3(0, 2, 0), Quaternion.identity);
 				canSpawnPumpkin = false;
 				GetComponent<Renderer>().enabled = false;
 				((ParticleEmitter)GetComponentInChildren(typeof(ParticleEmitter))).GetComponent<ParticleEmitter>().emit = false;
@@ -94,7 +94,7 @@ public class GooBallRight : MonoBehaviour
 			}
 			if (canSpawnMushroom)
 			{
-				GameObject greenMushroomClone = (GameObject)Instantiate(greenMushroom, transform.position + new Vector3(0, 0, 0), Quaternion.identity);
+				GameObject greenMushroomClone = Instantiate(greenMushroom, transform.position + new Vector3(0, 0, 0), Quaternion.identity);
 				canSpawnMushroom = false;
 				GetComponent<Renderer>().enabled = false;
 				((ParticleEmitter)GetComponentInChildren(typeof(ParticleEmitter))).GetComponent<ParticleEmitter>().emit = false;

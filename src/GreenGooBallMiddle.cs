@@ -77,7 +77,7 @@ public class GreenGooBallMiddle : MonoBehaviour
 			{
 				// The mushroom spawns at the landing point; the pumpkin below is raised 2 units
 				// above it.
-				GameObject greenMushroomClone = (GameObject)Instantiate(greenMushroom, transform.position, Quaternion.identity);
+				GameObject greenMushroomClone = Instantiate(greenMushroom, transform.position, Quaternion.identity);
 				canSpawnMushroom = false;
 				GetComponent<Renderer>().enabled = false;
 				((ParticleEmitter)GetComponentInChildren(typeof(ParticleEmitter))).GetComponent<ParticleEmitter>().emit = false;
@@ -94,7 +94,7 @@ public class GreenGooBallMiddle : MonoBehaviour
 			{
 				// The ball has already been reset if a mushroom ran first, so this position can be
 				// savedPosition.
-				GameObject greenPumpkinClone = (GameObject)Instantiate(greenPumpkin, transform.position + new Vector3(0, 2, 0), Quaternion.identity);
+				GameObject greenPumpkinClone = Instantiate(greenPumpkin, transform.position + new Vector3(0, 2, 0), Quaternion.identity);
 				canSpawnPumpkin = false;
 				GetComponent<Renderer>().enabled = false;
 				((ParticleEmitter)GetComponentInChildren(typeof(ParticleEmitter))).GetComponent<ParticleEmitter>().emit = false;

@@ -55,15 +55,15 @@ public void Update () {
 	
 	public IEnumerator PirateStrike () {
 		
-            var tgtDirection = target.position - transform.position;
+            var targetDirection = target.position - transform.position;
        		// Zeroing y keeps the turn horizontal, so the worm never tilts up or down.
-       		tgtDirection.y = 0;
+       		targetDirection.y = 0;
        		
        		pirateWorm.GetComponent<Animation>().Play("PirateStrike");
        		
 			yield return new WaitForSeconds (1);
        		
-       		var rotate = Quaternion.LookRotation(tgtDirection);
+       		var rotate = Quaternion.LookRotation(targetDirection);
 			// Each finished coroutine moves only a fraction of the way toward the target; the
 			// overlapping calls together make the turn smooth.
 			transform.rotation = Quaternion.Slerp(transform.rotation, rotate, Time.deltaTime * rotateSpeed);

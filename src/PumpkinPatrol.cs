@@ -33,10 +33,10 @@ public class PumpkinPatrol : MonoBehaviour {
 
 	public void Update () {
 		//target position - pumpkin position
-		Vector3 v = target.position - transform.position;
+		Vector3 toTarget = target.position - transform.position;
 		
-		//magnitude of vector v = distance
-		var distance = v.magnitude;
+		//magnitude of vector toTarget = distance
+		var distance = toTarget.magnitude;
 
 		//If player is where the enemy will attack, then start follow function
 		if (distance <= attackDistance){			

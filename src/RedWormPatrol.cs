@@ -41,9 +41,8 @@ public class RedWormPatrol : MonoBehaviour {
      /// Pins the worm to z = 0 every physics step, keeping it on the 2.5D play plane.
      /// </summary>
      public virtual void  FixedUpdate (){
-         var fixPos = 0;
          var pos = transform.position;
-         pos.z = fixPos;
+         pos.z = 0;
          transform.position = pos;
      }
      
@@ -59,16 +58,16 @@ public class RedWormPatrol : MonoBehaviour {
          // line-of-sight check.
          if (Physics.Raycast(transf.position, direction, out hit)) {
              
-         var targetRotation = target.transform.position - transf.position;
+         var targetDirection = target.transform.position - transf.position;
          // The height difference is dropped so the worm turns only around Y and never tilts.
-         targetRotation.y = 0;
-                rot = Quaternion.FromToRotation(Vector3.forward,targetRotation);
+         targetDirection.y = 0;
+                rot = Quaternion.FromToRotation(Vector3.forward,targetDirection);
                 transf.rotation = Quaternion.RotateTowards
                     (transf.rotation,rot,rotSpeed*Time.deltaTime);
                 
          // It always faces the target, but only chases within detectRange, 30 units by default.
          if (distance <= detectRange) {
-        MoveCharacter(targetRotation, moveSpeed);
+        MoveCharacter(targetDirection, moveSpeed);
 		}
 	}
          } else {

@@ -34,19 +34,19 @@ public class SkeletonPatrol : MonoBehaviour
 	public virtual void Update()
 	{
 		// Height difference is dropped so the enemy moves and turns only in the horizontal plane.
-		Vector3 primitive = player.transform.position - transform.position;
-		primitive.y = 0f;
+		Vector3 toPlayer = player.transform.position - transform.position;
+		toPlayer.y = 0f;
 		// viewDist is 1000, so in practice the enemy chases from almost anywhere.
-		if (primitive.magnitude < viewDist)
+		if (toPlayer.magnitude < viewDist)
 		{
-			GetComponent<Rigidbody>().velocity = primitive.normalized * speed;
+			GetComponent<Rigidbody>().velocity = toPlayer.normalized * speed;
 		}
-		float degrees = Vector3.Angle(primitive, transform.forward);
+		float degrees = Vector3.Angle(toPlayer, transform.forward);
 		// The 2 degree dead zone keeps the enemy from jittering once it is nearly facing the
 		// player.
 		if (degrees > 2f)
 		{
-			enemyRotate = Quaternion.FromToRotation(Vector3.forward, primitive);
+			enemyRotate = Quaternion.FromToRotation(Vector3.forward, toPlayer);
 			transform.rotation = Quaternion.RotateTowards(transform.rotation, enemyRotate, rotateSpeed * Time.deltaTime);
 		}
 	}

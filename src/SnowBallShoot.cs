@@ -25,7 +25,7 @@ public class SnowBallShoot : MonoBehaviour
 		// The wait is fixed at 3 seconds; the delay argument is not used.
 		yield return new WaitForSeconds(3f);
 		StopCoroutine("DelayedShot");
-		Transform projectile = UnityEngine.Object.Instantiate(snowBall, transform.position, snowBall.rotation) as Transform;
+		Transform projectile = UnityEngine.Object.Instantiate(snowBall, transform.position, snowBall.rotation);
 	}
 
 	public virtual void Main()

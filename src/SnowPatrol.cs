@@ -16,9 +16,9 @@ public class SnowPatrol : MonoBehaviour
 
 	public GameObject snowSpawn;
 
-	private Vector3 speed;
+	private Vector3 leftVelocity;
 
-	private Vector3 speed2;
+	private Vector3 rightVelocity;
 
 	private Vector3 speed3;
 
@@ -28,8 +28,8 @@ public class SnowPatrol : MonoBehaviour
 
 	public SnowPatrol()
 	{
-		speed = new Vector3(-15f, 0f, 0f);
-		speed2 = new Vector3(25f, 0f, 0f);
+		leftVelocity = new Vector3(-15f, 0f, 0f);
+		rightVelocity = new Vector3(25f, 0f, 0f);
 		speed3 = new Vector3(0f, 10f, 0f);
 		speed4 = Vector3.zero;
 	}
@@ -55,9 +55,9 @@ public class SnowPatrol : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator SnowballShoot(float delay)
 	{
-		bottomSnowball.GetComponent<Rigidbody>().MovePosition(bottomSnowball.GetComponent<Rigidbody>().position + speed * Time.deltaTime);
+		bottomSnowball.GetComponent<Rigidbody>().MovePosition(bottomSnowball.GetComponent<Rigidbody>().position + leftVelocity * Time.deltaTime);
 		yield return new WaitForSeconds(1f);
-		bottomSnowball.GetComponent<Rigidbody>().MovePosition(bottomSnowball.GetComponent<Rigidbody>().position + speed2 * Time.deltaTime);
+		bottomSnowball.GetComponent<Rigidbody>().MovePosition(bottomSnowball.GetComponent<Rigidbody>().position + rightVelocity * Time.deltaTime);
 		yield return new WaitForSeconds(1.5f);
 		middleSnowball.GetComponent<Rigidbody>().AddForce(Vector3.up * 75f);
 		yield return new WaitForSeconds(0.3f);

@@ -22,7 +22,7 @@ public class SpiderDeathTrigger : MonoBehaviour
 
 	private RedController controller;
 
-	private turretIA turretIAVar;
+	private turretIA spiderTurret;
 
 	private EnemyDestroyPlayer enemyDestroyPlayer;
 
@@ -37,7 +37,7 @@ public class SpiderDeathTrigger : MonoBehaviour
 	{
 		apple = GameObject.FindWithTag("Parent");
 		controller = (RedController)apple.GetComponent(typeof(RedController));
-		turretIAVar = (turretIA)spiderParent.GetComponent(typeof(turretIA));
+		spiderTurret = (turretIA)spiderParent.GetComponent(typeof(turretIA));
 		enemyDestroyPlayer = (EnemyDestroyPlayer)apple.GetComponent(typeof(EnemyDestroyPlayer));
 		// The spider model is the child of this trigger's spider parent that is tagged "spider".
 		foreach (Transform child in spiderParent.transform)
@@ -57,7 +57,7 @@ public class SpiderDeathTrigger : MonoBehaviour
 			}
 			// The turret behaviour stops at once so the spider cannot keep attacking during its
 			// death animation.
-			turretIAVar.enabled = false;
+			spiderTurret.enabled = false;
 			spider.GetComponent<Animation>().Play("spiderDeath");
 			// Player damage is turned off for the one second delay, then turned back on before the
 			// parent is deactivated.

@@ -126,7 +126,7 @@ public class Witch2_Movement : MonoBehaviour
             {
 
                 GameObject clone;
-                clone = Instantiate(forceBall, forceBallSpawnPoint.position, Quaternion.identity) as GameObject;
+                clone = Instantiate(forceBall, forceBallSpawnPoint.position, Quaternion.identity);
                 animatedWitch.GetComponent<Animation>().Play("forceBallShoot");
                 // Cleared before the first yield, so coroutines started on later frames skip this
                 // block.
@@ -141,11 +141,11 @@ public class Witch2_Movement : MonoBehaviour
                 // The ball is pushed only after the shoot animation ends; until then it sits at
                 // the spawn point.
                 yield return new WaitForSeconds(animatedWitch.GetComponent<Animation>()["forceBallShoot"].length);
-                var fwd = transform.TransformDirection(Vector3.forward);
+                var forward = transform.TransformDirection(Vector3.forward);
                 // Force is applied only if the forward ray hits a collider; otherwise the spawned
                 // ball gets no push.
-                if (Physics.Raycast(transform.position, fwd))
-                    clone.GetComponent<Rigidbody>().AddForce(fwd * forceBallSpeed);
+                if (Physics.Raycast(transform.position, forward))
+                    clone.GetComponent<Rigidbody>().AddForce(forward * forceBallSpeed);
 
                 canPlaySound = true;
                 

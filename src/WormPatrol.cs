@@ -24,34 +24,34 @@ public class WormPatrol : MonoBehaviour
 	
 	public virtual void Update ()
 	{
-		Vector3 v = Vector3.zero;
+		Vector3 velocity = Vector3.zero;
 		if(currentPathPoint < pathpoint.Length)
 		{
-			Vector3 p = pathpoint[currentPathPoint].position; //***Target's transform***//
-			Vector3 d = p - transform.position; //***Given its goal***//
+			Vector3 targetPosition = pathpoint[currentPathPoint].position; //***Target's transform***//
+			Vector3 moveDirection = targetPosition - transform.position; //***Given its goal***//
 			
 			//***Zero out y to keep it level***//
-			d.y = 0;
+			moveDirection.y = 0;
 			
 			//***Keep a copy of its current velocity***//
-			v = GetComponent<Rigidbody>().velocity;
+			velocity = GetComponent<Rigidbody>().velocity;
 			
 			//***See if we're there yet***//
-			if (d.magnitude < 1)
+			if (moveDirection.magnitude < 1)
 			{
 				//***And increment index if so***//
 				currentPathPoint++;
 			}
 			
-            // With d flattened to y = 0, the worm only turns and moves in the horizontal plane.
-            float angle = Vector3.Angle(d, transform.forward);
+            // With moveDirection flattened to y = 0, the worm only turns and moves in the horizontal plane.
+            float angle = Vector3.Angle(moveDirection, transform.forward);
 
-			// Above 2 degrees the worm only turns; v keeps the rigidbody's current velocity, so it
+			// Above 2 degrees the worm only turns; velocity keeps the rigidbody's current value, so it
 			// drifts rather than stops while turning.
 			if (angle > 2)  //rotate first then move
 			{
 			//***Create a rotation facing the target***//
-			enemyRotate = Quaternion.FromToRotation(Vector3.forward, d);
+			enemyRotate = Quaternion.FromToRotation(Vector3.forward, moveDirection);
 			
 			//***Rotate towards given rotation, by given degree per second***//
 			transform.rotation = Quaternion.RotateTowards(transform.rotation, enemyRotate, rotateSpeed * Time.deltaTime);
@@ -59,20 +59,20 @@ public class WormPatrol : MonoBehaviour
 			}
 			else //***Otherwise set its velocity to unit vector toward target times speed***//
 			{
-				// Speed is constant whatever the distance; e.g. d = (3,0,4) and speed 5 gives
+				// Speed is constant whatever the distance; e.g. moveDirection = (3,0,4) and speed 5 gives
 				// velocity (3,0,4).
-				v = d.normalized * speed;	
+				velocity = moveDirection.normalized * speed;	
 			}
 		}
 		else if (loop)   //***Or, loop around to the first waypoint at enemy A***//
 		{
-			// When loop is off the index stays past the end, v stays zero and the worm stands
+			// When loop is off the index stays past the end, velocity stays zero and the worm stands
 			// still for good.
 			currentPathPoint =  0;
 		}
 			
 		//***Finally replace old velocity with new***//
-		GetComponent<Rigidbody>().velocity = v;	
+		GetComponent<Rigidbody>().velocity = velocity;	
 		
 	}
 }

@@ -29,20 +29,20 @@ public class WormPatrolMenu : MonoBehaviour
         if (currentPathPoint == 1)
         { apple.SetActive(true); }
         else { apple.SetActive(false); }
-		Vector3 v = Vector3.zero;
+		Vector3 velocity = Vector3.zero;
 		if(currentPathPoint < pathpoint.Length)
 		{
-			Vector3 p = pathpoint[currentPathPoint].position; //***Target's transform***//
-			Vector3 d = p - transform.position; //***Given its goal***//
+			Vector3 targetPosition = pathpoint[currentPathPoint].position; //***Target's transform***//
+			Vector3 moveDirection = targetPosition - transform.position; //***Given its goal***//
 			
 			//***Zero out y to keep it level***//
-			d.y = 0;
+			moveDirection.y = 0;
 			
 			//***Keep a copy of its current velocity***//
-			v = GetComponent<Rigidbody>().velocity;
+			velocity = GetComponent<Rigidbody>().velocity;
 			
 			//***See if we're there yet***//
-			if (d.magnitude < 1)
+			if (moveDirection.magnitude < 1)
 			{
 				//***And increment index if so***//
 				currentPathPoint++;
@@ -50,13 +50,13 @@ public class WormPatrolMenu : MonoBehaviour
 			
             // Measured on the flattened direction, so height differences never change the turn
             // test.
-            float angle = Vector3.Angle(d, transform.forward);
+            float angle = Vector3.Angle(moveDirection, transform.forward);
 
 			// While turning, the old rigidbody velocity is kept instead of being set to zero.
 			if (angle > 2)  //rotate first then move
 			{
 			//***Create a rotation facing the target***//
-			enemyRotate = Quaternion.FromToRotation(Vector3.forward, d);
+			enemyRotate = Quaternion.FromToRotation(Vector3.forward, moveDirection);
 			
 			//***Rotate towards given rotation, by given degree per second***//
 			transform.rotation = Quaternion.RotateTowards(transform.rotation, enemyRotate, rotateSpeed * Time.deltaTime);
@@ -66,17 +66,17 @@ public class WormPatrolMenu : MonoBehaviour
 			{
 				// Constant speed toward the waypoint; a waypoint less than 1 unit away has already
 				// moved the index on.
-				v = d.normalized * speed;	
+				velocity = moveDirection.normalized * speed;	
 			}
 		}
 		else if (loop)   //***Or, loop around to the first waypoint at enemy A***//
 		{
-			// With loop off, v stays zero every frame after the last waypoint.
+			// With loop off, velocity stays zero every frame after the last waypoint.
 			currentPathPoint =  0;
 		}
 			
 		//***Finally replace old velocity with new***//
-		GetComponent<Rigidbody>().velocity = v;	
+		GetComponent<Rigidbody>().velocity = velocity;	
 		
 	}
 }
