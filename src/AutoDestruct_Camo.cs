@@ -11,10 +11,10 @@ public class AutoDestruct_Camo : MonoBehaviour {
 		camoController = (CamoController)apple.GetComponent(typeof(CamoController));
 		// The timed Destroy is queued in Awake, so changing lengthOfLife after spawning has no
 		// effect.
-		Destroy(((Component)this).gameObject, lengthOfLife);
+		Destroy(gameObject, lengthOfLife);
 	}
 	public virtual void OnTriggerEnter(Collider other) {
-		if(((Component)other).CompareTag("Parent")) camoController.OnDeath();
+		if(other.CompareTag("Parent")) camoController.OnDeath();
 	}
 	public virtual void Main() {
 	}

@@ -9,10 +9,10 @@ public class AutoDestruct_Pink : MonoBehaviour {
 	public virtual void Awake() {
 		apple = GameObject.FindWithTag("Parent");
 		pinkController = (PinkController)apple.GetComponent(typeof(PinkController));
-		Destroy(((Component)this).gameObject, lengthOfLife);
+		Destroy(gameObject, lengthOfLife);
 	}
 	public virtual void OnTriggerEnter(Collider other) {
-		if(((Component)other).CompareTag("Parent")) pinkController.OnDeath();
+		if(other.CompareTag("Parent")) pinkController.OnDeath();
 	}
 	public virtual void Main() {
 	}

@@ -9,10 +9,10 @@ public class AutoDestruct_Platformer : MonoBehaviour {
 	public virtual void Awake() {
 		apple = GameObject.FindWithTag("Parent");
 		controller = (PlatformerController)apple.GetComponent(typeof(PlatformerController));
-		Destroy(((Component)this).gameObject, lengthOfLife);
+		Destroy(gameObject, lengthOfLife);
 	}
 	public virtual void OnTriggerEnter(Collider other) {
-		if(((Component)other).CompareTag("Parent")) controller.OnDeath();
+		if(other.CompareTag("Parent")) controller.OnDeath();
 	}
 	public virtual void Main() {
 	}

@@ -7,7 +7,7 @@ public class AutoWayPoint : MonoBehaviour {
 	/// Editor-only marker that draws an icon at this waypoint in the Scene view; it has no runtime
 	/// effect.
 	/// </summary>
-	public virtual void OnDrawGizmos() => Gizmos.DrawIcon(((Component)this).transform.position, "Waypoint.tif");
+	public virtual void OnDrawGizmos() => Gizmos.DrawIcon(transform.position, "Waypoint.tif");
 	public virtual void Main() {
 	}
 }

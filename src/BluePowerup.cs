@@ -16,7 +16,7 @@ public class BluePowerup : MonoBehaviour {
 	public virtual void OnTriggerEnter(Collider other) {
 		// Compares against the exact "Parent" object found in Awake, so a different object with
 		// that tag does not trigger the swap.
-		if(((Component)other).gameObject == apple) {
+		if(other.gameObject == apple) {
 			powerup.SetActive(false);
 			blue.SetActive(true);
 			red.SetActive(false);

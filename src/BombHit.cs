@@ -13,7 +13,7 @@ public class BombHit : MonoBehaviour {
 	public RedController controller;
 	public virtual void Awake() {
 		// The blast removes itself after half a second even if nothing touches it.
-		Destroy(((Component)this).gameObject, 0.5f);
+		Destroy(gameObject, 0.5f);
 		redApple = GameObject.FindWithTag("Player");
 		apple = GameObject.FindWithTag("Parent");
 	}
@@ -22,9 +22,9 @@ public class BombHit : MonoBehaviour {
 		controller = (RedController)apple.GetComponent(typeof(RedController));
 	}
 	public virtual IEnumerator OnTriggerEnter(Collider other) {
-		if(((Component)other).gameObject == apple) {
-			((Component)this).GetComponent<Collider>().isTrigger = false;
-			Physics.IgnoreCollision(((Component)other).GetComponent<Collider>(), ((Component)this).GetComponent<Collider>());
+		if(other.gameObject == apple) {
+			GetComponent<Collider>().isTrigger = false;
+			Physics.IgnoreCollision(other.GetComponent<Collider>(), GetComponent<Collider>());
 			controller.OnDeath();
 			// The life check comes after OnDeath, so the hit animation and sound play only if that
 			// hit did not use up the last life.
@@ -33,7 +33,7 @@ public class BombHit : MonoBehaviour {
 				apple.GetComponent<AudioSource>().PlayOneShot(appleHit);
 			}
 			yield return new WaitForSeconds(0.1f);
-			Destroy(((Component)this).gameObject);
+			Destroy(gameObject);
 		}
 	}
 	public virtual void Main() {

@@ -18,8 +18,8 @@ public class BombKill : MonoBehaviour {
 		// about frame 180.
 		if(!(lifeTime < destroyTime)) {
 			redApple.GetComponent<AudioSource>().PlayOneShot(explodeSound);
-			Instantiate(explosion, ((Component)this).gameObject.transform.position, Quaternion.identity);
-			Destroy(((Component)this).gameObject);
+			Instantiate(explosion, gameObject.transform.position, Quaternion.identity);
+			Destroy(gameObject);
 		}
 	}
 	public virtual void Main() {

@@ -16,7 +16,7 @@ public class BonusCrateSmash : MonoBehaviour {
 	public bool canSpawnJumpPad = true;
 	public UILabel counterTextVar;
 	public virtual void Start() {
-		((StoneController)((Component)this).GetComponent(typeof(StoneController))).bonusCrateSmash = true;
+		((StoneController)GetComponent(typeof(StoneController))).bonusCrateSmash = true;
 		jumpPad.SetActive(false);
 		counterTextVar = (UILabel)counterText.GetComponent(typeof(UILabel));
 	}

@@ -17,15 +17,15 @@ public class BouncePad_Camo : MonoBehaviour {
 		if(controller != null && col.gameObject == apple) {
 			apple.GetComponent<AudioSource>().PlayOneShot(bounce);
 			controller.SuperJump(jumpHeight);
-			((Component)this).GetComponent<Animation>().Play("MushroomBounce");
+			GetComponent<Animation>().Play("MushroomBounce");
 		}
 	}
 	/// <summary>
 	/// Editor Reset hook that ensures a trigger collider when the component is added.
 	/// </summary>
 	public virtual void Reset() {
-		if(((Component)this).GetComponent<Collider>() == null) ((Component)this).gameObject.AddComponent(typeof(BoxCollider));
-		((Component)this).GetComponent<Collider>().isTrigger = true;
+		if(GetComponent<Collider>() == null) gameObject.AddComponent(typeof(BoxCollider));
+		GetComponent<Collider>().isTrigger = true;
 	}
 	public virtual void Main() {
 	}

@@ -8,17 +8,17 @@ public class BouncePad_Platformer : MonoBehaviour {
 	public virtual void OnTriggerEnter(Collider col) {
 		// The controller must sit on the object that owns the entering collider; a controller on a
 		// parent is not found.
-		PlatformerController platformerController = (PlatformerController)((Component)col).GetComponent(typeof(PlatformerController));
+		PlatformerController platformerController = (PlatformerController)col.GetComponent(typeof(PlatformerController));
 		if(platformerController != null) {
 			// Plays the pad's own AudioSource only if one is attached, so the pad works without
 			// sound.
-			if(((Component)this).GetComponent<AudioSource>()) ((Component)this).GetComponent<AudioSource>().Play();
+			if(GetComponent<AudioSource>()) GetComponent<AudioSource>().Play();
 			platformerController.SuperJump(jumpHeight);
 		}
 	}
 	public virtual void Reset() {
-		if(((Component)this).GetComponent<Collider>() == null) ((Component)this).gameObject.AddComponent(typeof(BoxCollider));
-		((Component)this).GetComponent<Collider>().isTrigger = true;
+		if(GetComponent<Collider>() == null) gameObject.AddComponent(typeof(BoxCollider));
+		GetComponent<Collider>().isTrigger = true;
 	}
 	public virtual void Main() {
 	}

@@ -102,7 +102,7 @@ public class CamoShoot : MonoBehaviour {
                             RaycastHit hit = new RaycastHit();
                             // Nothing fires if the ray hits no collider.
                             if (Physics.Raycast(ray, out hit)) {
-                                Transform missile = Instantiate(missilePrefab,firePoint.transform.position, missilePrefab.transform.rotation) as Transform;
+                                Transform missile = Instantiate(missilePrefab,firePoint.transform.position, missilePrefab.transform.rotation);
                                 missile.transform.LookAt(hit.point);
                                 // The missile flies straight at the touched point at 20 units per
                                 // second.
@@ -126,7 +126,7 @@ public class CamoShoot : MonoBehaviour {
                         Ray ray = Camera.main.ScreenPointToRay(touch.position);
                         RaycastHit hit = new RaycastHit();
                             if (Physics.Raycast(ray, out hit)) {
-                                Transform missile = Instantiate(missilePrefab,firePoint.transform.position, missilePrefab.transform.rotation) as Transform;
+                                Transform missile = Instantiate(missilePrefab,firePoint.transform.position, missilePrefab.transform.rotation);
                                 missile.transform.LookAt(hit.point);
                                 missile.GetComponent<Rigidbody>().velocity = missile.transform.forward*20;
                                 GetComponent<AudioSource>().PlayOneShot(weaponSound);

@@ -39,7 +39,7 @@ public class CamoShoot_UI : MonoBehaviour {
              RaycastHit hit = new RaycastHit();
              if (Physics.Raycast(ray, out hit)) {
                 Debug.DrawLine(character.position, hit.point);
-                Transform missile = Instantiate(missilePrefab,firePoint.transform.position, missilePrefab.transform.rotation) as Transform;
+                Transform missile = Instantiate(missilePrefab,firePoint.transform.position, missilePrefab.transform.rotation);
                 missile.transform.LookAt(hit.point);
                 missile.GetComponent<Rigidbody>().velocity = missile.transform.forward*20;
                 GetComponent<AudioSource>().PlayOneShot(weaponSound);
@@ -56,7 +56,7 @@ public class CamoShoot_UI : MonoBehaviour {
              RaycastHit hit = new RaycastHit();
              if (Physics.Raycast(ray, out hit)) {
                 Debug.DrawLine(character.position, hit.point);
-                Transform missile = Instantiate(missilePrefab,firePoint.transform.position, missilePrefab.transform.rotation) as Transform;
+                Transform missile = Instantiate(missilePrefab,firePoint.transform.position, missilePrefab.transform.rotation);
                 missile.transform.LookAt(hit.point);
                 missile.GetComponent<Rigidbody>().velocity = missile.transform.forward*20;
                 GetComponent<AudioSource>().PlayOneShot(weaponSound);

@@ -17,9 +17,9 @@ public class CratePushSound : MonoBehaviour
     public virtual void OnTriggerStay(Collider col)
     {
         // Throws if no object tagged "Parent" existed at Awake.
-        var redController_script = ((RedController)apple.GetComponent(typeof(RedController)));
+        var redController = ((RedController)apple.GetComponent(typeof(RedController)));
 
-        if (col.CompareTag("Parent") && redController_script.IsMoving() && !((AudioSource) this.GetComponent<AudioSource>()).isPlaying) this.GetComponent<AudioSource>().Play();
+        if (col.CompareTag("Parent") && redController.IsMoving() && !this.GetComponent<AudioSource>().isPlaying) this.GetComponent<AudioSource>().Play();
     }
 
     public virtual void OnTriggerExit(Collider col)

@@ -17,11 +17,11 @@ public class DashAnimation : MonoBehaviour
 
         apple.GetComponent<Animation>().wrapMode = WrapMode.Loop;
 
-        var this_animationState = (AnimationState) apple.GetComponent<Animation>()["Moving"];
+        var movingState = apple.GetComponent<Animation>()["Moving"];
 
         // Scales the Moving clip once; changing walkAnimationSpeedModifier later has no effect on
         // this state.
-        this_animationState.speed *= walkAnimationSpeedModifier;
+        movingState.speed *= walkAnimationSpeedModifier;
 
         controller = ((DashController_Lightning)this.GetComponent(typeof(DashController_Lightning)));
     }

@@ -23,20 +23,20 @@ public class FaceDirection : MonoBehaviour
         Vector3 input = new Vector3(Input.GetAxis("Horizontal"), 0, 0);
         // lastPos starts at the origin, so the first frame's delta is the full position and can
         // give one large spin.
-        Vector3 vel = ((Vector3) (transform.position - lastPos));
+        Vector3 delta = transform.position - lastPos;
         lastPos = transform.position;
         // For example, 0.1 units moved this frame at speed 60 turns the object by 6 degrees.
-        float zangle = vel.x * rotateSpeed;
+        float rollAngle = delta.x * rotateSpeed;
         if (input.x > 0)
         {
             print("moving right");
-            transform.Rotate(zangle, 0, 0);
+            transform.Rotate(rollAngle, 0, 0);
         }
 
         if (input.x < 0)
         {
             print("moving left");
-            transform.Rotate(-zangle, 0, 0);
+            transform.Rotate(-rollAngle, 0, 0);
         }
     }
 

@@ -44,7 +44,7 @@ public class IceShake : MonoBehaviour
 	{
 		// platPos runs from 1 to 0 and back once per 1/platformMoveSpeed seconds, so 0.15 gives
 		// about 6.7 s per cycle.
-		platPos = Mathf.Cos(Time.time * platformMoveSpeed * 2f * 3.14159274f) * 0.5f + 0.5f;
+		platPos = Mathf.Cos(Time.time * platformMoveSpeed * 2f * Mathf.PI) * 0.5f + 0.5f;
 		transform.position = targetA * platPos + targetB * (1f - platPos);
 		Vector3 position = transform.position;
 		// Z is pinned to 0 to keep the block on the 2D play plane.

@@ -47,11 +47,9 @@ public class MovingTarget : MonoBehaviour
 		// The cosine is mapped into 0..1. At a speed of 0.25, one A→B→A cycle takes 4 s.
 		platPos = Mathf.Cos(Time.time * platformMoveSpeed * 2 * Mathf.PI) * 0.5f + 0.5f;
 		transform.position = targetA * platPos + targetB * (1 - platPos);
-		int zAdd;
 		// Forcing z to 0 keeps the platform on the gameplay plane.
-		Vector3 zV = transform.position;
-		zV.z = zAdd = 0;
-		Vector3 zTp;
-		transform.position = zTp = zV;
+		Vector3 position = transform.position;
+		position.z = 0;
+		transform.position = position;
 	}
 }

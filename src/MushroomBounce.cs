@@ -24,13 +24,13 @@ public class MushroomBounce : MonoBehaviour
 	{
 		// Only colliders with a RedController bounce. The sound plays on the object tagged
 		// "Parent", and WrapMode.Once plays the squash once per hit.
-		var move = (RedController) col.GetComponent(typeof(RedController));
-		if (move != null)
+		var controller = (RedController) col.GetComponent(typeof(RedController));
+		if (controller != null)
 		{
 			apple.GetComponent<AudioSource>().PlayOneShot(appleBounce);
 			this.GetComponent<Animation>().wrapMode = WrapMode.Once;
 			this.GetComponent<Animation>().Play("MushroomBounce");
-			move.SuperJump(jumpHeight);
+			controller.SuperJump(jumpHeight);
 		}
 	}
 }

@@ -18,8 +18,8 @@ public class RedYellowAnimation : MonoBehaviour {
 	public virtual void  Awake (){
 		apple = GameObject.FindWithTag("Player");
 		apple.GetComponent<Animation>().wrapMode = WrapMode.Loop;
-		var s = apple.GetComponent<Animation>()["Moving"];
-		s.speed = s.speed * walkAnimationSpeedModifier;
+		var moveAnimation = apple.GetComponent<Animation>()["Moving"];
+		moveAnimation.speed = moveAnimation.speed * walkAnimationSpeedModifier;
 		
 	}
 	
@@ -43,7 +43,7 @@ public class RedYellowAnimation : MonoBehaviour {
 		yellowApple.GetComponent<Animation>().wrapMode = WrapMode.Loop;
 			if (controller.IsMoving()) {
 			yellowApple.GetComponent<Animation>().CrossFade("YellowMoving");
-			(yellowApple.GetComponent<Animation>()["YellowMoving"] as AnimationState).speed = 5;
+			yellowApple.GetComponent<Animation>()["YellowMoving"].speed = 5;
 			}
 			else {
 				IdleYellow();

@@ -31,21 +31,19 @@ public class SmoothFollow : MonoBehaviour
 		}
 		// Yaw and height are eased separately; position is then rebuilt from the target each
 		// frame, so only rotation and height lag.
-		float y = target.eulerAngles.y;
-		float y2 = target.position.y + height;
-		float y3 = transform.eulerAngles.y;
-		float y4 = transform.position.y;
+		float wantedRotationAngle = target.eulerAngles.y;
+		float wantedHeight = target.position.y + height;
+		float currentRotationAngle = transform.eulerAngles.y;
+		float currentHeight = transform.position.y;
 		// At 60 fps with damping 3 the gap closes about 5% per frame.
-		y3 = Mathf.LerpAngle(y3, y, rotationDamping * Time.deltaTime);
-		y4 = Mathf.Lerp(y4, y2, heightDamping * Time.deltaTime);
-		Quaternion quaternion = Quaternion.Euler(0f, y3, 0f);
+		currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, rotationDamping * Time.deltaTime);
+		currentHeight = Mathf.Lerp(currentHeight, wantedHeight, heightDamping * Time.deltaTime);
+		Quaternion currentRotation = Quaternion.Euler(0f, currentRotationAngle, 0f);
 		transform.position = target.position;
 		// Places the camera distance units behind the target along the eased yaw.
-		transform.position -= quaternion * Vector3.forward * distance;
-		float num = y4;
+		transform.position -= currentRotation * Vector3.forward * distance;
 		Vector3 position = transform.position;
-		float x;
-		position.y = x = num;
+		position.y = currentHeight;
 		transform.position = position;
 		transform.LookAt(target);
 	}

@@ -30,8 +30,8 @@ public class TakeScreenShots_iPhone5 : MonoBehaviour
 	
 	public virtual void Update () {
 		// Frame 7 becomes "0007 shot.png".
-		var name = String.Format("{0}/{1:D04} shot.png", realFolder, Time.frameCount);
-		Application.CaptureScreenshot(name);
+		var fileName = String.Format("{0}/{1:D04} shot.png", realFolder, Time.frameCount);
+		Application.CaptureScreenshot(fileName);
 
 	}
 

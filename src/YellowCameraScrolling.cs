@@ -139,25 +139,25 @@ public class YellowCameraScrolling : MonoBehaviour
 			// measure the view from there.
 			transform.position = goal;
 			
-			Vector3 viewAction = GetComponent<Camera>().WorldToViewportPoint(target.position);
-			Vector3 worldAction = GetComponent<Camera>().ViewportToWorldPoint(new Vector3(1.0f, 1.0f, viewAction.z));
+			Vector3 viewportPoint = GetComponent<Camera>().WorldToViewportPoint(target.position);
+			Vector3 upperRightInWorld = GetComponent<Camera>().ViewportToWorldPoint(new Vector3(1.0f, 1.0f, viewportPoint.z));
 			
 			//***Level bounds***//
-			correction.x = Mathf.Min(levelBounds.xMax - worldAction.x, 0f);
+			correction.x = Mathf.Min(levelBounds.xMax - upperRightInWorld.x, 0f);
 			// Only pulls left or down, and only when the top-right viewport corner lies past xMax
 			// or yMax.
-			correction.y = Mathf.Min(levelBounds.yMax - worldAction.y, 0f);
+			correction.y = Mathf.Min(levelBounds.yMax - upperRightInWorld.y, 0f);
 			
 			goal += correction;
 			
 			transform.position = goal;
 			
-			Vector3 otherWorldAction = GetComponent<Camera>().ViewportToWorldPoint(new Vector3(0.0f, 0.0f, viewAction.z));
+			Vector3 lowerLeftInWorld = GetComponent<Camera>().ViewportToWorldPoint(new Vector3(0.0f, 0.0f, viewportPoint.z));
 			
-			correction.x = Mathf.Max(levelBounds.xMin - otherWorldAction.x, 0f);
+			correction.x = Mathf.Max(levelBounds.xMin - lowerLeftInWorld.x, 0f);
 			// Only pushes right or up when the bottom-left corner lies before xMin or yMin; this
 			// pass runs last, so it wins when the view is larger than the level.
-			correction.y = Mathf.Max(levelBounds.yMin - otherWorldAction.y, 0f);
+			correction.y = Mathf.Max(levelBounds.yMin - lowerLeftInWorld.y, 0f);
 			
 			goal += correction;
 			

@@ -12,7 +12,7 @@ public class ZoomRearLower : MonoBehaviour
 
 	public virtual void Start()
 	{
-		apple = (GameObject)GameObject.FindWithTag("Parent");
+		apple = GameObject.FindWithTag("Parent");
 
 		camera2.enabled = false;
 

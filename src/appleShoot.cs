@@ -20,13 +20,13 @@ public class appleShoot : MonoBehaviour
 
 		if (Input.GetButtonDown("Fire1"))
 		{
-			Transform fireball2Prefab;
+			Transform fireball;
 			// The spawn point is looked up by name on every shot, and a missing object makes this
 			// throw.
-			fireball2Prefab = (Transform)Instantiate(applefireballPrefab, GameObject.Find("applefireballspawnpoint").transform.position, Quaternion.identity);
+			fireball = Instantiate(applefireballPrefab, GameObject.Find("applefireballspawnpoint").transform.position, Quaternion.identity);
 
 			// The impulse follows this object's forward axis, not the spawn point's.
-			fireball2Prefab.GetComponent<Rigidbody>().AddForce(transform.forward * force);
+			fireball.GetComponent<Rigidbody>().AddForce(transform.forward * force);
 
 		}
 	}

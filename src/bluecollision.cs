@@ -11,7 +11,7 @@ public class bluecollision : MonoBehaviour
 	public virtual void OnControllerColliderHit(ControllerColliderHit hit)
 	{
 
-		worm = (GameObject)GameObject.FindWithTag("worm");
+		worm = GameObject.FindWithTag("worm");
 		if (hit.rigidbody && hit.gameObject.tag == "worm") {Destroy(hit.gameObject);}
 
 	}

@@ -22,7 +22,7 @@ public class bouncePad : MonoBehaviour
 
 	public virtual void Start()
 	{
-		apple = (GameObject)GameObject.FindWithTag("Parent");
+		apple = GameObject.FindWithTag("Parent");
 
 		// Scene index 14 uses the dash controller and all other scenes use RedController. Exactly
 		// one of the two stays non-null, which picks the bounce branch below.

@@ -36,9 +36,9 @@ public class camera_controller : MonoBehaviour
 	}
 
 	// Run once at the start of the level - set the target
-	public virtual void SetTarget(Transform aTarg)
+	public virtual void SetTarget(Transform newTarget)
 	{
-		target = aTarg;
+		target = newTarget;
 		wantedPosition.z = target.position.z - 10;
 		// Set the small (Orthographic camera) to display the needed size
 		GetComponent<Camera>().orthographicSize = orthoSize;

@@ -23,7 +23,7 @@ public class killMeOverTime : MonoBehaviour
 	public virtual void Awake()
 	{
 		// re-enable collisions between layer 11 and layers 0 and 9
-		apple = (GameObject)GameObject.FindWithTag("Parent");
+		apple = GameObject.FindWithTag("Parent");
 
 		// Layer collisions are global physics settings. Each new fireball re-enables collisions of
 		// layer 11 with layers 0 and 9, undoing the disable from a previous miss.
@@ -48,7 +48,7 @@ public class killMeOverTime : MonoBehaviour
 	public virtual void OnCollisionEnter(Collision collision)
 	{
 		// Renderers are collected first so a miss can hide the fireball without destroying it.
-		var xRenderers = GetComponentsInChildren(typeof(Renderer));
+		var renderers = GetComponentsInChildren(typeof(Renderer));
 
 		// Worms, bullets, knives and ice blocks are each destroyed along with the fireball, with
 		// an explosion and sound at the fireball's position.
@@ -101,7 +101,7 @@ public class killMeOverTime : MonoBehaviour
 
 			apple.GetComponent<AudioSource>().PlayOneShot(explodeSound);
 
-			foreach (Renderer r in xRenderers) r.enabled = false;
+			foreach (Renderer r in renderers) r.enabled = false;
 
 			Object.Instantiate(explosion, gameObject.transform.position, Quaternion.identity);
 			// The fireball is hidden but not destroyed here. Its lifetime timer removes it later,

@@ -53,11 +53,10 @@ public class moving_platform_controller : MonoBehaviour
 
 		// change the zero below to the change the z axis of the platform
 		transform.position = targetA * platPos + targetB * (1 - platPos);
-		int x = 0;
-		Vector3 t = transform.position;
+		Vector3 position = transform.position;
 		// Depth is pinned to z = 0, whatever z the scene gives the platform.
-		t.z = x;
-		transform.position = t;
+		position.z = 0;
+		transform.position = position;
 
 	}
 }

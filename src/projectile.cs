@@ -13,9 +13,9 @@ public class projectile : MonoBehaviour
 
 	}
 
-	public virtual void setDir(Vector3 aDir)
+	public virtual void setDir(Vector3 direction)
 	{
-		dir = aDir;
+		dir = direction;
 	}
 
 	public virtual void Start()
@@ -24,10 +24,9 @@ public class projectile : MonoBehaviour
 		// Self-destructs after 4 seconds if nothing else removes it first.
 		Invoke("destroySelf", 4.0f);
 
-		int x = -90;
-		Vector3 t = transform.eulerAngles;
-		t.x = x;
-		transform.eulerAngles = t;
+		Vector3 angles = transform.eulerAngles;
+		angles.x = -90;
+		transform.eulerAngles = angles;
 	}
 
 	public virtual void Update()
@@ -35,10 +34,9 @@ public class projectile : MonoBehaviour
 
 		// dir defaults to zero, so setDir must be called or the projectile stays still.
 		transform.Translate(dir * speed * Time.deltaTime);
-		int x = 0;
-		Vector3 t = transform.position;
-		t.z = x;
-		transform.position = t;
+		Vector3 position = transform.position;
+		position.z = 0;
+		transform.position = position;
 
 	}
 

@@ -11,7 +11,7 @@ public class redcollision : MonoBehaviour
 	public virtual void OnControllerColliderHit(ControllerColliderHit hit)
 	{
 
-		redapple = (GameObject)GameObject.FindWithTag("Player");
+		redapple = GameObject.FindWithTag("Player");
 		if (hit.rigidbody) {Destroy(redapple);}
 
 	}

@@ -10,8 +10,8 @@ public class vampirePowerup : MonoBehaviour
 	public virtual void Awake ()
 	{
 
-		vampireapple = (GameObject)GameObject.FindWithTag("Player2");
-		redapple = (GameObject)GameObject.FindWithTag("Player");
+		vampireapple = GameObject.FindWithTag("Player2");
+		redapple = GameObject.FindWithTag("Player");
 		powerup = gameObject;
 	}
 	

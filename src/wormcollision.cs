@@ -9,8 +9,8 @@ public class wormcollision : MonoBehaviour
 	public virtual void OnControllerColliderHit(ControllerColliderHit hit)
 	{
 
-		worm = (GameObject)GameObject.FindWithTag("worm");
-		yellowapple = (GameObject)GameObject.FindWithTag("Player2");
+		worm = GameObject.FindWithTag("worm");
+		yellowapple = GameObject.FindWithTag("Player2");
 		// Destroys the worm that was hit, a body tagged "worm" with a rigidbody.
 		if (hit.rigidbody && hit.gameObject.tag == "worm") {Destroy(hit.gameObject);}
 

@@ -10,8 +10,8 @@ public class yellowpowerup : MonoBehaviour
 	public virtual void Awake ()
 	{
 
-		yellowapple = (GameObject)GameObject.FindWithTag("Player2");
-		redapple = (GameObject)GameObject.FindWithTag("Player");
+		yellowapple = GameObject.FindWithTag("Player2");
+		redapple = GameObject.FindWithTag("Player");
 		powerup = gameObject;
 	}
 	
