@@ -118,15 +118,13 @@ public class EnemyDestroyPlayer_Stone : MonoBehaviour
                         // while game time is almost stopped. This must come after timeScale is
                         // set, or the speed is computed from the old scale.
                         redapple.GetComponent<Animation>()["RedHit"].speed = 1f / Time.timeScale;
-                        int i = 0;
                         // Entries may have been destroyed since Start cached the array, so each
                         // one is null-checked before it is toggled. An empty array does nothing.
-                        GameObject[] array = enemyTriggers;
-                        for (int length = array.Length; i < length; i++)
+                        foreach (GameObject go in enemyTriggers)
                         {
-                            if (array[i] != null)
+                            if (go != null)
                             {
-                                array[i].SetActive(false);
+                                go.SetActive(false);
                             }
                         }
 
@@ -157,13 +155,11 @@ public class EnemyDestroyPlayer_Stone : MonoBehaviour
                         // colors[0]. Both slots must be filled in the inspector, or they stay at
                         // the default all-zero colour.
                         appleColor.GetComponent<Renderer>().material.color = colors[1];
-                        int j = 0;
-                        GameObject[] array2 = enemyTriggers;
-                        for (int length2 = array2.Length; j < length2; j++)
+                        foreach (GameObject go in enemyTriggers)
                         {
-                            if (array2[j] != null)
+                            if (go != null)
                             {
-                                array2[j].SetActive(true);
+                                go.SetActive(true);
                             }
                         }
 
@@ -186,13 +182,11 @@ public class EnemyDestroyPlayer_Stone : MonoBehaviour
                         redapple.GetComponent<Animation>()["RedHit"].wrapMode = WrapMode.Once;
                         redapple.GetComponent<Animation>().Play("RedHit");
                         redapple.GetComponent<Animation>()["RedHit"].speed = 1f / Time.timeScale;
-                        int k = 0;
-                        GameObject[] array3 = enemyTriggers;
-                        for (int length3 = array3.Length; k < length3; k++)
+                        foreach (GameObject go in enemyTriggers)
                         {
-                            if (array3[k] != null)
+                            if (go != null)
                             {
-                                array3[k].SetActive(false);
+                                go.SetActive(false);
                             }
                         }
 
@@ -211,13 +205,11 @@ public class EnemyDestroyPlayer_Stone : MonoBehaviour
                         }
 
                         appleColor.GetComponent<Renderer>().material.color = colors[1];
-                        int l = 0;
-                        GameObject[] array4 = enemyTriggers;
-                        for (int length4 = array4.Length; l < length4; l++)
+                        foreach (GameObject go in enemyTriggers)
                         {
-                            if (array4[l] != null)
+                            if (go != null)
                             {
-                                array4[l].SetActive(true);
+                                go.SetActive(true);
                             }
                         }
 
@@ -238,13 +230,11 @@ public class EnemyDestroyPlayer_Stone : MonoBehaviour
                         redapple.GetComponent<Animation>()["RedHit"].wrapMode = WrapMode.Once;
                         redapple.GetComponent<Animation>().Play("RedHit");
                         redapple.GetComponent<Animation>()["RedHit"].speed = 1f / Time.timeScale;
-                        int m = 0;
-                        GameObject[] array5 = enemyTriggers;
-                        for (int length5 = array5.Length; m < length5; m++)
+                        foreach (GameObject go in enemyTriggers)
                         {
-                            if (array5[m] != null)
+                            if (go != null)
                             {
-                                array5[m].SetActive(false);
+                                go.SetActive(false);
                             }
                         }
 
@@ -263,13 +253,11 @@ public class EnemyDestroyPlayer_Stone : MonoBehaviour
                         }
 
                         appleColor.GetComponent<Renderer>().material.color = colors[1];
-                        int n = 0;
-                        GameObject[] array6 = enemyTriggers;
-                        for (int length6 = array6.Length; n < length6; n++)
+                        foreach (GameObject go in enemyTriggers)
                         {
-                            if (array6[n] != null)
+                            if (go != null)
                             {
-                                array6[n].SetActive(true);
+                                go.SetActive(true);
                             }
                         }
 
@@ -293,13 +281,11 @@ public class EnemyDestroyPlayer_Stone : MonoBehaviour
                         redapple.GetComponent<Animation>()["RedHit"].wrapMode = WrapMode.Once;
                         redapple.GetComponent<Animation>().Play("RedHit");
                         redapple.GetComponent<Animation>()["RedHit"].speed = 1f / Time.timeScale;
-                        int num = 0;
-                        GameObject[] array7 = enemyTriggers;
-                        for (int length7 = array7.Length; num < length7; num++)
+                        foreach (GameObject go in enemyTriggers)
                         {
-                            if (array7[num] != null)
+                            if (go != null)
                             {
-                                array7[num].SetActive(false);
+                                go.SetActive(false);
                             }
                         }
 
@@ -318,13 +304,11 @@ public class EnemyDestroyPlayer_Stone : MonoBehaviour
                         }
 
                         appleColor.GetComponent<Renderer>().material.color = colors[1];
-                        int num2 = 0;
-                        GameObject[] array8 = enemyTriggers;
-                        for (int length8 = array8.Length; num2 < length8; num2++)
+                        foreach (GameObject go in enemyTriggers)
                         {
-                            if (array8[num2] != null)
+                            if (go != null)
                             {
-                                array8[num2].SetActive(true);
+                                go.SetActive(true);
                             }
                         }
 
@@ -357,13 +341,11 @@ public class EnemyDestroyPlayer_Stone : MonoBehaviour
                         stoneapple.GetComponent<Animation>()["RedHit"].wrapMode = WrapMode.Once;
                         stoneapple.GetComponent<Animation>().Play("RedHit");
                         stoneapple.GetComponent<Animation>()["RedHit"].speed = 1f / Time.timeScale;
-                        int num3 = 0;
-                        GameObject[] array9 = enemyTriggers;
-                        for (int length9 = array9.Length; num3 < length9; num3++)
+                        foreach (GameObject go in enemyTriggers)
                         {
-                            if (array9[num3] != null)
+                            if (go != null)
                             {
-                                array9[num3].SetActive(false);
+                                go.SetActive(false);
                             }
                         }
 
@@ -381,13 +363,11 @@ public class EnemyDestroyPlayer_Stone : MonoBehaviour
                             pauseButton.SetActive(true);
                         }
 
-                        int num4 = 0;
-                        GameObject[] array10 = enemyTriggers;
-                        for (int length10 = array10.Length; num4 < length10; num4++)
+                        foreach (GameObject go in enemyTriggers)
                         {
-                            if (array10[num4] != null)
+                            if (go != null)
                             {
-                                array10[num4].SetActive(true);
+                                go.SetActive(true);
                             }
                         }
 
@@ -407,13 +387,11 @@ public class EnemyDestroyPlayer_Stone : MonoBehaviour
                         stoneapple.GetComponent<Animation>()["RedHit"].wrapMode = WrapMode.Once;
                         stoneapple.GetComponent<Animation>().Play("RedHit");
                         stoneapple.GetComponent<Animation>()["RedHit"].speed = 1f / Time.timeScale;
-                        int num5 = 0;
-                        GameObject[] array11 = enemyTriggers;
-                        for (int length11 = array11.Length; num5 < length11; num5++)
+                        foreach (GameObject go in enemyTriggers)
                         {
-                            if (array11[num5] != null)
+                            if (go != null)
                             {
-                                array11[num5].SetActive(false);
+                                go.SetActive(false);
                             }
                         }
 
@@ -431,13 +409,11 @@ public class EnemyDestroyPlayer_Stone : MonoBehaviour
                             pauseButton.SetActive(true);
                         }
 
-                        int num6 = 0;
-                        GameObject[] array12 = enemyTriggers;
-                        for (int length12 = array12.Length; num6 < length12; num6++)
+                        foreach (GameObject go in enemyTriggers)
                         {
-                            if (array12[num6] != null)
+                            if (go != null)
                             {
-                                array12[num6].SetActive(true);
+                                go.SetActive(true);
                             }
                         }
 
@@ -457,13 +433,11 @@ public class EnemyDestroyPlayer_Stone : MonoBehaviour
                         stoneapple.GetComponent<Animation>()["RedHit"].wrapMode = WrapMode.Once;
                         stoneapple.GetComponent<Animation>().Play("RedHit");
                         stoneapple.GetComponent<Animation>()["RedHit"].speed = 1f / Time.timeScale;
-                        int num7 = 0;
-                        GameObject[] array13 = enemyTriggers;
-                        for (int length13 = array13.Length; num7 < length13; num7++)
+                        foreach (GameObject go in enemyTriggers)
                         {
-                            if (array13[num7] != null)
+                            if (go != null)
                             {
-                                array13[num7].SetActive(false);
+                                go.SetActive(false);
                             }
                         }
 
@@ -481,13 +455,11 @@ public class EnemyDestroyPlayer_Stone : MonoBehaviour
                             pauseButton.SetActive(true);
                         }
 
-                        int num8 = 0;
-                        GameObject[] array14 = enemyTriggers;
-                        for (int length14 = array14.Length; num8 < length14; num8++)
+                        foreach (GameObject go in enemyTriggers)
                         {
-                            if (array14[num8] != null)
+                            if (go != null)
                             {
-                                array14[num8].SetActive(true);
+                                go.SetActive(true);
                             }
                         }
 
@@ -508,13 +480,11 @@ public class EnemyDestroyPlayer_Stone : MonoBehaviour
                         stoneapple.GetComponent<Animation>()["RedHit"].wrapMode = WrapMode.Once;
                         stoneapple.GetComponent<Animation>().Play("RedHit");
                         stoneapple.GetComponent<Animation>()["RedHit"].speed = 1f / Time.timeScale;
-                        int num9 = 0;
-                        GameObject[] array15 = enemyTriggers;
-                        for (int length15 = array15.Length; num9 < length15; num9++)
+                        foreach (GameObject go in enemyTriggers)
                         {
-                            if (array15[num9] != null)
+                            if (go != null)
                             {
-                                array15[num9].SetActive(false);
+                                go.SetActive(false);
                             }
                         }
 
@@ -532,13 +502,11 @@ public class EnemyDestroyPlayer_Stone : MonoBehaviour
                             pauseButton.SetActive(true);
                         }
 
-                        int num10 = 0;
-                        GameObject[] array16 = enemyTriggers;
-                        for (int length16 = array16.Length; num10 < length16; num10++)
+                        foreach (GameObject go in enemyTriggers)
                         {
-                            if (array16[num10] != null)
+                            if (go != null)
                             {
-                                array16[num10].SetActive(true);
+                                go.SetActive(true);
                             }
                         }
 
