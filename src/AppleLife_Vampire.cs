@@ -141,7 +141,7 @@ public class AppleLife_Vampire : MonoBehaviour
 						GetComponent<AudioSource>().clip = appleDeath;
 						GetComponent<AudioSource>().Play();
 						GetComponent<AudioSource>().loop = false;
-						GetComponent<AudioSource>().volume = 0.100000001f;
+						GetComponent<AudioSource>().volume = 0.1f;
 						GetComponent<AudioSource>().spatialBlend = 0;
 						this.canPlayDeathMusic = false;
 					}
@@ -174,7 +174,7 @@ public class AppleLife_Vampire : MonoBehaviour
 						GetComponent<AudioSource>().clip = appleDeath;
 						GetComponent<AudioSource>().Play();
 						GetComponent<AudioSource>().loop = false;
-						GetComponent<AudioSource>().volume = 0.100000001f;
+						GetComponent<AudioSource>().volume = 0.1f;
 						GetComponent<AudioSource>().spatialBlend = 0;
 						this.canPlayDeathMusic = false;
 					}

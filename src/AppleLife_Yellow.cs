@@ -101,7 +101,7 @@ public class AppleLife_Yellow : MonoBehaviour
 						GetComponent<AudioSource>().clip = appleDeath;
 						GetComponent<AudioSource>().Play();
 						GetComponent<AudioSource>().loop = false;
-						GetComponent<AudioSource>().volume = 0.100000001f;
+						GetComponent<AudioSource>().volume = 0.1f;
 						GetComponent<AudioSource>().spatialBlend = 0;
 						this.canPlayDeathMusic = false;
 					}
@@ -132,7 +132,7 @@ public class AppleLife_Yellow : MonoBehaviour
 						GetComponent<AudioSource>().clip = appleDeath;
 						GetComponent<AudioSource>().Play();
 						GetComponent<AudioSource>().loop = false;
-						GetComponent<AudioSource>().volume = 0.100000001f;
+						GetComponent<AudioSource>().volume = 0.1f;
 						GetComponent<AudioSource>().spatialBlend = 0;
 						this.canPlayDeathMusic = false;
 					}

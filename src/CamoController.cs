@@ -264,8 +264,8 @@ public class CamoController : MonoBehaviour
 	/// </summary>
 	void FixedUpdate(){
 		var pos = transform.position;
-		var newPos = pos.z = 0;
-		transform.position = new Vector3(pos.x, pos.y, newPos);
+		pos.z = 0;
+		transform.position = pos;
 
 	}
 
