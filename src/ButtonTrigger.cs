@@ -7,8 +7,8 @@ using UnityEngine;
 public class ButtonTrigger : MonoBehaviour {
 	public GameObject buttonTop;
 	public GameObject buttonTrigger;
-	private GameObject target1;
-	private GameObject target2;
+	private GameObject apple;
+	private GameObject forceField;
 	public GameObject cameraTarget1;
 	public GameObject cameraTarget2;
 	public AudioClip click;
@@ -16,8 +16,8 @@ public class ButtonTrigger : MonoBehaviour {
 	private GameObject redApple;
 	public virtual void Start() {
 		redApple = GameObject.FindWithTag("Player");
-		target1 = GameObject.FindWithTag("Parent");
-		target2 = GameObject.FindWithTag("forceField");
+		apple = GameObject.FindWithTag("Parent");
+		forceField = GameObject.FindWithTag("forceField");
 		// Camera target 1 starts active and target 2 inactive so only one drives the camera when
 		// play begins.
 		cameraTarget1.SetActive(true);

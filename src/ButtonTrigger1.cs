@@ -10,8 +10,8 @@ public class ButtonTrigger1 : MonoBehaviour {
 
 	public GameObject buttonTop;
 	public GameObject buttonTrigger;	
-	GameObject target1;
-	GameObject target2;	
+	GameObject apple;
+	GameObject platform;	
 	GameObject redApple;
 
 	public GameObject cameraTarget1;
@@ -27,12 +27,12 @@ public class ButtonTrigger1 : MonoBehaviour {
 	void Start ()
 	{
 		redApple = GameObject.FindWithTag("Player");
-		target1 = GameObject.FindWithTag("Parent");
-		target2 = GameObject.FindWithTag("movingPlatform");
+		apple = GameObject.FindWithTag("Parent");
+		platform = GameObject.FindWithTag("movingPlatform");
 		cameraTarget1.SetActive (true);
 		cameraTarget2.SetActive (false);
 		// The platform holds still until this button enables its mover.
-		target2.GetComponent<moving_platform_controller>().enabled = false;
+		platform.GetComponent<moving_platform_controller>().enabled = false;
 	}
 
 	IEnumerator OnTriggerEnter(Collider col)
@@ -85,10 +85,10 @@ public class ButtonTrigger1 : MonoBehaviour {
 					{
 						index3 += rate3*Time.deltaTime;
 						// index2 is at least 4 here and Lerp clamps it to 1, so each frame puts
-						// target1 exactly on target2.
-						target1.transform.position = Vector3.Lerp(target1.transform.position,target2.transform.position,index2);
+						// the apple exactly on the platform.
+						apple.transform.position = Vector3.Lerp(apple.transform.position,platform.transform.position,index2);
 						cameraTarget1.transform.position = Vector3.Lerp(cameraTarget1.transform.position,cameraTarget2.transform.position,index2);
-						target2.GetComponent<moving_platform_controller>().enabled = true;
+						platform.GetComponent<moving_platform_controller>().enabled = true;
 						yield return null;
 					}
 					//Destruction of 1st Camera
@@ -100,7 +100,7 @@ public class ButtonTrigger1 : MonoBehaviour {
 					while (index4 < 0.005f)
 					{
 						index4 += rate4*Time.deltaTime;
-						target2.transform.position = Vector3.Lerp(target2.transform.position,new Vector3(130.73f,-0.01f,124.06f),index4);
+						platform.transform.position = Vector3.Lerp(platform.transform.position,new Vector3(130.73f,-0.01f,124.06f),index4);
 						yield return null;
 					}
 				}

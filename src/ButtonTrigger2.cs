@@ -8,8 +8,8 @@ using System.Collections;
 public class ButtonTrigger2 : MonoBehaviour {
 	public GameObject buttonTop;
 	public GameObject buttonTrigger;	
-	GameObject target1;
-	GameObject target2;	
+	GameObject apple;
+	GameObject platform;	
 	GameObject redApple;
 
 	public GameObject cameraTarget1;
@@ -21,13 +21,13 @@ public class ButtonTrigger2 : MonoBehaviour {
 	void Start ()
 	{
 		redApple = GameObject.FindWithTag("Player");
-		target1 = GameObject.FindWithTag("Parent");
-		target2 = GameObject.FindWithTag("jumpParent");
+		apple = GameObject.FindWithTag("Parent");
+		platform = GameObject.FindWithTag("jumpParent");
 		cameraTarget1.SetActive (true);
 		cameraTarget2.SetActive (false);
 		// FindWithTag returns only active objects, so jumpParent must be active when Start runs; a
 		// press shows it again before looking it up by tag.
-		target2.SetActive (false);
+		platform.SetActive (false);
 	}
 
 	IEnumerator OnTriggerEnter(Collider col)
@@ -58,7 +58,7 @@ public class ButtonTrigger2 : MonoBehaviour {
 				if (col.tag == "Parent" && waiter == 1) {
 					index1 = 0.0f;
 					//Creation of 2nd Camera
-					target2.SetActive (true);
+					platform.SetActive (true);
 					float rate2 = 4.0f/2.0f;
 					float index2 = 0.0f;
 					// rate2 is 2, so index2 reaches 4 in 2 s. Lerp clamps t, so the target is
@@ -77,7 +77,7 @@ public class ButtonTrigger2 : MonoBehaviour {
 					{
 						index3 += rate3*Time.deltaTime;
 						// index2 is 4 or more here, so each Lerp lands exactly on its target.
-						target1.transform.position = Vector3.Lerp(target1.transform.position,target2.transform.position,index2);
+						apple.transform.position = Vector3.Lerp(apple.transform.position,platform.transform.position,index2);
 						cameraTarget1.transform.position = Vector3.Lerp(cameraTarget1.transform.position,cameraTarget2.transform.position,index2);
 						yield return null;
 					}
